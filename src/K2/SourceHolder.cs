@@ -1,0 +1,6 @@
+namespace K2;
+
+internal sealed class SourceHolder
+{
+	public SeriesReferenceHolder Source;
+}

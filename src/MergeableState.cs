@@ -1,0 +1,40 @@
+using System;
+
+internal sealed class MergeableState : ControlBase
+{
+	private ValueSerializer state;
+
+	public MergeableState()
+		: base(8)
+	{
+	}
+
+	public ValueSerializer GetState()
+	{
+		return state;
+	}
+
+	public void SetState(ValueSerializer value)
+	{
+		state = value;
+	}
+
+	public override ValueSerializer __nb39681eddc9c65ac91c69f98(ValueSerializer pmsg)
+	{
+		SetTargetType(pmsg.GetTargetType());
+		if (pmsg.GetCode() != 8)
+		{
+			throw new ArgumentOutOfRangeException();
+		}
+		SetState(((MergeableState)pmsg).GetState());
+		return this;
+	}
+
+	public override ValueSerializer Clone()
+	{
+		MergeableState obj = new MergeableState();
+		obj.SetState(GetState());
+		obj.SetTargetType(GetTargetType());
+		return obj;
+	}
+}

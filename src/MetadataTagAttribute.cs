@@ -1,0 +1,9 @@
+using System;
+
+[Marker]
+internal sealed class MetadataTagAttribute : Attribute
+{
+	public MetadataTagAttribute()
+	{
+	}
+}

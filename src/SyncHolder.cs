@@ -1,0 +1,4 @@
+internal static class SyncHolder
+{
+    public static readonly object SyncLock = new object();
+}
