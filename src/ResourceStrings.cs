@@ -40,6 +40,11 @@ internal sealed class ResourceStrings
         resourceCulture = culture;
     }
 
+    internal static string ave(int id)
+    {
+        return StringTable.Get(id);
+    }
+
     internal static string GetString2()
     {
         return ResourceManagerInstance().GetString(StringTable.ave(913127354), resourceCulture);

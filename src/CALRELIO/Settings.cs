@@ -1,0 +1,10 @@
+namespace CALRELIO.Properties
+{
+    // The settings under the name of an earlier build: the same store as K2.Properties.Settings.
+    public static class Settings
+    {
+        public static K2.Properties.Settings Default => K2.Properties.Settings.Default;
+
+        public static K2.Properties.Settings evn() => K2.Properties.Settings.Default;
+    }
+}
