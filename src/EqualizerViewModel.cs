@@ -10,6 +10,8 @@ using Microsoft.Win32;
 using SciChart.Charting.Model.DataSeries;
 using SciChart.Charting.Numerics.TickProviders;
 using SciChart.Data.Model;
+using Prism.Regions;
+using Unity;
 using File = System.IO.File;
 
 public sealed class EqualizerViewModel : ObservableBase

@@ -64,7 +64,7 @@ public sealed class EqualizerViewModel2 : ObservableBase
     public EqualizerViewModel2(IMainWindow mainWindow)
     {
         _mainWindow = mainWindow;
-        _plotHelpCommand = new Command(delegate
+        _plotHelpCommand = new Command(() =>
         {
             try
             {

@@ -2,7 +2,6 @@ using SciChart.Charting;
 using System.Windows;
 using System.Windows.Media;
 using SciChart.Core.Framework;
-using SciChart.Charting.Model.ChartSeries;
 using SciChart.Charting.Model.DataSeries;
 using App.Views;
 

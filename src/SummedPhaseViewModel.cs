@@ -10,7 +10,6 @@ using SciChart.Charting.Model.DataSeries;
 using SciChart.Charting.Numerics.TickProviders;
 using SciChart.Charting.Visuals.Axes;
 using SciChart.Charting.Visuals.RenderableSeries;
-using SciChart.Data.Numerics;
 using CALRELIO.Properties;
 
 // ReSharper disable InconsistentNaming
