@@ -24,7 +24,7 @@ public sealed class BiquadCoefficientCalculator
 		case FilterType.filter_type_low_shelf:
 		{
 			num3 = ((!(num3 > 1.0)) ? num3 : 1.0);
-			double num32 = (1.0 / num4 + num4) * (1.0 / num3 - 1.0) + 2.0;
+			double num32 = (1.0 / num7 + num7) * (1.0 / num3 - 1.0) + 2.0;
 			num8 = num5 / 2.0 * Math.Sqrt(num32);
 			double num33 = 2.0 * Math.Sqrt(num7) * num8;
 			array[0] = num7 + 1.0 + (num7 - 1.0) * num6 + num33;
@@ -38,7 +38,7 @@ public sealed class BiquadCoefficientCalculator
 		case FilterType.filter_type_high_shelf:
 		{
 			num3 = ((!(num3 > 1.0)) ? num3 : 1.0);
-			double num30 = (1.0 / num4 + num4) * (1.0 / num3 - 1.0) + 2.0;
+			double num30 = (1.0 / num7 + num7) * (1.0 / num3 - 1.0) + 2.0;
 			num8 = num5 / 2.0 * Math.Sqrt(num30);
 			double num31 = 2.0 * Math.Sqrt(num7) * num8;
 			array[0] = num7 + 1.0 - (num7 - 1.0) * num6 + num31;

@@ -116,7 +116,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
         for (int i = 0; i != bandCount; i++)
         {
-            EqualizerViewModel3.Bands[i].dll[Preset] = 0;
+            EqualizerViewModel3.Bands[i].Gains[Preset] = 0;
             UpdateBand(i);
             RaisePropertyChanged("EQ_Boost_B" + i.ToString());
         }
@@ -132,7 +132,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
         for (int i = 0; i != bandCount; i++)
         {
-            EqualizerViewModel3.Bands[i].dlk[Preset] = SpectrumConstants.ScaleFactor;
+            EqualizerViewModel3.Bands[i].Bandwidths[Preset] = SpectrumConstants.ScaleFactor;
             UpdateBand(i);
             RaisePropertyChanged("EQ_Q_B" + i.ToString());
         }
@@ -148,7 +148,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
         for (int i = 0; i != bandCount; i++)
         {
-            EqualizerViewModel3.Bands[i].dlj[Preset] = SpectrumConstants.WeightingPoints[i];
+            EqualizerViewModel3.Bands[i].Frequencies[Preset] = SpectrumConstants.WeightingPoints[i];
             UpdateBand(i);
             RaisePropertyChanged("EQ_Freq_B" + i.ToString());              
         }
@@ -205,16 +205,16 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     void ResetBand(int I)
     {
-        EqualizerViewModel3.Bands[I].dlj[Preset] = SpectrumConstants.ThirdOctaveCentres[I];
-        EqualizerViewModel3.Bands[I].dlk[Preset] = 4.310344;
-        EqualizerViewModel3.Bands[I].dll[Preset] = 0;
+        EqualizerViewModel3.Bands[I].Frequencies[Preset] = SpectrumConstants.ThirdOctaveCentres[I];
+        EqualizerViewModel3.Bands[I].Bandwidths[Preset] = 4.310344;
+        EqualizerViewModel3.Bands[I].Gains[Preset] = 0;
         RaisePropertyChanged("EQ_Freq_B" + I.ToString());
         RaisePropertyChanged("EQ_Q_B" + I.ToString());
         RaisePropertyChanged("EQ_Boost_B" + I.ToString());
-        EqualizerViewModel3.Bands[I].dlm[Preset] = FilterType.filter_type_parametric;
-        EqualizerViewModel3.Bands[I].dll[Preset] = 0;
-        EqualizerViewModel3.Bands[I].dlk[Preset] = SpectrumConstants.ScaleFactor;
-        EqualizerViewModel3.Bands[I].dlj[Preset] = SpectrumConstants.WeightingPoints[I];
+        EqualizerViewModel3.Bands[I].FilterTypes[Preset] = FilterType.filter_type_parametric;
+        EqualizerViewModel3.Bands[I].Gains[Preset] = 0;
+        EqualizerViewModel3.Bands[I].Bandwidths[Preset] = SpectrumConstants.ScaleFactor;
+        EqualizerViewModel3.Bands[I].Frequencies[Preset] = SpectrumConstants.WeightingPoints[I];
 
         equalizer.RaisePropertyChanged("EQ_Frequency_" + Preset.ToString());
         equalizer.RaisePropertyChanged("EQ_Boost_B" + I.ToString());
@@ -255,13 +255,13 @@ public sealed class EqualizerBandsViewModel : ObservableBase
         string line;
         line = "DSP_EQ_Filter,";
         for (int i = 0; i != bandCount; i++)
-            line += String.Format("{0}", EqualizerViewModel3.Bands[i].dlj[Preset]) + ",";
+            line += String.Format("{0}", EqualizerViewModel3.Bands[i].Frequencies[Preset]) + ",";
         for (int i = 0; i != bandCount; i++)
-            line += String.Format("{0}", EqualizerViewModel3.Bands[i].dll[Preset]) + ",";
+            line += String.Format("{0}", EqualizerViewModel3.Bands[i].Gains[Preset]) + ",";
         for (int i = 0; i != bandCount; i++)
-            line += String.Format("{0}", EqualizerViewModel3.Bands[i].dlk[Preset]) + ",";
+            line += String.Format("{0}", EqualizerViewModel3.Bands[i].Bandwidths[Preset]) + ",";
         for (int i = 0; i != bandCount; i++)
-            line += String.Format("{0}", (int)EqualizerViewModel3.Bands[i].dlm[Preset]) + ",";
+            line += String.Format("{0}", (int)EqualizerViewModel3.Bands[i].FilterTypes[Preset]) + ",";
 
         line += "\r\n";
         return line;
@@ -275,17 +275,17 @@ public sealed class EqualizerBandsViewModel : ObservableBase
             throw new Exception("BadFormatException");
 
         for (I = 0; I != bandCount; I++)
-            EqualizerViewModel3.Bands[I].dlj[Preset] = Double.Parse(fields[i++]);
+            EqualizerViewModel3.Bands[I].Frequencies[Preset] = Double.Parse(fields[i++]);
         for (I = 0; I != bandCount; I++)
-            EqualizerViewModel3.Bands[I].dll[Preset] = Double.Parse(fields[i++]);
+            EqualizerViewModel3.Bands[I].Gains[Preset] = Double.Parse(fields[i++]);
         for (I = 0; I != bandCount; I++)
         {
-            EqualizerViewModel3.Bands[I].dlk[Preset] = Double.Parse(fields[i++]);
-            bandEnabled[I] = DeviceLink.IsNearZero(EqualizerViewModel3.Bands[I].dlk[Preset]);
+            EqualizerViewModel3.Bands[I].Bandwidths[Preset] = Double.Parse(fields[i++]);
+            bandEnabled[I] = DeviceLink.IsNearZero(EqualizerViewModel3.Bands[I].Bandwidths[Preset]);
         }
         for (I = 0; I != bandCount; I++)
         {
-            EqualizerViewModel3.Bands[I].dlm[Preset] = FilterType.filter_type_parametric;
+            EqualizerViewModel3.Bands[I].FilterTypes[Preset] = FilterType.filter_type_parametric;
             i++;
         }
         NotifyAllBands();
@@ -379,14 +379,14 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     void SetAllPass(int I, bool allPass)
     {
-        EqualizerViewModel3.Bands[I].dlk[Preset] = allPass ? 0 : SpectrumConstants.ScaleFactor;
+        EqualizerViewModel3.Bands[I].Bandwidths[Preset] = allPass ? 0 : SpectrumConstants.ScaleFactor;
         bandEnabled[I] = allPass;
         RaisePropertyChanged("EQ_Q_B" + I.ToString());
         RaisePropertyChanged("EQ_eqStates" + I.ToString());
         RaisePropertyChanged("EQ_Enabled_B" + I.ToString());
         if (allPass)
         {
-            EqualizerViewModel3.Bands[I].dll[Preset] = 0;
+            EqualizerViewModel3.Bands[I].Gains[Preset] = 0;
             RaisePropertyChanged("EQ_Boost_B" + I.ToString());
         }
         UpdateBand(I);
@@ -468,16 +468,16 @@ public sealed class EqualizerBandsViewModel : ObservableBase
     {
         i = Math.Min(i, SpectrumConstants.MaxFrequency);
         i = Math.Max(i, SpectrumConstants.LowerThresholdDb);
-        EqualizerViewModel3.Bands[I].dlj[Preset] = i;
+        EqualizerViewModel3.Bands[I].Frequencies[Preset] = i;
         RaisePropertyChanged("EQ_Freq_B" + I.ToString());
-        EqualizerViewModel3.Bands[I].dlm[Preset] = FilterType.filter_type_parametric;
+        EqualizerViewModel3.Bands[I].FilterTypes[Preset] = FilterType.filter_type_parametric;
         RaisePropertyChanged("EQ_Gain_B" + I.ToString());
         UpdateBand(I);
     }
 
     public double Freq_B0
     {
-        get { return EqualizerViewModel3.Bands[0].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[0].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 0);
@@ -486,7 +486,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B1
     {
-        get { return EqualizerViewModel3.Bands[1].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[1].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 1);
@@ -495,7 +495,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B2
     {
-        get { return EqualizerViewModel3.Bands[2].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[2].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 2);
@@ -504,7 +504,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B3
     {
-        get { return EqualizerViewModel3.Bands[3].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[3].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 3);
@@ -513,7 +513,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B4
     {
-        get { return EqualizerViewModel3.Bands[4].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[4].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 4);
@@ -522,7 +522,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B5
     {
-        get { return EqualizerViewModel3.Bands[5].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[5].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 5);
@@ -531,7 +531,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B6
     {
-        get { return EqualizerViewModel3.Bands[6].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[6].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 6);
@@ -540,7 +540,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B7
     {
-        get { return EqualizerViewModel3.Bands[7].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[7].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 7);
@@ -549,7 +549,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B8
     {
-        get { return EqualizerViewModel3.Bands[8].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[8].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 8);
@@ -558,7 +558,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B9
     {
-        get { return EqualizerViewModel3.Bands[9].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[9].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 9);
@@ -567,7 +567,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B10
     {
-        get { return EqualizerViewModel3.Bands[10].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[10].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 10);
@@ -576,7 +576,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Freq_B11
     {
-        get { return EqualizerViewModel3.Bands[11].dlj[Preset]; }
+        get { return EqualizerViewModel3.Bands[11].Frequencies[Preset]; }
         set
         {
             SetFrequency(value, 11);
@@ -587,7 +587,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
     {
         i = Math.Min(i, EQ_Max_Boost);
         i = Math.Max(i, EQ_Min_Boost);
-        EqualizerViewModel3.Bands[I].dll[Preset] = i;
+        EqualizerViewModel3.Bands[I].Gains[Preset] = i;
         RaisePropertyChanged("EQ_Boost_B" + I.ToString());
         RaisePropertyChanged("EQ_Gain_B" + I.ToString());
         equalizer.RaisePropertyChanged("EQ_Boost_B" + I.ToString());
@@ -601,7 +601,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B0
     {
-        get { return EqualizerViewModel3.Bands[0].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[0].Gains[Preset]; }
         set
         {
             SetBoost(value, 0);
@@ -610,7 +610,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B1
     {
-        get { return EqualizerViewModel3.Bands[1].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[1].Gains[Preset]; }
         set
         {
             SetBoost(value, 1);
@@ -619,7 +619,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B2
     {
-        get { return EqualizerViewModel3.Bands[2].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[2].Gains[Preset]; }
         set
         {
             SetBoost(value, 2);
@@ -628,7 +628,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B3
     {
-        get { return EqualizerViewModel3.Bands[3].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[3].Gains[Preset]; }
         set
         {
             SetBoost(value, 3);
@@ -637,7 +637,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B4
     {
-        get { return EqualizerViewModel3.Bands[4].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[4].Gains[Preset]; }
         set
         {
             SetBoost(value, 4);
@@ -646,7 +646,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B5
     {
-        get { return EqualizerViewModel3.Bands[5].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[5].Gains[Preset]; }
         set
         {
             SetBoost(value, 5);
@@ -655,7 +655,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B6
     {
-        get { return EqualizerViewModel3.Bands[6].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[6].Gains[Preset]; }
         set
         {
             SetBoost(value, 6);
@@ -664,7 +664,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B7
     {
-        get { return EqualizerViewModel3.Bands[7].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[7].Gains[Preset]; }
         set
         {
             SetBoost(value, 7);
@@ -673,7 +673,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B8
     {
-        get { return EqualizerViewModel3.Bands[8].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[8].Gains[Preset]; }
         set
         {
             SetBoost(value, 8);
@@ -682,7 +682,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B9
     {
-        get { return EqualizerViewModel3.Bands[9].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[9].Gains[Preset]; }
         set
         {
             SetBoost(value, 9);
@@ -691,7 +691,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B10
     {
-        get { return EqualizerViewModel3.Bands[10].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[10].Gains[Preset]; }
         set
         {
             SetBoost(value, 10);
@@ -700,7 +700,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Boost_B11
     {
-        get { return EqualizerViewModel3.Bands[11].dll[Preset]; }
+        get { return EqualizerViewModel3.Bands[11].Gains[Preset]; }
         set
         {
             SetBoost(value, 11);
@@ -711,13 +711,13 @@ public sealed class EqualizerBandsViewModel : ObservableBase
     {
         i = Math.Min(i, SpectrumConstants.UpperThresholdDb);
         i = Math.Max(i, SpectrumConstants.SmoothingFactor);
-        EqualizerViewModel3.Bands[I].dlk[Preset] = i;
+        EqualizerViewModel3.Bands[I].Bandwidths[Preset] = i;
         RaisePropertyChanged("EQ_Q_B" + I.ToString());
         UpdateBand(I);
     }
     public double Q_B0
     {
-        get { return EqualizerViewModel3.Bands[0].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[0].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 0);
@@ -726,7 +726,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B1
     {
-        get { return EqualizerViewModel3.Bands[1].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[1].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 1);
@@ -735,7 +735,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B2
     {
-        get { return EqualizerViewModel3.Bands[2].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[2].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 2);
@@ -744,7 +744,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B3
     {
-        get { return EqualizerViewModel3.Bands[3].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[3].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 3);
@@ -753,7 +753,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B4
     {
-        get { return EqualizerViewModel3.Bands[4].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[4].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 4);
@@ -762,7 +762,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B5
     {
-        get { return EqualizerViewModel3.Bands[5].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[5].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 5);
@@ -771,7 +771,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B6
     {
-        get { return EqualizerViewModel3.Bands[6].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[6].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 6);
@@ -780,7 +780,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B7
     {
-        get { return EqualizerViewModel3.Bands[7].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[7].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 7);
@@ -789,7 +789,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B8
     {
-        get { return EqualizerViewModel3.Bands[8].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[8].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 8);
@@ -798,7 +798,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B9
     {
-        get { return EqualizerViewModel3.Bands[9].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[9].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 9);
@@ -807,7 +807,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B10
     {
-        get { return EqualizerViewModel3.Bands[10].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[10].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 10);
@@ -816,7 +816,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     public double Q_B11
     {
-        get { return EqualizerViewModel3.Bands[11].dlk[Preset]; }
+        get { return EqualizerViewModel3.Bands[11].Bandwidths[Preset]; }
         set
         {
             SetQ(value, 11);

@@ -283,7 +283,7 @@ public sealed class EqualizerViewModel : ObservableBase
     {
         this.device = device;
         axisTickProvider = new LogTickProvider(false);
-        y_AxisLabelProvider = new AxisLabelFormatter();
+        y_AxisLabelProvider = new NumericLabelProvider();
         XVisibleRange = new DoubleRange(10, 20000);
         YVisibleRange = new DoubleRange(-15, 15);
         inputResponseSeries = new XyDataSeries<double, double> {SeriesName = StringTable.Get(913176366)};
@@ -309,9 +309,9 @@ public sealed class EqualizerViewModel : ObservableBase
 
     private readonly ITickProvider axisTickProvider;
 
-    private AxisLabelFormatter yAxisLabelProvider;
+    private NumericLabelProvider yAxisLabelProvider;
 
-    public AxisLabelFormatter y_AxisLabelProvider
+    public NumericLabelProvider y_AxisLabelProvider
     {
         get { return yAxisLabelProvider; }
         set { yAxisLabelProvider = value; }
@@ -636,9 +636,9 @@ public sealed class EqualizerViewModel : ObservableBase
 
     private void ApplyChannel(int band, int channel)
     {
-        BandData.Bands[band].Gains[channel] = FilterBands[band].Gains[0];
-        BandData.Bands[band].Frequencies[channel] = FilterBands[band].Frequencies[0];
-        BandData.Bands[band].Bandwidths[channel] = FilterBands[band].Bandwidths[0];
+        EqualizerViewModel3.Bands[band].Gains[channel] = FilterBands[band].Gains[0];
+        EqualizerViewModel3.Bands[band].Frequencies[channel] = FilterBands[band].Frequencies[0];
+        EqualizerViewModel3.Bands[band].Bandwidths[channel] = FilterBands[band].Bandwidths[0];
     }
 
     private void Execute_Apply_Settings()
@@ -655,7 +655,7 @@ public sealed class EqualizerViewModel : ObservableBase
             if (ApplyChannel7) { ApplyChannel(band, 7); }
 
 
-            BandData.Refresh(band, false);
+            EqualizerViewModel3.Refresh(band, false);
             EqualizerViewModel2.UpdateAllBands();
         }
 

@@ -33,7 +33,7 @@ public sealed class EqualizerViewModel2 : ObservableBase
     }
 
 	// AXIS LABEL PROVIDER
-	private AxisLabelFormatter _y_AxisLabelProvider;
+	private NumericLabelProvider _y_AxisLabelProvider;
 
     // Axis tick providers
     private readonly SciChart.Charting.Numerics.TickProviders.ITickProvider _axisTickProvider;
@@ -48,7 +48,7 @@ public sealed class EqualizerViewModel2 : ObservableBase
     {
         get { return _phaseAxisTickProvider; }
     }
-    public AxisLabelFormatter y_AxisLabelProvider
+    public NumericLabelProvider y_AxisLabelProvider
     {
         get
         {
@@ -83,7 +83,7 @@ public sealed class EqualizerViewModel2 : ObservableBase
 
         _axisTickProvider = new LogTickProvider(true);
         _phaseAxisTickProvider = new AngularTickProvider();
-        y_AxisLabelProvider = new AxisLabelFormatter();
+        y_AxisLabelProvider = new NumericLabelProvider();
 
         //Measurement Xaxis
 
@@ -457,9 +457,9 @@ public sealed class EqualizerViewModel2 : ObservableBase
         BiquadCoefficientCalculator fs = new BiquadCoefficientCalculator();
         for (int i = 0; (i != 37);i++ )
         {
-            if ((BandData.Channels[i].FilterTypes[0] == FilterType.filter_type_parametric)
-                && (BandData.Channels[i].Gains[0] != 0.0))
-                fs.ComputeCoefficients(ref BandData.Channels[i], 0, ref _plotComplex);
+            if ((EqualizerViewModel3.Bands[i].FilterTypes[0] == FilterType.filter_type_parametric)
+                && (EqualizerViewModel3.Bands[i].Gains[0] != 0.0))
+                fs.ComputeCoefficients(ref EqualizerViewModel3.Bands[i], 0, ref _plotComplex);
         }
         _isBusy[0] = false;
         if (_isBusy[1])
@@ -475,7 +475,7 @@ public sealed class EqualizerViewModel2 : ObservableBase
             //Single Band
             if (Settings.Default.Include_Single_Band)
             {
-				FilterCalculator.ApplyFilter(ref BandData.Channels[focusBand], Ch, ref _plotComplex); // magnitude and phase response of the filter
+				new BiquadCoefficientCalculator().ComputeCoefficients(ref EqualizerViewModel3.Bands[focusBand], Ch, ref _plotComplex); // magnitude and phase response of the filter
             }
             //Complete Control
             else  //Plot All except zero gain filters
@@ -483,14 +483,14 @@ public sealed class EqualizerViewModel2 : ObservableBase
                 for (int i = 0; (i != 37); i++)
                 {
                     
-                    if (BandData.Channels[i].FilterTypes[Ch]  == FilterType.filter_type_parametric )    //Note that all neutral setting would've cleared it
+                    if (EqualizerViewModel3.Bands[i].FilterTypes[Ch]  == FilterType.filter_type_parametric )    //Note that all neutral setting would've cleared it
                     {
-                        if (BandData.Channels[i].Gains[Ch] != 0)
-							FilterCalculator.ApplyFilter(ref BandData.Channels[i], Ch, ref _plotComplex); // magnitude and phase response of the filter
+                        if (EqualizerViewModel3.Bands[i].Gains[Ch] != 0)
+							new BiquadCoefficientCalculator().ComputeCoefficients(ref EqualizerViewModel3.Bands[i], Ch, ref _plotComplex); // magnitude and phase response of the filter
                     }
                     else
                     {
-                        FilterCalculator.ApplyFilter(ref BandData.Channels[i], Ch, ref _plotComplex); // magnitude and phase response of the filter
+                        new BiquadCoefficientCalculator().ComputeCoefficients(ref EqualizerViewModel3.Bands[i], Ch, ref _plotComplex); // magnitude and phase response of the filter
                     }
                 }
 
@@ -517,7 +517,7 @@ public sealed class EqualizerViewModel2 : ObservableBase
             }
 			for (int Index = 0; Index != 3; Index++)
 			{
-				FilterCalculator.ApplyFilter(ref _toneFilters[Index], Ch, ref _plotComplex); // magnitude and phase response of the filter
+				new BiquadCoefficientCalculator().ComputeCoefficients(ref _toneFilters[Index], Ch, ref _plotComplex); // magnitude and phase response of the filter
 			}
         }
         if (Settings.Default.Include_Crossovers)
@@ -562,9 +562,9 @@ public sealed class EqualizerViewModel2 : ObservableBase
                                         bool IsMeasurement)
     {
         DSOne.Clear(); DSTwo.Clear();
-        DSOne.Append(FilterCalculator.FreqPts , _y_gain);
+        DSOne.Append(FilterCalculator.FrequencyPoints , _y_gain);
         if (IsMeasurement)
-            DSTwo.Append(FilterCalculator.FreqPts, _y_phase);
+            DSTwo.Append(FilterCalculator.FrequencyPoints, _y_phase);
     }
 
     

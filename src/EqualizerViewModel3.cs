@@ -1355,6 +1355,34 @@ public sealed class EqualizerViewModel3 : ObservableBase
         return DeviceLink.SendFrame(ref frame, true);
     }
 
+    public static bool Refresh(int index, bool mute)
+    {
+        return SendFrequencies(index, mute) & SendGains(index, mute) & SendQ(index, mute);
+    }
+
+    // The first band from start on that none of the selected channels uses (a shelf or parametric band at 0 dB,
+    // or a bypassed one); -1 when there is none.
+    public static int FindNextUnusedBand(int start, ref bool[] channels)
+    {
+        for (int index = start; index < Bands.Length; index++)
+        {
+            bool unused = true;
+            for (int ch = 0; ch != 8; ch++)
+            {
+                if (!channels[ch]) continue;
+                FilterType type = Bands[index].FilterTypes[ch];
+                if (type == FilterType.filter_type_1st_all_pass || type == FilterType.filter_type_2nd_all_pass ||
+                    type == FilterType.filter_type_low_pass || type == FilterType.filter_type_high_pass ||
+                    (type != FilterType.filter_type_bypass && Bands[index].Gains[ch] != 0d))
+                {
+                    unused = false;
+                }
+            }
+            if (unused) return index;
+        }
+        return -1;
+    }
+
     private void UpdateActiveChannel()
     {
         activeChannel = 0;

@@ -292,7 +292,7 @@ public sealed class RewPresetViewModel : ObservableBase
 					{
 						if (channelSelected[i])
 						{
-							switch (BandData.Bands[num3].FilterTypes[i])
+							switch (EqualizerViewModel3.Bands[num3].FilterTypes[i])
 							{
 							default:
 								i++;
@@ -300,7 +300,7 @@ public sealed class RewPresetViewModel : ObservableBase
 							case FilterType.filter_type_low_shelf:
 							case FilterType.filter_type_high_shelf:
 							case FilterType.filter_type_parametric:
-								if (BandData.Bands[num3].Gains[i] != 0.0)
+								if (EqualizerViewModel3.Bands[num3].Gains[i] != 0.0)
 								{
 									flag2 = false;
 								}
@@ -342,7 +342,7 @@ public sealed class RewPresetViewModel : ObservableBase
 					int.TryParse(array3[1], out num);
 					if (ApplyToUnusedFilters)
 					{
-						num3 = BandData.FindNextUnusedBand(num3, ref channelSelected);
+						num3 = EqualizerViewModel3.FindNextUnusedBand(num3, ref channelSelected);
 					}
 					if (num3 == -1 || num3 > 36)
 					{
@@ -360,11 +360,11 @@ public sealed class RewPresetViewModel : ObservableBase
 							{
 								if (channelSelected[i])
 								{
-									BandData.Bands[num3].Frequencies[i] = result3;
-									BandData.Bands[num3].FilterTypes[i] = FilterType.filter_type_parametric;
+									EqualizerViewModel3.Bands[num3].Frequencies[i] = result3;
+									EqualizerViewModel3.Bands[num3].FilterTypes[i] = FilterType.filter_type_parametric;
 								}
 							}
-							BandData.UpdateFrequency(num3, false);
+							EqualizerViewModel3.SendFrequencies(num3, false);
 						}
 						if (double.TryParse(array3[8], out var result4))
 						{
@@ -373,10 +373,10 @@ public sealed class RewPresetViewModel : ObservableBase
 							{
 								if (channelSelected[i])
 								{
-									BandData.Bands[num3].Gains[i] = result4;
+									EqualizerViewModel3.Bands[num3].Gains[i] = result4;
 								}
 							}
-							BandData.UpdateGain(num3, false);
+							EqualizerViewModel3.SendGains(num3, false);
 						}
 						if (double.TryParse(array3[11], out var result5))
 						{
@@ -385,10 +385,10 @@ public sealed class RewPresetViewModel : ObservableBase
 							{
 								if (channelSelected[i])
 								{
-									BandData.Bands[num3].Bandwidths[i] = result5;
+									EqualizerViewModel3.Bands[num3].Bandwidths[i] = result5;
 								}
 							}
-							BandData.UpdateBandwidth(num3, false);
+							EqualizerViewModel3.SendQ(num3, false);
 						}
 						num3++;
 					}
@@ -406,11 +406,11 @@ public sealed class RewPresetViewModel : ObservableBase
 							{
 								if (channelSelected[i])
 								{
-									BandData.Bands[num3].Frequencies[i] = result;
-									BandData.Bands[num3].FilterTypes[i] = FilterType.filter_type_2nd_all_pass;
+									EqualizerViewModel3.Bands[num3].Frequencies[i] = result;
+									EqualizerViewModel3.Bands[num3].FilterTypes[i] = FilterType.filter_type_2nd_all_pass;
 								}
 							}
-							BandData.UpdateFrequency(num3, false);
+							EqualizerViewModel3.SendFrequencies(num3, false);
 						}
 						if (double.TryParse(array3[8], out var result2))
 						{
@@ -418,10 +418,10 @@ public sealed class RewPresetViewModel : ObservableBase
 							{
 								if (channelSelected[i])
 								{
-									BandData.Bands[num3].Bandwidths[i] = result2;
+									EqualizerViewModel3.Bands[num3].Bandwidths[i] = result2;
 								}
 							}
-							BandData.UpdateBandwidth(num3, false);
+							EqualizerViewModel3.SendQ(num3, false);
 						}
 						num3++;
 					}

@@ -22,7 +22,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
         chart3 = chart;
         AxisTickProvider = new LogTickProvider(true);
         PhaseAxisTickProvider = new AngularTickProvider();
-        y_AxisLabelProvider = new AxisLabelFormatter();
+        y_AxisLabelProvider = new NumericLabelProvider();
 
         _IsChecked_Ch[0] = Settings.Default.Summed_IsChecked_Ch_0;
         _IsChecked_Ch[1] = Settings.Default.Summed_IsChecked_Ch_1;
@@ -69,7 +69,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
     public ITickProvider AxisTickProvider { get; }
     public ITickProvider PhaseAxisTickProvider { get; }
 
-    public AxisLabelFormatter y_AxisLabelProvider { get; set; }
+    public NumericLabelProvider y_AxisLabelProvider { get; set; }
 
     public Color Series_Color_1 => Colors.LawnGreen;
     public Color Series_Color_2 => Colors.Yellow;
@@ -302,15 +302,15 @@ public sealed class SummedPhaseViewModel : ObservableBase
 
         for (var i = 0; i != 37; i++)
         {
-            if (BandData.Bands[i].HighLow[iChan] == 0)
+            if (EqualizerViewModel3.Bands[i].FilterTypes[iChan] == 0)
             {
-                if (BandData.Bands[i].GainFull[iChan] != 0.0)
-                    FilterCalculator.ApplyBandGain(ref BandData.Bands[i]
+                if (EqualizerViewModel3.Bands[i].Gains[iChan] != 0.0)
+                    new BiquadCoefficientCalculator().ComputeCoefficients(ref EqualizerViewModel3.Bands[i]
                         , iChan
                         , ref Complex_Summed);
             }
             else
-                FilterCalculator.ApplyBandGain(ref BandData.Bands[i]
+                new BiquadCoefficientCalculator().ComputeCoefficients(ref EqualizerViewModel3.Bands[i]
                     , iChan
                     , ref Complex_Summed);
         }

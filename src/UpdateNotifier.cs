@@ -1,0 +1,9 @@
+// Called by FilterResponseCalculator once a crossover has been rebuilt over its points: the summed-response plot also
+// multiplies in FilterResponse's crossover responses, so it is recomputed.
+internal static class UpdateNotifier
+{
+	public static void atj(int points)
+	{
+		SummedPhaseViewModel.RefreshAll();
+	}
+}
