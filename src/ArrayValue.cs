@@ -1,3 +1,4 @@
+using K2;
 internal sealed class ArrayValue :ValueSerializer
 {
     private System.Array array;
@@ -15,14 +16,16 @@ internal sealed class ArrayValue :ValueSerializer
         array = value;
     }
 
+    public override object BoxedValue { get { return __nb39681eddc9c65ac91c69f98(); } set { __nb39681eddc9c65ac91c69f98(value); } }
+
     [System.Runtime.CompilerServices.SpecialName]
-    public override object __nb39681eddc9c65ac91c69f98()
+    public object __nb39681eddc9c65ac91c69f98()
     {
         return GetArray();
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public override void __nb39681eddc9c65ac91c69f98(object value)
+    public void __nb39681eddc9c65ac91c69f98(object value)
     {
         SetArray((System.Array)value);
     }
@@ -35,7 +38,7 @@ internal sealed class ArrayValue :ValueSerializer
         return copy;
     }
 
-    public override ValueSerializer __nb39681eddc9c65ac91c69f98(ValueSerializer other)
+    public override ValueSerializer CopyFrom(ValueSerializer other)
     {
         this.SetTargetType(other.GetTargetType());
         switch (other.GetCode())
@@ -44,7 +47,7 @@ internal sealed class ArrayValue :ValueSerializer
             SetArray(((ArrayValue)other).GetArray());
             break;
         case 7:
-            SetArray((System.Array)((ClonableState)other).dun());
+            SetArray((System.Array)((ClonableState)other).GetValue());
             break;
         default:
             throw new System.ArgumentOutOfRangeException();

@@ -31,16 +31,16 @@ internal sealed partial class BlockCache
             {
                 return;
             }
-            slots = new mu[settings.Scale()];
-            for (int i = 0; i < settings.Scale(); i++)
+            slots = new mu[settings.Scale];
+            for (int i = 0; i < settings.Scale; i++)
             {
                 slots[i] = new mu();
             }
             slotsByKey = new Dictionary<int, mu>();
             entries = new Dictionary<int, WeakReference>();
             entriesLock = new object();
-            entriesLimit = settings.Retries();
-            recentEntries = new object[settings.Threads()];
+            entriesLimit = settings.Retries;
+            recentEntries = new object[settings.Threads];
             initialized = true;
         }
     }
@@ -58,7 +58,7 @@ internal sealed partial class BlockCache
             }
             int oldest = 0;
             DateTime oldestTime = slots[0].dqn;
-            for (int i = 1; i < settings.Scale(); i++)
+            for (int i = 1; i < settings.Scale; i++)
             {
                 if (slots[i].dqn < oldestTime)
                 {
@@ -69,7 +69,7 @@ internal sealed partial class BlockCache
             slot = slots[oldest];
             if (slot.dqk == null)
             {
-                slot.dqk = new byte[settings.MaxValue()];
+                slot.dqk = new byte[settings.MaxValue];
             }
             else
             {
@@ -77,7 +77,7 @@ internal sealed partial class BlockCache
             }
             CopyBlock(block, slot);
             slotsByKey[slot.dql] = slot;
-            if (slotsByKey.Count > settings.Scale() * 2)
+            if (slotsByKey.Count > settings.Scale * 2)
             {
                 RemoveEmptyKeys();
             }
@@ -125,7 +125,7 @@ internal sealed partial class BlockCache
         target.dql = source.dql;
         target.dqm = source.dqm;
         target.dqn = source.dqn;
-        Buffer.BlockCopy(source.dqk, 0, target.dqk, 0, settings.MaxValue());
+        Buffer.BlockCopy(source.dqk, 0, target.dqk, 0, settings.MaxValue);
     }
 
     private void Touch(object entry)

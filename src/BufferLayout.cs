@@ -42,7 +42,7 @@ internal sealed class BufferLayout
 
     public int WriteBlock(Block block, byte[] buffer, int offset)
     {
-        int padding = TailCount - block.GetLength();
+        int padding = TailCount - (block.GetLength() + 7) / 8;
         Array.Clear(buffer, offset, padding);
         offset += padding;
         block.Apply(buffer, offset);

@@ -37,7 +37,7 @@ internal class BufferedCipherStream : TransformBase2
 	{
 		IsEncrypting = forEncryption;
 		Reset();
-		InnerTransform.Init(forEncryption, parameters);
+		InnerTransform.Initialize(forEncryption, parameters);
 	}
 
 	public override int GetBlockSize()
@@ -172,7 +172,7 @@ internal class BufferedCipherStream : TransformBase2
 		{
 			if (BufferedCount != 0)
 			{
-				if (InnerTransform.IsPartialBlockOkay())
+				if (InnerTransform.IsPartialBlockOkay)
 				{
 					if (outOff + BufferedCount > output.Length)
 					{

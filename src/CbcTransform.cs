@@ -62,7 +62,7 @@ internal sealed class CbcTransform : BlockAlgorithm
         return impl.GetBlockSize();
     }
 
-    public int TransformBlock(byte[] inBuffer, int inOff, byte[] outBytes, int outOffset)
+    public int ProcessBlock(byte[] inBuffer, int inOff, byte[] outBytes, int outOffset)
     {
         return forEncrypt
             ? Encrypt(inBuffer, inOff, outBytes, outOffset)
@@ -86,7 +86,7 @@ internal sealed class CbcTransform : BlockAlgorithm
         for (int i = 0; i < paddingSize; i++)
             decr[i] ^= inBuffer[inOff + i];
    
-        int processed = impl.TransformBlock(decr, 0, outBytes, outOffset);
+        int processed = impl.ProcessBlock(decr, 0, outBytes, outOffset);
 
         Array.Copy(outBytes, outOffset, decr, 0, decr.Length);
 
@@ -102,7 +102,7 @@ internal sealed class CbcTransform : BlockAlgorithm
 
         Array.Copy(inBuffer, inOff, realDecr, 0, paddingSize);
 
-        int processed = impl.TransformBlock(inBuffer, inOff, outBytes, outOffset);
+        int processed = impl.ProcessBlock(inBuffer, inOff, outBytes, outOffset);
 
         for (int i = 0; i < paddingSize; i++)
         {

@@ -1,4 +1,5 @@
 using System;
+using K2;
 
 internal sealed class CharValue : ValueSerializer
 {
@@ -20,7 +21,7 @@ internal sealed class CharValue : ValueSerializer
         set { Value = Convert.ToChar(value); }
     }
 
-    public override ValueSerializer ConvertFrom(ValueSerializer source)
+    public override ValueSerializer CopyFrom(ValueSerializer source)
     {
         SetTargetType(source.GetTargetType());
         switch (source.GetCode())

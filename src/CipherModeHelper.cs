@@ -1,4 +1,5 @@
 using System;
+using K2;
 
 internal static class CipherModeHelper
 {

@@ -19,7 +19,7 @@ internal sealed class MergeableState : ControlBase
 		state = value;
 	}
 
-	public override ValueSerializer __nb39681eddc9c65ac91c69f98(ValueSerializer pmsg)
+	public override ValueSerializer CopyFrom(ValueSerializer pmsg)
 	{
 		SetTargetType(pmsg.GetTargetType());
 		if (pmsg.GetCode() != 8)

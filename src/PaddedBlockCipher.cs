@@ -17,7 +17,7 @@ sealed class PaddedBlockCipher : BufferedCipherStream {
         IsEncrypting = encrypting;
         Reset();
         this.padding.Reset();
-        InnerTransform.Init(encrypting, parameters);
+        InnerTransform.Initialize(encrypting, parameters);
     }
 
     public override int GetOutputSize(int length) {

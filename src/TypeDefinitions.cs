@@ -1,4 +1,5 @@
 using System;
+using K2;
 
 internal sealed class ShortValue : ValueSerializer
 {
@@ -19,12 +20,14 @@ internal sealed class ShortValue : ValueSerializer
         stored = value;
     }
 
-    public override object GetBoxed()
+    public override object BoxedValue { get { return GetBoxed(); } set { SetBoxed(value); } }
+
+    public object GetBoxed()
     {
         return ReadValue();
     }
 
-    public override void SetBoxed(object value)
+    public void SetBoxed(object value)
     {
         if (value is int)
         {

@@ -1,4 +1,5 @@
 using System;
+using K2;
 using System.Collections.Generic;
 
 internal sealed class ValueHolder : ValueSerializer
@@ -30,7 +31,7 @@ internal sealed class ValueHolder : ValueSerializer
         this.key = key;
 	}
 
-	public override object Value
+	public override object BoxedValue
 	{
 		get { return this.GetValue(); }
 		set { this.SetValue(value); }
@@ -49,7 +50,7 @@ internal sealed class ValueHolder : ValueSerializer
         return true;
     }
 
-    public override ValueSerializer Assign(ValueSerializer value)
+    public override ValueSerializer CopyFrom(ValueSerializer value)
 	{
 		this.SetTargetType(value.GetTargetType());
 
@@ -80,7 +81,7 @@ internal sealed class ValueHolder : ValueSerializer
 				break;
 
 			default:
-				this.SetValue(value.Value);
+				this.SetValue(value.BoxedValue);
 				break;
 		}
 		return this;

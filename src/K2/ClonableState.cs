@@ -11,16 +11,18 @@ internal sealed class ClonableState : ValueSerializer
 	public object GetState() => state;
 	public void SetState(object value) => state = value;
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public override object GetValue() => GetState();
+	public override object BoxedValue { get => GetValue(); set => SetValue(value); }
 
 	[System.Runtime.CompilerServices.SpecialName]
-	public override void SetValue(object value) => SetState(value);
+	public object GetValue() => GetState();
+
+	[System.Runtime.CompilerServices.SpecialName]
+	public void SetValue(object value) => SetState(value);
 
 	public override ValueSerializer CopyFrom(ValueSerializer source)
 	{
 		SetTargetType(source.GetTargetType());
-		SetState(source.GetValue());
+		SetState(source.BoxedValue);
 
 		return this;
 	}

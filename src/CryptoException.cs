@@ -1,0 +1,8 @@
+using System;
+
+internal sealed class CryptoException : Exception
+{
+    public CryptoException(string message) : base(message)
+    {
+    }
+}

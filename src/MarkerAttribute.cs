@@ -1,0 +1,7 @@
+using System;
+
+// Marks the types the protector's runtime adds (see MetadataTagAttribute).
+[AttributeUsage(AttributeTargets.Class)]
+internal sealed class MarkerAttribute : Attribute
+{
+}
