@@ -138,8 +138,7 @@ public sealed class BluetoothSettingsViewModel : ObservableBase
             if (remLoop != 0)
             {
                 
-                Loop--;
-                Array.Copy(sLen_64, Loop * iWLen, dataBuffer, 1, iWLen64);
+                Array.Copy(sLen_64, Loop * iWLen, dataBuffer, 1, remLoop);
                 if (!DeviceLink.SendFrame(ref dataBuffer, false))
                 {
                     Status = "Error with load text file";

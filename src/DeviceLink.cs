@@ -1,5 +1,6 @@
 using App.Views;
 using HidSharp;
+using K2;
 using K2.Properties;
 using Microsoft.Win32;
 using MimeKit;
@@ -106,7 +107,7 @@ public static class DeviceLink
       Array.Copy((Array) packet, 1, (Array) data, offset, 64);
       offset += 64;
     }
-    if (remainder != 0 && !DeviceLink.ReadDeviceBytes(out packet, false))
+    if (!DeviceLink.ReadDeviceBytes(out packet, false))
     {
       DeviceLink.Context.bzk.Start();
       return false;
@@ -409,6 +410,7 @@ public static class DeviceLink
         MessageBox.Show(StringTable.ave(913159972));
       return false;
     }
+    PresetState.l1lilliIililI = preset;
     Cursor overrideCursor = Mouse.OverrideCursor;
     Mouse.OverrideCursor = Cursors.Wait;
     Mouse.OverrideCursor = overrideCursor;
@@ -472,7 +474,7 @@ public static class DeviceLink
     if (Settings.evn().USB_Connect_Type)
       return UsbDevice.avq(out buffer);
     byte[] numArray;
-    if (!DeviceConnection.dva(out numArray) || numArray == null)
+    if (!DeviceConnection.Receive(out numArray) || numArray == null)
       return false;
     if (appendData)
     {
@@ -502,7 +504,7 @@ public static class DeviceLink
     if (Settings.evn().USB_Connect_Type)
       flag = UsbDevice.avp(ref buffer);
     else if (Settings.evn().WiFi_Connect_Type)
-      flag = WifiDevice.aow(ref buffer, (int) buffer[2]);
+      flag = DeviceConnection.SendEncoded(ref buffer, (int) buffer[2]);
     else
       return false;
     return flag;
@@ -513,10 +515,10 @@ public static class DeviceLink
   {
     if (Settings.evn().USB_Connect_Type)
     {
-      UsbDevice.eyr();
+      UsbDevice.Disconnect();
       return;
     }
-    DeviceConnection.DeviceStream.Close();
+    DeviceConnection.Disconnect();
   }
 
   /// <returns>The counter value, or 0 on failure.</returns>
@@ -784,7 +786,7 @@ public static class DeviceLink
         return false;
       return (object) DeviceLink.Context.bzd.Hid_Stream != null;
     }
-    return DeviceConnection.duz();
+    return DeviceConnection.IsConnected();
   }
 
   public static bool IsFirmwareProtected()

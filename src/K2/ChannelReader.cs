@@ -95,6 +95,7 @@ public static class ChannelReader
 					if (DeviceLink.Context.ChannelPanel.MutedChannels[count])
 					{
 						readings[index++] = (0);
+						position += 4;
 					}
 					else
 					{
