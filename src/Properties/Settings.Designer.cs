@@ -709,7 +709,7 @@ namespace K2.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Protection_History.txt")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Protection_History.cfg")]
         public string Protection_History_FileName {
             get {
                 return ((string)(this["Protection_History_FileName"]));
