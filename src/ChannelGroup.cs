@@ -37,6 +37,16 @@ public sealed class ChannelGroup : ObservableBase
         return (ChannelMask & (1 << ch)) != 0;
     }
 
+    public bool CheckBit(int ch) => IsChannelChecked(ch);
+
+    public bool[] MutedChannels => new[] { IsChannelChecked(0), IsChannelChecked(1), IsChannelChecked(2), IsChannelChecked(3), IsChannelChecked(4), IsChannelChecked(5), IsChannelChecked(6), IsChannelChecked(7) };
+
+    public void Reset()
+    {
+        RefreshChecks();
+        SendState();
+    }
+
     public string Name
     {
         get { return _name; }

@@ -596,7 +596,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     private bool UpdateBand(int I)
     {
-        return true;
+        return EqualizerViewModel3.SendGains(I, false) & EqualizerViewModel3.SendFrequencies(I, false) & EqualizerViewModel3.SendQ(I, false);
     }
 
     public double Boost_B0

@@ -740,6 +740,34 @@ public sealed class EqualizerViewModel3 : ObservableBase
         RaiseAll();
     }
 
+    public void fau(int index) => SelectBand(index);
+
+    public void cnl(int index, bool refresh)
+    {
+        Band = index;
+        if (refresh) RaiseAll();
+    }
+
+    public bool fby() => RefreshAll();
+
+    public void cnk(int mode, string uid)
+    {
+        int ch;
+        if (int.TryParse(uid, out ch)) SetLinked(ch, !Bands[Band].Enabled[ch]);
+    }
+
+    public void SendAllBands()
+    {
+        for (int index = 0; index != Bands.Length; index++)
+        {
+            SendGains(index, false);
+            SendFrequencies(index, false);
+            SendQ(index, false);
+        }
+    }
+
+    public void WriteEqualizer() => SendAllBands();
+
     public bool? Linked_All
     {
         get { return GetLinkState(); }

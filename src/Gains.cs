@@ -485,11 +485,10 @@ public sealed class MixerChannels : ObservableBase
     
     public string SerializeGains()
     {
-         var res = Gains.Aggregate("\t\t", (current, arg) => current + (arg + "|"));
+         var res = Gains.Aggregate("Gains_,", (current, arg) => current + (arg + ","));
          
-         res        = ChannelEnabled.Aggregate(res, (current, arg) => current + (arg + "|"));
+         res        = ChannelEnabled.Aggregate(res, (current, arg) => current + (arg + ","));
          
-         res += "\t</Gains>\n";
          return res;
     }
     
@@ -768,6 +767,8 @@ public sealed class MixerChannels : ObservableBase
         Gain_In_CH12 = Gain_In_CH12;
     }
     
+    public void eyy() => RefreshDisplay();
+
     public void RefreshDisplay()
     {
         UpdateEnabledFromGain();           

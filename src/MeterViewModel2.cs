@@ -132,13 +132,13 @@ public sealed class MeterViewModel2 : ObservableBase
 		RaisePropertyChanged(StringTable.ave(913149075));
 	}
 
-	public Color Color1 => DeviceLink.Runtime2.ColorPalette.Meter_Level_3_Color;
+	public Color Color1 => DeviceLink.Context.ColorPalette.Meter_Level_3_Color;
 
-	public Color Color2 => DeviceLink.Runtime2.ColorPalette.Meter_Level_2_Color;
+	public Color Color2 => DeviceLink.Context.ColorPalette.Meter_Level_2_Color;
 
-	public Color Color3 => DeviceLink.Runtime2.ColorPalette.Meter_Level_1_Color;
+	public Color Color3 => DeviceLink.Context.ColorPalette.Meter_Level_1_Color;
 
-	public Color Color4 => DeviceLink.Runtime2.ColorPalette.Meter_Level_0_Color;
+	public Color Color4 => DeviceLink.Context.ColorPalette.Meter_Level_0_Color;
 
 	public GridLength Row1 => new GridLength(row1Weight, GridUnitType.Star);
 

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 public class ObservableBase : INotifyPropertyChanged
 {
     public event PropertyChangedEventHandler PropertyChanged;
 
-    public bool RaisePropertyChanged(string arg1)
+    public bool RaisePropertyChanged([CallerMemberName] string arg1 = null)
     {
         if (PropertyChanged == null)
         {
@@ -14,6 +15,8 @@ public class ObservableBase : INotifyPropertyChanged
         PropertyChanged(this, new PropertyChangedEventArgs(arg1));
         return true;
     }
+
+    public bool bwm(string arg1) => RaisePropertyChanged(arg1);
 
     public void SetField<T>(ref T localField, T newValue, string propertyName)
     {
