@@ -84,6 +84,7 @@ public sealed partial class Device : ObservableBase
     private string textViewer = string.Empty;
     private bool isLogsChanged;
     private bool factoryHelpChecked;
+    private int lastTopTabitem;
     private readonly string defaultConfig;
     private readonly Stopwatch gainLatency = new Stopwatch();
 
@@ -140,22 +141,19 @@ public sealed partial class Device : ObservableBase
         Bluetooth = new BluetoothSettingsViewModel();
 
         window.DataContext = this;
-        window.FileMenuItem.DataContext = FileMenu;
-        window.StatusDockPanel.DataContext = bzi;
         window.SetupTab.DataContext = cal;
-        window.FilterSubTab01.DataContext = EqualizerBands;
-        window.FilterSubTab02.DataContext = Speaker;
-        window.FilterSubTab03.DataContext = SystemSettings;
-        window.LevelsTab.DataContext = EquEditor;
-        window.MeasurementTab.DataContext = Tone_Controls;
+        window.MeasurementTab.DataContext = Speaker;
         window.ToolsTab.DataContext = AutoTune;
-        window.ChartTab.DataContext = RewPreset;
-        window.ChartSubTab.DataContext = Ducking;
+        window.FilterSubTab01.DataContext = EqualizerBands;
+        window.FilterSubTab02.DataContext = SystemSettings;
+        window.FilterSubTab03.DataContext = cal;
+        window.LevelsTab.DataContext = EquEditor;
         window.DisplayTab.DataContext = bzf;
+        window.ChartTab.DataContext = Tone_Controls;
+        window.AboutTab.DataContext = FirmwarePanel;
         window.LogTab.DataContext = FirmwarePanel;
         window.LogSubTab.DataContext = Firmware;
-        window.AboutTab.DataContext = FirmwarePanel;
-        window.ProfileTab01.DataContext = FileMenu;
+        window.ProfileTab01.DataContext = RewPreset;
         window.AccountTab.DataContext = Bluetooth;
         window.SecurityTab.DataContext = Converter;
 
@@ -259,8 +257,8 @@ public sealed partial class Device : ObservableBase
 
     public int Last_Top_Tabitem
     {
-        get { return MainWindow.MainTabControl.SelectedIndex; }
-        set { MainWindow.MainTabControl.SelectedIndex = value; }
+        get { return lastTopTabitem; }
+        set { SetField(ref lastTopTabitem, value, nameof(Last_Top_Tabitem)); }
     }
 
     /// <summary>Connect timer: connects by USB or TCP, then configures the device and starts polling.</summary>
