@@ -2,34 +2,11 @@ using System.Windows;
 using App.Views;
 using Settings = K2.Properties.Settings;
 
-/// <summary>The tool windows the Device opens, keeps and refreshes (summed plot, meters, mixer assist, model, shell).</summary>
+/// <summary>The tool windows the Device opens, keeps and refreshes: meters, model, shell.</summary>
 public sealed partial class Device
 {
     public ModelWindow ModelWindow;
     public ShellWindow shellWindow;
-
-    /// <summary>The summed response plot window is open.</summary>
-    public bool Show_Summer
-    {
-        get { return cea != null; }
-        set
-        {
-            if (value && cea == null)
-            {
-                cea = new SummedPlotWindow();
-                cea.Show();
-                Settings.Default.Summed_Plot_IsOpen = true;
-            }
-            else if (!value && cea != null)
-            {
-                SummedPlotWindow window = (SummedPlotWindow)cea;
-                cea = null;
-                if (!window.GetClosing())
-                    window.Close();
-            }
-            RaisePropertyChanged(nameof(Show_Summer));
-        }
-    }
 
     /// <summary>The vertical meters window is open.</summary>
     public bool Show_Vertical_Meters
@@ -71,31 +48,6 @@ public sealed partial class Device
         }
     }
 
-    public bool Show_Mixer_Assist
-    {
-        get { return cas != null; }
-        set { SetMixerAssistOpen(value); }
-    }
-
-    public void SetMixerAssistOpen(bool open)
-    {
-        if (open && cas == null)
-        {
-            cas = new MixerAssistWindow(this);
-            cas.Show();
-        }
-        else if (!open && cas != null)
-        {
-            Window window = cas;
-            cas = null;
-            Settings.Default.MixerAssistIsOpen = MainWindow.IsClosing;
-            // the window disables itself while it closes
-            if (window.IsEnabled)
-                window.Close();
-        }
-        RaisePropertyChanged(nameof(Show_Mixer_Assist));
-    }
-
     public void OnVerticalMetersClosed()
     {
         ceb = null;
@@ -135,14 +87,10 @@ public sealed partial class Device
         (cdy as MultipleMetersWindow)?.RefreshMeters(true);
     }
 
-    /// <summary>Opens again the windows that were open when the program last closed.</summary>
+    /// <summary>Opens again the meter windows that were open when the program last closed.</summary>
     partial void OpenSavedWindows()
     {
-        Show_Summer = Settings.Default.Summed_Plot_IsOpen;
         Show_Vertical_Meters = Settings.Default.VerticalMeterIsOpen;
         Show_Multiple_Meters = Settings.Default.HorizontalMeterIsOpen;
-        SetMixerAssistOpen(Settings.Default.MixerAssistIsOpen);
-        if (Settings.Default.ShowDevices)
-            Communications.Open_Communications();
     }
 }

@@ -159,6 +159,10 @@ public sealed partial class Device : ObservableBase
 
         defaultConfig = Get_Running_Config_Active_For_Save();
         FirmwarePanel.dfp(FirmwarePanel.ffd());
+        Show_Summer = Settings.Default.Summed_Plot_IsOpen;
+        SetMixerAssistOpen(Settings.Default.MixerAssistIsOpen);
+        if (Settings.Default.ShowDevices)
+            Communications.Open_Communications();
         OpenSavedWindows();
         connectTimer.Start();
     }
@@ -179,6 +183,8 @@ public sealed partial class Device : ObservableBase
     public OutputConfig BridgeAssignments => SystemSettings;
     public OutputConfig Output => SystemSettings;
     public AmpControls AudioAmp => Controls;
+    public UsbDevice UsbPort => UsbDevice.Port;
+    public UsbDevice bzd => UsbPort;
     public Communications bze => Communications;
     public Settings Settings => Settings.Default;
     public ObservableBase currSystem => EqCurves;
@@ -261,6 +267,54 @@ public sealed partial class Device : ObservableBase
         set { SetField(ref lastTopTabitem, value, nameof(Last_Top_Tabitem)); }
     }
 
+    /// <summary>The summed response plot window is open.</summary>
+    public bool Show_Summer
+    {
+        get { return cea != null; }
+        set
+        {
+            if (value && cea == null)
+            {
+                cea = new SummedPlotWindow();
+                cea.Show();
+                Settings.Default.Summed_Plot_IsOpen = true;
+            }
+            else if (!value && cea != null)
+            {
+                SummedPlotWindow window = (SummedPlotWindow)cea;
+                cea = null;
+                if (!window.GetClosing())
+                    window.Close();
+            }
+            RaisePropertyChanged(nameof(Show_Summer));
+        }
+    }
+
+    public bool Show_Mixer_Assist
+    {
+        get { return cas != null; }
+        set { SetMixerAssistOpen(value); }
+    }
+
+    public void SetMixerAssistOpen(bool open)
+    {
+        if (open && cas == null)
+        {
+            cas = new MixerAssistWindow(this);
+            cas.Show();
+        }
+        else if (!open && cas != null)
+        {
+            Window window = cas;
+            cas = null;
+            Settings.Default.MixerAssistIsOpen = MainWindow.IsClosing;
+            // the window disables itself while it closes
+            if (window.IsEnabled)
+                window.Close();
+        }
+        RaisePropertyChanged(nameof(Show_Mixer_Assist));
+    }
+
     /// <summary>Connect timer: connects by USB or TCP, then configures the device and starts polling.</summary>
     public void OnConnectTimer(object sender, EventArgs e)
     {
@@ -283,7 +337,7 @@ public sealed partial class Device : ObservableBase
         bool connected;
         if (USB_Connect_Type)
         {
-            connected = UsbDevice.Connect();
+            connected = UsbDevice.avp();
             if (connected)
             {
                 FirmwarePanel.SetLocked(false);

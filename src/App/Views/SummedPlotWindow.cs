@@ -12,7 +12,7 @@ namespace App.Views
 			this.Height = K2.Properties.Settings.Default.Summed_Plot_Size.Height;
 			this.Width = K2.Properties.Settings.Default.Summed_Plot_Size.Width;
 			this.PlotModel = new SummedPhaseViewModel(this);
-			this.PlotControl = new PlotControl();
+			this.PlotControl = new LogarithmicChartView();
 			this.PlotControl.DataContext = this.PlotModel;
 			base.Left = K2.Properties.Settings.Default.Summed_Plot_Location.X;
 			base.Top = K2.Properties.Settings.Default.Summed_Plot_Location.Y;
@@ -111,7 +111,7 @@ namespace App.Views
 			}
 		}
 
-		public PlotControl PlotControl;
+		public LogarithmicChartView PlotControl;
 
 		public SummedPhaseViewModel PlotModel;
 
