@@ -74,7 +74,7 @@ public sealed partial class Device : ObservableBase
     public readonly WindowCloser bzq;
 
     /// <summary>The plot model while the response plot is open (null otherwise).</summary>
-    public ObservableBase EqCurves;
+    public EqualizerViewModel2 EqCurves;
 
     public Window car, caq, cep, ceb, cea, cdy, cas, ccp, ccq, cdd, cec, cdi, byz, ccj;
     public int cet;
@@ -141,6 +141,8 @@ public sealed partial class Device : ObservableBase
         Bluetooth = new BluetoothSettingsViewModel();
 
         window.DataContext = this;
+        window.FileMenuItem.DataContext = FileMenu;
+        window.StatusDockPanel.DataContext = bzi;
         window.SetupTab.DataContext = cal;
         window.MeasurementTab.DataContext = Speaker;
         window.ToolsTab.DataContext = AutoTune;
@@ -153,7 +155,7 @@ public sealed partial class Device : ObservableBase
         window.AboutTab.DataContext = FirmwarePanel;
         window.LogTab.DataContext = FirmwarePanel;
         window.LogSubTab.DataContext = Firmware;
-        window.ProfileTab01.DataContext = RewPreset;
+        window.ProfileTab01.DataContext = FileMenu;
         window.AccountTab.DataContext = Bluetooth;
         window.SecurityTab.DataContext = Converter;
 
@@ -187,7 +189,7 @@ public sealed partial class Device : ObservableBase
     public UsbDevice bzd => UsbPort;
     public Communications bze => Communications;
     public Settings Settings => Settings.Default;
-    public ObservableBase currSystem => EqCurves;
+    public EqualizerViewModel2 currSystem => EqCurves;
 
     /// <summary>Mixer options that follow the feature header (refreshed after it is read).</summary>
     public MixerChannels cab => OutputMixer;
@@ -350,6 +352,8 @@ public sealed partial class Device : ObservableBase
         {
             connected = DeviceConnection.Reconnect();
         }
+        // a failed TCP attempt blocks for seconds (connect, discovery): try less often until one succeeds
+        connectTimer.Interval = TimeSpan.FromSeconds(connected || USB_Connect_Type ? 3 : 30);
         if (connected)
         {
             ConnectState = 1;
