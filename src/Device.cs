@@ -266,7 +266,11 @@ public sealed partial class Device : ObservableBase
     public int Last_Top_Tabitem
     {
         get { return lastTopTabitem; }
-        set { SetField(ref lastTopTabitem, value, nameof(Last_Top_Tabitem)); }
+        set
+        {
+            lastTopTabitem = value;
+            RaisePropertyChanged(nameof(Last_Top_Tabitem));
+        }
     }
 
     /// <summary>The summed response plot window is open.</summary>

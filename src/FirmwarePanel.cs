@@ -58,7 +58,7 @@ public sealed class FirmwarePanel : ObservableBase
     /// <summary>Shows a page (tab) of the main window.</summary>
     public static void Select_Page(int page)
     {
-        DeviceLink.Connection.MainTabControl.SelectedIndex = page;
+        DeviceLink.Context.Last_Top_Tabitem = page;
     }
 
     /// <summary>Undo: goes back to the step before the current one.</summary>
