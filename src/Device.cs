@@ -447,8 +447,10 @@ public sealed partial class Device : ObservableBase
     /// <summary>Keeps the running configuration in the history file (closing).</summary>
     public void cga(bool save)
     {
-        if (save)
-            FileMenu.SaveDefaultFile();
+        if (!save)
+            return;
+        Directory.CreateDirectory(DeviceLink.GetAppFolder());
+        FileMenu.SaveDefaultFile();
     }
 
     public void Open_AutoTune_Window()
