@@ -8,7 +8,6 @@ public sealed class DeviceState : ObservableBase
     public double PeakDecay = 0.02;
 
     public double[] SerialNumbers = new double[10];
-    public double[] Inputs = new double[16];
     public double[] Levels = new double[8];
     public double[] Peaks = new double[8];
 
@@ -16,8 +15,6 @@ public sealed class DeviceState : ObservableBase
     {
         for (int index = 0; index != 10; index++)
             SerialNumbers[index] = readings[index];
-        for (int index = 0; index != 16; index++)
-            Inputs[index] = readings[10 + index];
         for (int ch = 0; ch != 8; ch++)
         {
             Levels[ch] = readings[26 + ch];

@@ -117,11 +117,6 @@ public sealed class FirmwarePanel : ObservableBase
         get { return locked; }
     }
 
-    public string Software_Version
-    {
-        get { return Assembly.GetExecutingAssembly().GetName().Version.ToString(); }
-    }
-
     /// <summary>The device description attached to a support request.</summary>
     public string Attachment
     {
@@ -131,7 +126,7 @@ public sealed class FirmwarePanel : ObservableBase
                 + "MCU: " + Atmel_Serial_Number + Utils.CR + Utils.LF
                 + "Model: " + Factory_Model_Selection + " Rev " + DeviceLink.Revision + Utils.CR + Utils.LF
                 + "Firmware: " + Firmware_Version + Utils.CR + Utils.LF
-                + "Software: " + Software_Version + Utils.CR + Utils.LF;
+                + "Software: " + Assembly.GetExecutingAssembly().GetName().Version + Utils.CR + Utils.LF;
         }
     }
 
