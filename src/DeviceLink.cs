@@ -174,7 +174,7 @@ public static class DeviceLink
   public static string ShowAboutDialog(bool state)
   {
     string str = string.Empty;
-    new PresetWindow().ShowDialog();
+    new AboutWindow2().ShowDialog();
     return str;
   }
 

@@ -408,6 +408,16 @@ public sealed class MeterPanelViewModel : ObservableBase
 	}
 
 	
+	/// <summary>Shows the summary values last copied into SerialNumbers.</summary>
+	public void Refresh()
+	{
+		for (int meter = 0; meter != 10; meter++)
+		{
+			this.ApplySeriesData(meter, this.SerialNumbers[meter]);
+		}
+	}
+
+	
 	public void OnMeterResized(SizeChangedEventArgs e)
 	{
 		this.Meter_Font_Size = e.NewSize.Width / 12.5;
@@ -429,6 +439,12 @@ public sealed class MeterPanelViewModel : ObservableBase
 
 	
 	private MeterChartHost meterChartHost;
+
+	
+	public double[] SerialNumbers { get; } = new double[10];
+
+	
+	public Window DetailWindow;
 
 	
 	private readonly ICommand meterOptionsCommand;

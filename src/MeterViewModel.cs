@@ -210,6 +210,20 @@ public sealed class MeterViewModel : ObservableBase
         #endregion
     }
 
+    public double[] Levels { get; } = new double[8];
+
+    public double[] Peaks { get; } = new double[8];
+
+    /// <summary>Shows the levels and held peaks last copied into Levels and Peaks.</summary>
+    public void Refresh()
+    {
+        for (int ch = 0; ch != 8; ++ch)
+        {
+            UpdateMeterSeries(ch, Levels[ch]);
+        }
+        RaisePropertyChanged("Peaks");
+    }
+
     public void ResetMeters()
     {
         for (int ch = 0; ch != 8; ++ch)

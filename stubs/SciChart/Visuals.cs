@@ -1,14 +1,19 @@
 // Stand-in for SciChart's chart controls (SciChart.Charting.Visuals and below, SciChart.Charting.ChartModifiers,
 // SciChart.Core.Framework; SciChart is not served by any registry). No rendering engine: the surface, axes,
-// modifier and renderable series are plain WPF controls with the properties K2's XAML and code set.
+// modifier and renderable series are plain WPF controls with the properties K2's XAML and code set. The surface
+// is the logical parent of its axes and series, so their bindings see the surface's DataContext.
 using System;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using System.Windows.Media;
 using SciChart.Charting.ChartModifiers;
 using SciChart.Charting.Model.DataSeries;
+using SciChart.Charting.Numerics.TickProviders;
 using SciChart.Charting.Visuals.Axes;
+using SciChart.Charting.Visuals.Axes.LabelProviders;
 using SciChart.Charting.Visuals.RenderableSeries;
 using SciChart.Core.Framework;
 using SciChart.Data.Model;
@@ -17,6 +22,7 @@ using SciChart.Data.Model;
 [assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "SciChart.Charting.Visuals.Axes")]
 [assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "SciChart.Charting.Visuals.Axes.LogarithmicAxis")]
 [assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "SciChart.Charting.ChartModifiers")]
+[assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "SciChart.Charting.Visuals.RenderableSeries")]
 
 namespace SciChart.Core.Framework
 {
@@ -68,16 +74,30 @@ namespace SciChart.Charting.Visuals
 		private AxisBase xAxis;
 		private AxisBase yAxis;
 
+		public SciChartSurface()
+		{
+			RenderableSeries.CollectionChanged += OnSeriesChanged;
+		}
+
 		public AxisBase XAxis
 		{
 			get => xAxis;
-			set { xAxis = value; value?.Attach(this, true); }
+			set { xAxis = value; value?.Attach(this, true); AddLogicalChild(value); }
 		}
 
 		public AxisBase YAxis
 		{
 			get => yAxis;
-			set { yAxis = value; value?.Attach(this, false); }
+			set { yAxis = value; value?.Attach(this, false); AddLogicalChild(value); }
+		}
+
+		public ObservableCollection<IRenderableSeries> RenderableSeries { get; } = new ObservableCollection<IRenderableSeries>();
+
+		private void OnSeriesChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+			if (e.NewItems != null)
+				foreach (object series in e.NewItems)
+					AddLogicalChild(series);
 		}
 
 		public ChartModifierBase ChartModifier { get; set; }
@@ -98,10 +118,28 @@ namespace SciChart.Charting.Visuals.Axes
 
 		private FrameworkElement surface;
 
+		public static readonly DependencyProperty TickProviderProperty =
+			DependencyProperty.Register(nameof(TickProvider), typeof(ITickProvider), typeof(AxisCore), new PropertyMetadata(null));
+
+		public static readonly DependencyProperty LabelProviderProperty =
+			DependencyProperty.Register(nameof(LabelProvider), typeof(LabelProviderBase), typeof(AxisCore), new PropertyMetadata(null));
+
 		public DoubleRange VisibleRange
 		{
 			get => (DoubleRange)GetValue(VisibleRangeProperty);
 			set => SetValue(VisibleRangeProperty, value);
+		}
+
+		public ITickProvider TickProvider
+		{
+			get => (ITickProvider)GetValue(TickProviderProperty);
+			set => SetValue(TickProviderProperty, value);
+		}
+
+		public LabelProviderBase LabelProvider
+		{
+			get => (LabelProviderBase)GetValue(LabelProviderProperty);
+			set => SetValue(LabelProviderProperty, value);
 		}
 
 		public bool IsXAxis { get; private set; }
@@ -190,6 +228,14 @@ namespace SciChart.Charting.Visuals.RenderableSeries
 			get => (IDataSeries)GetValue(DataSeriesProperty);
 			set => SetValue(DataSeriesProperty, value);
 		}
+	}
+
+	public class FastLineRenderableSeries : BaseRenderableSeries
+	{
+	}
+
+	public class FastColumnRenderableSeries : BaseRenderableSeries
+	{
 	}
 }
 
