@@ -1,4 +1,6 @@
 using System.Linq;
+using SciChart.Charting.Visuals.Axes;
+using SciChart.Data.Model;
 using Xunit;
 
 public class ChartAxisTests
@@ -13,5 +15,24 @@ public class ChartAxisTests
 
         Assert.Equal(first, ticks.First());
         Assert.Equal(20000, ticks.Last());
+    }
+
+    // A phase axis gets a major tick every 45° inside the range it shows.
+    [Fact]
+    public void AngularTicks_Every45DegreesInsideTheRange()
+    {
+        var ticks = new AngularTickProvider().GetMajorTicks(new PhaseAxis(-100, 100));
+
+        Assert.Equal(new double[] { -90, -45, 0, 45, 90 }, ticks);
+    }
+
+    private sealed class PhaseAxis : IAxisParams
+    {
+        public PhaseAxis(double min, double max)
+        {
+            VisibleRange = new DoubleRange(min, max);
+        }
+
+        public DoubleRange VisibleRange { get; }
     }
 }
