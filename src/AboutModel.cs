@@ -1,5 +1,9 @@
-/// <summary>The About box: the program's version.</summary>
+using System.Reflection;
+
+/// <summary>What the About window shows: the program's name and version.</summary>
 public sealed class AboutModel : ObservableBase
 {
-    public string Version => typeof(AboutModel).Assembly.GetName().Version.ToString();
+    public string Product => Assembly.GetExecutingAssembly().GetName().Name;
+
+    public string Version => Assembly.GetExecutingAssembly().GetName().Version.ToString();
 }

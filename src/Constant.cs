@@ -1,8 +1,7 @@
-/// <summary>EqualizerViewModel2's property names (for its change notifications) and the plot help page.</summary>
+/// <summary>Property names the response plot's model raises, and its help page.</summary>
 public static class Constant
 {
-    /// <summary>The plot help page, beside the program (its web address is not known).</summary>
-    public const string wikiPlotPage = "PlotHelp.html";
+    public const string wikiPlotPage = "http://127.0.0.1/wiki/Plot";
     public const string GainPlot = "Series_Color_";
     public const string GainPlotMethod = "Gain_Plot_Enabled_{0}";
     public const string PhasePlot = "Phase_Plot_Enabled_{0}";

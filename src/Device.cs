@@ -74,7 +74,7 @@ public sealed partial class Device : ObservableBase
     public readonly WindowCloser bzq;
 
     /// <summary>The plot model while the response plot is open (null otherwise).</summary>
-    public ObservableBase EqCurves;
+    public EqualizerViewModel2 EqCurves;
 
     public Window car, caq, cep, ceb, cea, cdy, cas, ccp, ccq, cdd, cec, cdi, byz, ccj;
     public int cet;
@@ -141,6 +141,8 @@ public sealed partial class Device : ObservableBase
         Bluetooth = new BluetoothSettingsViewModel();
 
         window.DataContext = this;
+        window.FileMenuItem.DataContext = FileMenu;
+        window.StatusDockPanel.DataContext = bzi;
         window.SetupTab.DataContext = cal;
         window.MeasurementTab.DataContext = Speaker;
         window.ToolsTab.DataContext = AutoTune;
@@ -153,12 +155,16 @@ public sealed partial class Device : ObservableBase
         window.AboutTab.DataContext = FirmwarePanel;
         window.LogTab.DataContext = FirmwarePanel;
         window.LogSubTab.DataContext = Firmware;
-        window.ProfileTab01.DataContext = RewPreset;
+        window.ProfileTab01.DataContext = FileMenu;
         window.AccountTab.DataContext = Bluetooth;
         window.SecurityTab.DataContext = Converter;
 
         defaultConfig = Get_Running_Config_Active_For_Save();
         FirmwarePanel.dfp(FirmwarePanel.ffd());
+        Show_Summer = Settings.Default.Summed_Plot_IsOpen;
+        SetMixerAssistOpen(Settings.Default.MixerAssistIsOpen);
+        if (Settings.Default.ShowDevices)
+            Communications.Open_Communications();
         OpenSavedWindows();
         connectTimer.Start();
     }
@@ -179,9 +185,11 @@ public sealed partial class Device : ObservableBase
     public OutputConfig BridgeAssignments => SystemSettings;
     public OutputConfig Output => SystemSettings;
     public AmpControls AudioAmp => Controls;
+    public UsbDevice UsbPort => UsbDevice.Port;
+    public UsbDevice bzd => UsbPort;
     public Communications bze => Communications;
     public Settings Settings => Settings.Default;
-    public ObservableBase currSystem => EqCurves;
+    public EqualizerViewModel2 currSystem => EqCurves;
 
     /// <summary>Mixer options that follow the feature header (refreshed after it is read).</summary>
     public MixerChannels cab => OutputMixer;
@@ -258,7 +266,59 @@ public sealed partial class Device : ObservableBase
     public int Last_Top_Tabitem
     {
         get { return lastTopTabitem; }
-        set { SetField(ref lastTopTabitem, value, nameof(Last_Top_Tabitem)); }
+        set
+        {
+            lastTopTabitem = value;
+            RaisePropertyChanged(nameof(Last_Top_Tabitem));
+        }
+    }
+
+    /// <summary>The summed response plot window is open.</summary>
+    public bool Show_Summer
+    {
+        get { return cea != null; }
+        set
+        {
+            if (value && cea == null)
+            {
+                cea = new SummedPlotWindow();
+                cea.Show();
+                Settings.Default.Summed_Plot_IsOpen = true;
+            }
+            else if (!value && cea != null)
+            {
+                SummedPlotWindow window = (SummedPlotWindow)cea;
+                cea = null;
+                if (!window.GetClosing())
+                    window.Close();
+            }
+            RaisePropertyChanged(nameof(Show_Summer));
+        }
+    }
+
+    public bool Show_Mixer_Assist
+    {
+        get { return cas != null; }
+        set { SetMixerAssistOpen(value); }
+    }
+
+    public void SetMixerAssistOpen(bool open)
+    {
+        if (open && cas == null)
+        {
+            cas = new MixerAssistWindow(this);
+            cas.Show();
+        }
+        else if (!open && cas != null)
+        {
+            Window window = cas;
+            cas = null;
+            Settings.Default.MixerAssistIsOpen = MainWindow.IsClosing;
+            // the window disables itself while it closes
+            if (window.IsEnabled)
+                window.Close();
+        }
+        RaisePropertyChanged(nameof(Show_Mixer_Assist));
     }
 
     /// <summary>Connect timer: connects by USB or TCP, then configures the device and starts polling.</summary>
@@ -283,7 +343,7 @@ public sealed partial class Device : ObservableBase
         bool connected;
         if (USB_Connect_Type)
         {
-            connected = UsbDevice.Connect();
+            connected = UsbDevice.avp();
             if (connected)
             {
                 FirmwarePanel.SetLocked(false);
@@ -296,6 +356,8 @@ public sealed partial class Device : ObservableBase
         {
             connected = DeviceConnection.Reconnect();
         }
+        // a failed TCP attempt blocks for seconds (connect, discovery): try less often until one succeeds
+        connectTimer.Interval = TimeSpan.FromSeconds(connected || USB_Connect_Type ? 3 : 30);
         if (connected)
         {
             ConnectState = 1;
@@ -385,8 +447,10 @@ public sealed partial class Device : ObservableBase
     /// <summary>Keeps the running configuration in the history file (closing).</summary>
     public void cga(bool save)
     {
-        if (save)
-            FileMenu.SaveDefaultFile();
+        if (!save)
+            return;
+        Directory.CreateDirectory(DeviceLink.GetAppFolder());
+        FileMenu.SaveDefaultFile();
     }
 
     public void Open_AutoTune_Window()

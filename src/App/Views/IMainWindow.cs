@@ -1,6 +1,6 @@
 namespace App.Views
 {
-	/// <summary>The window EqualizerViewModel2 plots in (PlotWindow): it keeps it on top.</summary>
+	/// <summary>The response plot's window, as its model sees it.</summary>
 	public interface IMainWindow
 	{
 		bool Topmost { get; set; }
