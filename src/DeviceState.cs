@@ -7,9 +7,9 @@ public sealed class DeviceState : ObservableBase
     /// <summary>How much a held peak falls each reading.</summary>
     public double PeakDecay = 0.02;
 
-    public double[] SerialNumbers = new double[10];
+    public double[] SerialNumbers { get; } = new double[10];
     public double[] Inputs = new double[16];
-    public double[] Levels = new double[8];
+    public double[] Levels { get; } = new double[8];
     public double[] Peaks = new double[8];
 
     public void Update(float[] readings)
