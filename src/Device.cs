@@ -474,6 +474,7 @@ public sealed partial class Device : ObservableBase
     {
         yield return new KeyValuePair<string, Func<string>>(EqualizerBands.Name, () => EqualizerBands.Serialize);
         yield return new KeyValuePair<string, Func<string>>(cal.Name, () => cal.Serialize);
+        yield return new KeyValuePair<string, Func<string>>(EquEditor.Name, () => EquEditor.Serialize);
         yield return new KeyValuePair<string, Func<string>>(Tone_Controls.Name, () => Tone_Controls.Serialize);
         yield return new KeyValuePair<string, Func<string>>(Speaker.Name, () => Speaker.Serialize);
         yield return new KeyValuePair<string, Func<string>>(ChannelPanel.Name, () => ChannelPanel.Serialize);
@@ -481,6 +482,7 @@ public sealed partial class Device : ObservableBase
         yield return new KeyValuePair<string, Func<string>>(ScopePanel.Name, () => ScopePanel.Serialize);
         yield return new KeyValuePair<string, Func<string>>(InputMixer.Name, () => InputMixer.Serialize);
         yield return new KeyValuePair<string, Func<string>>(OutputMixer.Name, () => OutputMixer.Serialize);
+        yield return new KeyValuePair<string, Func<string>>(Ducking.Name, () => Ducking.Serialize);
     }
 
     /// <summary>The settings of every part, one ';'-terminated line each, a '#Name;' line before each part.</summary>
@@ -562,6 +564,8 @@ public sealed partial class Device : ObservableBase
             }
             if (found.TryGetValue(cal.Name, out part))
                 cal.Serialize = part.ToString();
+            if (found.TryGetValue(EquEditor.Name, out part))
+                EquEditor.Serialize = part.ToString();
             if (found.TryGetValue(Tone_Controls.Name, out part))
             {
                 Tone_Controls.Serialize = part.ToString().TrimEnd('\n');
@@ -584,6 +588,8 @@ public sealed partial class Device : ObservableBase
                 InputMixer.Serialize = part.ToString().TrimEnd('\n');
             if (found.TryGetValue(OutputMixer.Name, out part))
                 OutputMixer.Serialize = part.ToString().TrimEnd('\n');
+            if (found.TryGetValue(Ducking.Name, out part))
+                Ducking.Serialize = part.ToString().TrimEnd('\n');
         }
         catch (Exception ex)
         {

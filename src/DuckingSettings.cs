@@ -36,7 +36,7 @@ public sealed class DuckingSettings : ObservableBase {
     }
 
     internal string getSerializedString() {
-        return "" + string.Format("", navMask) + string.Format("", attenuation) + string.Format("", duckingEnabled) + "";
+        return "" + string.Format(",{0}", navMask) + string.Format(",{0}", attenuation) + string.Format(",{0}", duckingEnabled) + "";
     }
 
     internal void setValuesFromString(string text) {

@@ -503,27 +503,27 @@ public sealed class EqualizerViewModel3 : ObservableBase
         {
             result += StringTable.ave(913143391);
             int index = 0;
-            for (; index != 12; index++)
+            for (; index != bandCount; index++)
             {
                 result += string.Format(StringTable.ave(913151878), Bands[index].Frequencies[ch]);
             }
             index = 0;
-            for (; index != 12; index++)
+            for (; index != bandCount; index++)
             {
                 result += string.Format(StringTable.ave(913151892), Bands[index].Gains[ch]);
             }
             index = 0;
-            for (; index != 12; index++)
+            for (; index != bandCount; index++)
             {
                 result += string.Format(StringTable.ave(913151892), Bands[index].Bandwidths[ch]);
             }
             index = 0;
-            for (; index != 12; index++)
+            for (; index != bandCount; index++)
             {
                 result += string.Format(StringTable.ave(913148169), (int)Bands[index].FilterTypes[ch]);
             }
             index = 0;
-            for (; index != 12; index++)
+            for (; index != bandCount; index++)
             {
                 result += string.Format(StringTable.ave(913148169), Bands[index].Enabled[ch]);
             }
