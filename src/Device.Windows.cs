@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using App.Views;
 using Settings = K2.Properties.Settings;
@@ -48,6 +49,51 @@ public sealed partial class Device
         }
     }
 
+    /// <summary>The response plot window is open; its model is EqCurves while it is.</summary>
+    public bool Show_Plot
+    {
+        get { return car != null; }
+        set { car = ShowToolWindow(car, value, () => { PlotWindow window = new PlotWindow(); EqCurves = window.Model; return window; }, () => { car = null; EqCurves = null; }, nameof(Show_Plot)); }
+    }
+
+    /// <summary>The signal generator window is open.</summary>
+    public bool Show_Signal_Generator
+    {
+        get { return caq != null; }
+        set { caq = ShowToolWindow(caq, value, () => new MainWindow2(), () => caq = null, nameof(Show_Signal_Generator)); }
+    }
+
+    /// <summary>The fast meters window is open.</summary>
+    public bool Show_Fast_Meters
+    {
+        get { return cep != null; }
+        set { cep = ShowToolWindow(cep, value, () => new i11iii1iiIl1(), () => cep = null, nameof(Show_Fast_Meters)); }
+    }
+
+    /// <summary>The support request form is open.</summary>
+    public bool Show_Support_Request
+    {
+        get { return cdd != null; }
+        set { cdd = ShowToolWindow(cdd, value, () => new SupportRequestWindow(), () => cdd = null, nameof(Show_Support_Request)); }
+    }
+
+    /// <summary>Opens a tool window or closes it; its slot empties when the window closes.</summary>
+    private Window ShowToolWindow(Window window, bool show, Func<Window> open, Action closed, string property)
+    {
+        if (show && window == null)
+        {
+            window = open();
+            window.Closed += (sender, e) => { closed(); RaisePropertyChanged(property); };
+            window.Show();
+        }
+        else if (!show && window != null)
+        {
+            window.Close();
+        }
+        RaisePropertyChanged(property);
+        return show ? window : null;
+    }
+
     public void OnVerticalMetersClosed()
     {
         ceb = null;
@@ -85,6 +131,7 @@ public sealed partial class Device
     {
         (ceb as VerticalMetersWindow)?.RefreshBars(true);
         (cdy as MultipleMetersWindow)?.RefreshMeters(true);
+        (cep as i11iii1iiIl1)?.RefreshMeters();
     }
 
     /// <summary>Opens again the meter windows that were open when the program last closed.</summary>
