@@ -106,27 +106,6 @@ public sealed partial class Device
         RaisePropertyChanged(nameof(Show_Multiple_Meters));
     }
 
-    public void Open_Model_Window()
-    {
-        if (ModelWindow == null)
-        {
-            ModelWindow = new ModelWindow();
-            ModelWindow.Show();
-        }
-        ModelWindow.Activate();
-    }
-
-    public void Open_Shell_Window()
-    {
-        if (shellWindow == null)
-        {
-            shellWindow = new ShellWindow();
-            ShellController.cwo = shellWindow;
-            shellWindow.Show();
-        }
-        shellWindow.Activate();
-    }
-
     partial void RefreshMeterWindows()
     {
         (ceb as VerticalMetersWindow)?.RefreshBars(true);
