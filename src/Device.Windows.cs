@@ -1,5 +1,7 @@
 using System;
 using System.Windows;
+using System.Windows.Input;
+using Apex.MVVM;
 using App.Views;
 using Settings = K2.Properties.Settings;
 
@@ -76,6 +78,16 @@ public sealed partial class Device
         get { return cdd != null; }
         set { cdd = ShowToolWindow(cdd, value, () => new SupportRequestWindow(), () => cdd = null, nameof(Show_Support_Request)); }
     }
+
+    /// <summary>Opens the exit prompt; polling pauses until it closes.</summary>
+    public ICommand Open_Exit_Prompt => new Command(() =>
+    {
+        if (IsExitPromptOpen)
+            return;
+        IsExitPromptOpen = true;
+        UpdateTimer.Stop();
+        new ExitConfirmWindow { Owner = MainWindow }.Show();
+    });
 
     /// <summary>Opens a tool window or closes it; its slot empties when the window closes.</summary>
     private Window ShowToolWindow(Window window, bool show, Func<Window> open, Action closed, string property)
