@@ -5,11 +5,24 @@ using Apex.MVVM;
 using App.Views;
 using Settings = K2.Properties.Settings;
 
-/// <summary>The tool windows the Device opens, keeps and refreshes: meters, model, shell.</summary>
+/// <summary>The tool windows the Device opens, keeps and refreshes: meters, model, shell; the mixers' channel strips.</summary>
 public sealed partial class Device
 {
     public ModelWindow ModelWindow;
     public ShellWindow shellWindow;
+
+    /// <summary>The mixers' channel strips (on/off, gain menu, channel settings window), made when the Channels tab first shows them.</summary>
+    public DataContextView[] InputStrips => inputStrips ?? (inputStrips = MixerStrips(InputMixer));
+    public DataContextView[] OutputStrips => outputStrips ?? (outputStrips = MixerStrips(OutputMixer));
+    private DataContextView[] inputStrips, outputStrips;
+
+    private static DataContextView[] MixerStrips(MixerChannels mixer)
+    {
+        DataContextView[] strips = new DataContextView[mixer.Gains.Length];
+        for (int ch = 0; ch != strips.Length; ch++)
+            strips[ch] = new DataContextView(ref mixer, DataContextView.DataOptions.Default, ch, mixer.DeviceIndex);
+        return strips;
+    }
 
     /// <summary>The vertical meters window is open.</summary>
     public bool Show_Vertical_Meters
