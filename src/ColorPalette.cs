@@ -4,11 +4,6 @@ using K2.Properties;
 /// <summary>Meter thresholds (dBFS, kept in the settings) and the colour of each meter range.</summary>
 public sealed class ColorPalette : ObservableBase
 {
-    private Color level0 = Colors.LimeGreen;
-    private Color level1 = Colors.Yellow;
-    private Color level2 = Colors.Orange;
-    private Color level3 = Colors.Red;
-
     public double Meter_Level_2
     {
         get { return Settings.Default.Meter_level_2; }
@@ -27,27 +22,11 @@ public sealed class ColorPalette : ObservableBase
         set { Settings.Default.Meter_level_4 = value; RaisePropertyChanged(nameof(Meter_Level_4)); }
     }
 
-    public Color Meter_Level_0_Color
-    {
-        get { return level0; }
-        set { SetField(ref level0, value, nameof(Meter_Level_0_Color)); }
-    }
+    public Color Meter_Level_0_Color => Colors.LimeGreen;
 
-    public Color Meter_Level_1_Color
-    {
-        get { return level1; }
-        set { SetField(ref level1, value, nameof(Meter_Level_1_Color)); }
-    }
+    public Color Meter_Level_1_Color => Colors.Yellow;
 
-    public Color Meter_Level_2_Color
-    {
-        get { return level2; }
-        set { SetField(ref level2, value, nameof(Meter_Level_2_Color)); }
-    }
+    public Color Meter_Level_2_Color => Colors.Orange;
 
-    public Color Meter_Level_3_Color
-    {
-        get { return level3; }
-        set { SetField(ref level3, value, nameof(Meter_Level_3_Color)); }
-    }
+    public Color Meter_Level_3_Color => Colors.Red;
 }
