@@ -41,17 +41,17 @@ public sealed partial class Device : ObservableBase
     public readonly EqualizerViewModel3 EquEditor;
     public readonly EqualizerViewModel3 cal;
     public readonly EqualizerBandsViewModel EqualizerBands;
-    public readonly ChannelGroup ChannelPanel;
-    public readonly ChannelGroup SymmetryMode;
-    public readonly ChannelGroup ScopePanel;
+    public ChannelGroup ChannelPanel { get; }
+    public ChannelGroup SymmetryMode { get; }
+    public ChannelGroup ScopePanel { get; }
     public readonly ChannelSettings2 Speaker;
     public readonly MixerChannels InputMixer;
     public readonly MixerChannels OutputMixer;
-    public readonly DuckingSettings Ducking;
+    public DuckingSettings Ducking { get; }
     public readonly EqualizerViewModel AutoTune;
     public readonly FirmwareViewModel Firmware;
     internal readonly ConverterViewModel Converter;
-    public readonly RewPresetViewModel RewPreset;
+    public RewPresetViewModel RewPreset { get; }
     public readonly BluetoothSettingsViewModel Bluetooth;
 
     public readonly FirmwarePanel FirmwarePanel;
@@ -66,8 +66,8 @@ public sealed partial class Device : ObservableBase
     public readonly Measurements Attached_Measurements;
     public readonly Tallies Attached_Tallies;
     public readonly TabHeader TabHeaderVM;
-    public readonly AmpControls Controls;
-    public readonly MixerOptions ApexActive;
+    public AmpControls Controls { get; }
+    public MixerOptions ApexActive { get; }
     public readonly Communications Communications;
     public readonly FactoryOptions bzt;
     public readonly WindowCloser ShellController;
