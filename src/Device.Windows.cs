@@ -108,6 +108,7 @@ public sealed partial class Device
         if (show && window == null)
         {
             window = open();
+            window.Owner = MainWindow;
             window.Closed += (sender, e) => { closed(); RaisePropertyChanged(property); };
             window.Show();
         }

@@ -15,6 +15,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		this.meterChartHost = host;
 		this.meterOptionsCommand = new Command(new Action(this.ToggleOptionsWindow), true);
 		this.InitializeMeters();
+		Settings.Default.PropertyChanged += (sender, e) => { if (e.PropertyName == "Meter_Label_Opacity") this.RaisePropertyChanged("Label_Opacity"); };
 	}
 
 	

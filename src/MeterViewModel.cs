@@ -19,6 +19,7 @@ public sealed class MeterViewModel : ObservableBase
         this.mw = mw;
 
         InitializeMeters();
+        K2.Properties.Settings.Default.PropertyChanged += (sender, e) => { if (e.PropertyName == "Meter_Label_Opacity") RaisePropertyChanged("Label_Opacity"); };
     }
 
     public string Meter_Label_0

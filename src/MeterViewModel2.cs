@@ -180,6 +180,11 @@ public sealed class MeterViewModel2 : ObservableBase
 		Labels = new string[channels];
 		LabelBrushes = new Brush[channels];
 		levels = new double[channels];
+		for (int i = 0; i < channels; i++)
+		{
+			Labels[i] = "   Amp " + (i + 1).ToString();
+			LabelBrushes[i] = Brushes.White;
+		}
 		InitializeSeries();
 	}
 

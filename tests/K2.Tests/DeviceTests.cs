@@ -3,18 +3,20 @@ using Xunit;
 public class DeviceTests
 {
     [Fact]
-    public void State_TakesTheMeterReadingAndHoldsThePeaks()
+    public void State_TakesTheMeterReadingInDecibelsAndHoldsThePeaks()
     {
         var state = new DeviceState();
         float[] reading = new float[34];
-        reading[0] = 0.5f;
-        reading[26] = 0.8f;
+        reading[0] = 1f;
+        reading[26] = 1 / 40.93f;
         state.Update(reading);
-        reading[26] = 0.1f;
+        reading[26] = 0f;
         state.Update(reading);
 
-        Assert.Equal(0.5, state.SerialNumbers[0], 6);
-        Assert.Equal(0.1, state.Levels[0], 6);
-        Assert.Equal(0.8 - state.PeakDecay, state.Peaks[0], 6);
+        Assert.Equal(20 * System.Math.Log10(40.93), state.SerialNumbers[0], 4);
+        Assert.Equal(-60, state.SerialNumbers[1]);
+        Assert.Equal(-60, state.Levels[0]);
+        Assert.Equal(0 - state.PeakDecay, state.Peaks[0], 4);
+        Assert.Equal(-60, state.Peaks[1]);
     }
 }
