@@ -118,6 +118,8 @@ public sealed partial class Device : ObservableBase
         ShellController = new WindowCloser();
         bzq = new WindowCloser();
 
+        double[] plotFrequencies = FilterCalculator.FrequencyPoints;
+        FilterResponse.Configure(plotFrequencies.Length, ref plotFrequencies);
         double[] setupFrequencies = SpectrumConstants.WeightingPoints;
         cal = new EqualizerViewModel3(window, this, ref setupFrequencies, SpectrumConstants.ScaleFactor, 12) { Name = "PEQ" };
         double[] levelFrequencies = SpectrumConstants.ThirdOctaveCentres;

@@ -1315,7 +1315,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
         get { return CALRELIO.Properties.Settings.evn().Link_All_Bands; }
         set
         {
-            CALRELIO.Properties.Settings.evn().Link_All_OEM_Bands = value;
+            CALRELIO.Properties.Settings.evn().Link_All_Bands = value;
             RaiseAll();
         }
     }

@@ -322,7 +322,7 @@ public sealed class RewPresetViewModel : ObservableBase
 			{
 				num6 = 37 - StartBand + 1;
 			}
-			if (num5 >= num6)
+			if (num5 > num6)
 			{
 				System.Windows.MessageBox.Show(string.Format(StringTable.Get(913111152), num6, num5));
 				return;

@@ -478,17 +478,6 @@ namespace K2.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
-        public bool Link_All_OEM_Bands {
-            get {
-                return ((bool)(this["Link_All_OEM_Bands"]));
-            }
-            set {
-                this["Link_All_OEM_Bands"] = value;
-            }
-        }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("1.0")]
         public double Meter_Label_Opacity {
             get {
