@@ -175,18 +175,7 @@ internal sealed class ConverterViewModel : ObservableBase
                     continue;
                 }
 
-                if (line.Contains(";"))
-                {
-                    Endline  = line.IndexOfAny(";".ToCharArray()) + 2;
-                    SoftKeyWrd = "// ; // " + line.Remove(0, Endline);
-
-                    if (line.Contains("SIGMASTUDIOTYPE_FIXPT"))
-                    {
-                        Safeload32Bit = true;
-                        SafeLinecount++;
-                    }
-                }
-                else if (line.Contains("Hardware_Address"))
+                if (line.Contains("Hardware_Address"))
                 {
                     Endline     = line.IndexOfAny(";".ToCharArray()) + 2;
                     param_line  = StringTable.ave(913159164) + line.Remove(0, Endline);
@@ -234,6 +223,17 @@ internal sealed class ConverterViewModel : ObservableBase
                                 OutputFile.WriteLine(param_line);
                             }
                         }
+                    }
+                }
+                else if (line.Contains(";"))
+                {
+                    Endline  = line.IndexOfAny(";".ToCharArray()) + 2;
+                    SoftKeyWrd = "// ; // " + line.Remove(0, Endline);
+
+                    if (line.Contains("SIGMASTUDIOTYPE_FIXPT"))
+                    {
+                        Safeload32Bit = true;
+                        SafeLinecount++;
                     }
                 }
             }
@@ -334,17 +334,7 @@ internal sealed class ConverterViewModel : ObservableBase
 
                 if (line == string.Empty) { continue; }
 
-                if (line.Contains(";"))
-                {
-                    Endline = line.IndexOfAny(";".ToCharArray()) + 2;
-                    SoftKeyWrd = "// " + line.Remove(0, Endline);
-
-                    if (line.Contains("SIGMASTUDIOTYPE_FIXPT"))
-                    {
-                        Safeload32Bit = true;
-                        SafeLinecount++;
-                    }
-                } else if (line.Contains("Hardware_Address"))
+                if (line.Contains("Hardware_Address"))
                 {
                     Endline = line.IndexOfAny(";".ToCharArray()) + 2;
                     param_line = StringTable.ave(913158529) + line.Remove(0, Endline) + StringTable.ave(913158565);
@@ -390,6 +380,16 @@ internal sealed class ConverterViewModel : ObservableBase
                                 OutputFile.WriteLine(param_line);
                             }
                         }
+                    }
+                } else if (line.Contains(";"))
+                {
+                    Endline = line.IndexOfAny(";".ToCharArray()) + 2;
+                    SoftKeyWrd = "// " + line.Remove(0, Endline);
+
+                    if (line.Contains("SIGMASTUDIOTYPE_FIXPT"))
+                    {
+                        Safeload32Bit = true;
+                        SafeLinecount++;
                     }
                 }
             }

@@ -214,6 +214,17 @@ public sealed partial class Device : ObservableBase
         }
     }
 
+    /// <summary>The preset the amplifier runs (0-3); choosing another asks, then sends it.</summary>
+    public int Preset
+    {
+        get { return PresetState.l1lilliIililI; }
+        set
+        {
+            DeviceLink.ConfirmPresetChange(value, true);
+            RaisePropertyChanged(nameof(Preset));
+        }
+    }
+
     public bool IsExitPromptOpen
     {
         get { return isExitPromptOpen; }
@@ -401,8 +412,9 @@ public sealed partial class Device : ObservableBase
         ChannelPanel.Send();
         SymmetryMode.Send();
         ScopePanel.Send();
-        InputMixer.ReapplyGains();
-        OutputMixer.ReapplyGains();
+        foreach (MixerChannels mixer in new[] { InputMixer, OutputMixer })
+            for (int ch = 0; ch != mixer.Gains.Length; ch++)
+                mixer.SetGain(ch, mixer.Gains[ch]);
         Ducking.sendValues();
         Settings.Default.Disable_Undo = previousDisableUndo;
     }

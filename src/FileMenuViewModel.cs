@@ -327,7 +327,7 @@ public sealed class FileMenuViewModel : ObservableBase
           return Return_Value;
         }
         Properties.Settings.Default.LastFile = Path.GetFileName(dlg.FileName);
-        Properties.Settings.Default.LastFolder = dlg.InitialDirectory;
+        Properties.Settings.Default.LastFolder = Path.GetDirectoryName(dlg.FileName);
 
         RaisePropertyChanged(Utils.GetMRU_Name());
       }

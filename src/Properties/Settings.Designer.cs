@@ -709,7 +709,7 @@ namespace K2.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Measurement Tools")]
         public string Quick_Nav {
             get {
                 return ((string)(this["Quick_Nav"]));

@@ -10,7 +10,7 @@ namespace App.Views
 		public ChannelSettingsWindow(MixerChannelViewModel owner, ref MixerChannels mixer, DataContextView.DataOptions option, int channel, int panelIndex)
 		{
 			this.InitializeComponent();
-			base.Title = mixer.Header + " " + (channel + 1).ToString();
+			base.Title = mixer.Name + " " + (channel + 1).ToString();
 			base.DataContext = mixer;
 			this.GainSlider.Minimum = mixer.MinGain;
 			this.GainSlider.Maximum = mixer.MaxGain;
