@@ -1,11 +1,16 @@
 // Stand-in for SciChart's data model (SciChart.Data.Model.DoubleRange and the XY data series of
-// SciChart.Charting.Model.DataSeries; SciChart is not served by any registry). A series holds the points
-// appended to it, clears them and reports the range of its Y values.
+// SciChart.Charting.Model.DataSeries; SciChart is not served by any registry). A range reads "min,max" in XAML.
+// A series holds the points appended to it, clears them, reports the range of its Y values and raises
+// DataSeriesChanged after each Append and Clear.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
 
 namespace SciChart.Data.Model
 {
+	[TypeConverter(typeof(DoubleRangeConverter))]
 	public class DoubleRange
 	{
 		public DoubleRange(double min, double max)
@@ -17,6 +22,20 @@ namespace SciChart.Data.Model
 		public double Min { get; }
 
 		public double Max { get; }
+	}
+
+	public class DoubleRangeConverter : TypeConverter
+	{
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+		{
+			return sourceType == typeof(string);
+		}
+
+		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+		{
+			string[] parts = ((string)value).Split(',');
+			return new DoubleRange(double.Parse(parts[0], CultureInfo.InvariantCulture), double.Parse(parts[1], CultureInfo.InvariantCulture));
+		}
 	}
 }
 
@@ -31,6 +50,12 @@ namespace SciChart.Charting.Model.DataSeries
 		IComparable YMin { get; }
 
 		IComparable YMax { get; }
+
+		IList XValues { get; }
+
+		IList YValues { get; }
+
+		event EventHandler DataSeriesChanged;
 
 		void Clear();
 	}
@@ -56,12 +81,16 @@ namespace SciChart.Charting.Model.DataSeries
 
 		public IComparable YMax => Extreme(1);
 
+		public IList XValues => xValues;
+
+		public IList YValues => yValues;
+
+		public event EventHandler DataSeriesChanged;
+
 		public void Append(TX x, TY y)
 		{
-			if (!AcceptsUnsortedData && xValues.Count > 0 && x.CompareTo(xValues[xValues.Count - 1]) < 0)
-				throw new InvalidOperationException("Data appended to " + SeriesName + " is unsorted in X; set AcceptsUnsortedData = true to allow it.");
-			xValues.Add(x);
-			yValues.Add(y);
+			Add(x, y);
+			DataSeriesChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		public void Append(IEnumerable<TX> x, IEnumerable<TY> y)
@@ -71,13 +100,23 @@ namespace SciChart.Charting.Model.DataSeries
 			if (xs.Count != ys.Count)
 				throw new InvalidOperationException("X and Y collections must have the same length.");
 			for (int i = 0; i < xs.Count; i++)
-				Append(xs[i], ys[i]);
+				Add(xs[i], ys[i]);
+			DataSeriesChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		public void Clear()
 		{
 			xValues.Clear();
 			yValues.Clear();
+			DataSeriesChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		private void Add(TX x, TY y)
+		{
+			if (!AcceptsUnsortedData && xValues.Count > 0 && x.CompareTo(xValues[xValues.Count - 1]) < 0)
+				throw new InvalidOperationException("Data appended to " + SeriesName + " is unsorted in X; set AcceptsUnsortedData = true to allow it.");
+			xValues.Add(x);
+			yValues.Add(y);
 		}
 
 		// sign -1: the smallest Y value, 1: the largest; default(TY) while the series is empty
