@@ -5,7 +5,7 @@ using Apex.MVVM;
 using App.Views;
 using Settings = K2.Properties.Settings;
 
-/// <summary>The tool windows the Device opens, keeps and refreshes: meters, model, shell; the mixers' channel strips.</summary>
+/// <summary>The tool windows the Device opens, keeps and refreshes: meters, plots, signal generator, support request, exit prompt; the mixers' channel strips.</summary>
 public sealed partial class Device
 {
     public ModelWindow ModelWindow;

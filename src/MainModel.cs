@@ -1,4 +1,4 @@
-/// <summary>HostWindow's DataContext. No code reads a member of it; HostWindow is never opened.</summary>
+/// <summary>HostWindow's DataContext.</summary>
 public sealed class MainModel : ObservableBase
 {
 }

@@ -1,4 +1,4 @@
-/// <summary>ShellWindow's DataContext. No code reads a member of it.</summary>
+/// <summary>ShellWindow's DataContext.</summary>
 public sealed class OutputTextBox : ObservableBase
 {
 }

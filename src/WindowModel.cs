@@ -1,4 +1,4 @@
-/// <summary>ModelWindow's DataContext. No code reads a member of it.</summary>
+/// <summary>ModelWindow's DataContext.</summary>
 public sealed class WindowModel : ObservableBase
 {
 }

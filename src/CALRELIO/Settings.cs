@@ -1,6 +1,6 @@
 namespace CALRELIO.Properties
 {
-    // The settings under the name of an earlier build: the same store as K2.Properties.Settings.
+    // The settings as the CALRELIO namespace names them: the same store as K2.Properties.Settings.
     public static class Settings
     {
         public static K2.Properties.Settings Default => K2.Properties.Settings.Default;

@@ -5,7 +5,7 @@ public static class FrameCodec
 {
 	// A 1400-byte packet: the message's length (4 bytes, little-endian), the message, zero padding.
 	// A message longer than 1396 bytes runs on past the first packet, as Receive reads it.
-	// The callers pass the command byte and false; the frame carries neither.
+	// The length and encrypt arguments do not change the frame.
 	public static byte[] Encode(ref byte[] data, int length, bool encrypt)
 	{
 		byte[] frame = new byte[System.Math.Max(1400, data.Length + 4)];

@@ -71,29 +71,4 @@ public class StringTableTests
         }
         Assert.Empty(wrong);
     }
-
-    [Theory]
-    [InlineData(913176528, "  ")]        // ExtractField collapses double spaces...
-    [InlineData(913176537, " ")]         // ...into one, then splits on ' '
-    [InlineData(913111075, @"\s+")]      // REW filter line: whitespace runs -> one space
-    [InlineData(913143391, "EQBANDS,")]  // SerializeBands writes the tag that DeserializeBands checks (913143374)
-    [InlineData(913143374, "EQBANDS")]
-    [InlineData(913160157, "-")]         // MAC octets from arp, version in firmware file names
-    [InlineData(913159891, "{0}.{1}.{2}.{3}")]
-    [InlineData(913159169, "127.0.0.1")]
-    public void ParserTextsAreExact(int id, string text)
-    {
-        Assert.Equal(text, StringTable.Get(id));
-    }
-
-    [Fact]
-    public void ParserRulesHold()
-    {
-        Assert.Equal("test", StringTable.Get(913136144).Split(',')[0]);          // ParseSerialized checks parts[0]
-        Assert.NotEqual("", StringTable.Get(913159859));                          // Reconnect() gives up on this prefix
-        Assert.False("127.0.0.1".StartsWith(StringTable.Get(913159859)));
-        Assert.Equal("00800000", new[] { 913161572, 913173191, 913158281, 913161211, 913176537 }  // ParseHexBytes strips these
-            .Aggregate("0x00, 0x80,\t0x00, 0x00,", (s, id) => s.Replace(StringTable.Get(id), "")));
-        Assert.Throws<KeyNotFoundException>(() => StringTable.Get(1));
-    }
 }

@@ -1,6 +1,6 @@
 namespace App.Views
 {
-	// Imported by FilterResponse.cs (using static); it holds nothing that file uses.
+	// The filter panel's shared members, imported by FilterResponse.cs (using static).
 	public static class FilterPanel
 	{
 	}
