@@ -1,3 +1,4 @@
+using K2.Properties;
 using MailKit.Net.Smtp;
 using MimeKit;
 using System;
@@ -31,7 +32,7 @@ public static class ReportMailer
                 }
 
                 message.Body = bodyBuilder.ToMessageBody();
-                mClient.Connect("smtp.gmail.com", 465, true);
+                mClient.Connect(Settings.Default.SMTP_Host, Settings.Default.SMTP_Port, Settings.Default.SMTP_Use_SSL);
 
                 mClient.Authenticate("reportsender@mail.example", "YOUR_SMTP_PASSWORD");
 

@@ -1006,6 +1006,39 @@ namespace K2.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("smtp.gmail.com")]
+        public string SMTP_Host {
+            get {
+                return ((string)(this["SMTP_Host"]));
+            }
+            set {
+                this["SMTP_Host"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("465")]
+        public int SMTP_Port {
+            get {
+                return ((int)(this["SMTP_Port"]));
+            }
+            set {
+                this["SMTP_Port"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool SMTP_Use_SSL {
+            get {
+                return ((bool)(this["SMTP_Use_SSL"]));
+            }
+            set {
+                this["SMTP_Use_SSL"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("1")]
         public int StartBand {
             get {
