@@ -68,7 +68,7 @@ public sealed partial class Device
     public bool Show_Plot
     {
         get { return car != null; }
-        set { car = ShowToolWindow(car, value, () => { PlotWindow window = new PlotWindow(); EqCurves = window.Model; return window; }, () => { car = null; EqCurves = null; }, nameof(Show_Plot)); }
+        set { car = ShowToolWindow(car, value, () => { PlotWindow window = new PlotWindow(); EqCurves = window.Model; EqualizerViewModel2.UpdateAllBands(); return window; }, () => { car = null; EqCurves = null; }, nameof(Show_Plot)); }
     }
 
     /// <summary>The signal generator window is open.</summary>
