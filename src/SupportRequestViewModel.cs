@@ -101,6 +101,7 @@ public sealed class SupportRequestViewModel : ObservableBase
 				return;
 			}
 			string text = DeviceLink.GetAppFolder();
+			Directory.CreateDirectory(text);
 			string text2 = Path.Combine(text, StringTable.Get(913157700));
 			DeviceLink.Context.FileMenu.WriteLogFile(text2);
 			list.Add(text2);
