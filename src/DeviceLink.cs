@@ -762,9 +762,7 @@ public static class DeviceLink
       string str = fileInfo.Name.TrimStart(Array.Empty<char>()).Substring(fileInfo.Name.IndexOf(StringTable.ave(913160157), StringComparison.Ordinal) + 1);
       string input = str.Substring(0, str.Length - 4);
       int result;
-      if (!int.TryParse(input, out result))
-        return;
-      if (result > best && model == result / 100)
+      if (int.TryParse(input, out result) && result > best && model == result / 100)
       {
         bestIndex = index;
         best = result;
@@ -838,8 +836,6 @@ public static class DeviceLink
   /// </returns>
   public static bool TryDetectDevice()
   {
-    if (!DeviceLink.networkAvailable)
-      return false;
     int connectionDescription;
     DeviceLink.networkAvailable = DeviceLink.InternetGetConnectedState(out connectionDescription, 0);
     return DeviceLink.networkAvailable;
@@ -876,16 +872,16 @@ public static class DeviceLink
   /// <returns>Point.</returns>
   public static Point ClampToScreens(Point point)
   {
-    int num1 = int.MaxValue;
-    int num2 = int.MinValue;
+    int num1 = int.MinValue;
+    int num2 = int.MaxValue;
     int num3 = int.MaxValue;
     int num4 = int.MinValue;
     double x = point.X;
     double num5 = point.Y;
     foreach (System.Windows.Forms.Screen allScreen in System.Windows.Forms.Screen.AllScreens)
     {
-      num1 = allScreen.Bounds.Bottom >= num1 ? num1 : allScreen.Bounds.Bottom;
-      num2 = allScreen.Bounds.Top <= num2 ? num2 : allScreen.Bounds.Top;
+      num1 = allScreen.Bounds.Bottom <= num1 ? num1 : allScreen.Bounds.Bottom;
+      num2 = allScreen.Bounds.Top >= num2 ? num2 : allScreen.Bounds.Top;
       num3 = allScreen.Bounds.Left >= num3 ? num3 : allScreen.Bounds.Left;
       num4 = allScreen.Bounds.Right <= num4 ? num4 : allScreen.Bounds.Right;
     }
@@ -921,6 +917,6 @@ public static class DeviceLink
       return true;
     }
     DeviceLink.throttleArmed = true;
-    return new TimeSpan((long) (DateTime.Now.Millisecond - DeviceLink.throttleTime.Millisecond)).TotalMilliseconds > 0.0;
+    return (DateTime.Now - DeviceLink.throttleTime).TotalMilliseconds > 0.0;
   }
 }

@@ -5,7 +5,7 @@ namespace K2;
 public static class ChannelReader
 {
 	private static double totalMilliseconds = 0;
-	private static int readCount = 1;
+	private static int readCount = 0;
 	public static double GetAverageReadTime()
 	{
 		if (readCount == 0)

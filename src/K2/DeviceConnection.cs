@@ -66,7 +66,7 @@ public static class DeviceConnection
 				DeviceLink.Context.FirmwarePanel.RefreshInfo();
 			}
 		}
-		MainForm.ControlPanel.SetConnected(false);
+		MainForm.ControlPanel.SetConnected(K2.Properties.Settings.Default.Last_TCP_Connected);
 
 		System.Windows.Input.Mouse.OverrideCursor = (null);
 
@@ -167,7 +167,7 @@ public static class DeviceConnection
 
 		try
 		{
-			if (DeviceStream.Read(header, 0, 1400) != 1400)
+			if (!ReadWhole(header, 0, 1400))
 			{
 				return false;
 			}
@@ -192,13 +192,13 @@ public static class DeviceConnection
 			for (chunk = 0; chunk != chunkCount; chunk++)
 			{
 				System.Threading.Thread.Sleep(1);
-				if (DeviceStream.Read(data, offset, 1400) == 0)
+				if (!ReadWhole(data, offset, 1400))
 					return false;
 
 				offset += 1400;
 			}
 
-			if (remainder > 0 && DeviceStream.Read(data, offset, remainder) == 0)
+			if (remainder > 0 && !ReadWhole(data, offset, remainder))
 				return false;
 
 		}
@@ -209,6 +209,20 @@ public static class DeviceConnection
 		}
 		return true;
 
+	}
+
+	// Reads until count bytes stand in buffer; a reply may arrive in several segments.
+	private static bool ReadWhole(byte[] buffer, int offset, int count)
+	{
+		while (count > 0)
+		{
+			int read = DeviceStream.Read(buffer, offset, count);
+			if (read == 0)
+				return false;
+			offset += read;
+			count -= read;
+		}
+		return true;
 	}
 
 	//-----------------------------------------------------------------------------
@@ -356,7 +370,7 @@ public static class DeviceConnection
 								string hostName = System.Net.Dns.GetHostName();
 
 								int addressCount = System.Net.Dns.GetHostEntry(hostName).AddressList.Length;
-								string subnet = System.Net.Dns.GetHostEntry(hostName).AddressList[0].ToString();
+								string subnet = Array.Find(System.Net.Dns.GetHostEntry(hostName).AddressList, address => address.AddressFamily == AddressFamily.InterNetwork).ToString();
 
 								_ = System.Net.Dns.GetHostEntry(hostName).AddressList;
 
@@ -396,6 +410,7 @@ public static class DeviceConnection
 							}
 							catch (System.Exception ex)
 							{
+								System.Windows.Input.Mouse.OverrideCursor = (null);
 								_ = MessageBox.Show(ex.Message);
 								return string.Empty;
 							}
