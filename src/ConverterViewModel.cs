@@ -72,7 +72,7 @@ internal sealed class ConverterViewModel : ObservableBase
                     ref parsed_results
                 );
 
-            TextBlockText    += "\n=== Unique Params Written === " + ret.ToString() + "=== Param Lines Parsed (this includes any time-out noise) === " + parsed_results.ToString();
+            TextBlockText    += "\n=== Unique Params Written === " + parsed_results.ToString() + "=== Duplicate Params Skipped === " + ret.ToString();
             RaisePropertyChanged(StringTable.ave(913159353));
         }
     }
@@ -105,8 +105,8 @@ internal sealed class ConverterViewModel : ObservableBase
                     ref parsedResults
                 );
 
-            TextBlockText += "\n=== Unique Params Written === " + ret +
-                             "=== Param Lines Parsed (this includes any time-out noise) === " + parsedResults;
+            TextBlockText += "\n=== Unique Params Written === " + parsedResults +
+                             "=== Duplicate Params Skipped === " + ret;
 
             RaisePropertyChanged(StringTable.ave(913159353));
         }

@@ -44,7 +44,8 @@ internal sealed class FallbackDeriveBytes :System.Security.Cryptography.DeriveBy
         }
         if (result == null)
         {
-            inner = new ct(password, salt, iterations);
+            if (!(inner is ct))
+                inner = new ct(password, salt, iterations);
             result = inner.GetBytes(count);
         }
         return result;

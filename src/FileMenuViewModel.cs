@@ -25,8 +25,8 @@ public sealed class FileMenuViewModel : ObservableBase
     this.Button_Save_Global_As = new Command( () => { Execute_Button_Save_Global_As(); }, true);
     this.Button_Open_Global = new Command( () => { Execute_Button_Open_Global(); }, true);
     MenuItem_ShowUSB_Devices = new Command( () => { Execute_Open_Communications(); }, true);
-    MenuItem_Factory_Default = new Command( () => { OpenAutoTune(); }, true);
-    Button_Open_AutoTune = new Command( () => { Execute_RefreshFromDevice(); }, true);
+    MenuItem_Factory_Default = new Command( () => { Model.Factory_Default(); }, true);
+    Button_Open_AutoTune = new Command( () => { OpenAutoTune(); }, true);
   }
 
   public ICommand Button_Save_As { get; private set; }
@@ -234,6 +234,7 @@ public sealed class FileMenuViewModel : ObservableBase
       DirectoryName = Properties.Settings.Default.LastFolder;
     }
     dlg.Filter = Utils.Get_Global_File_Filter();
+    dlg.InitialDirectory = DirectoryName;
     //---------------------------------------------------------------------------
     var result = dlg.ShowDialog();
     if (result == false)

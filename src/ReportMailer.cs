@@ -34,7 +34,7 @@ public static class ReportMailer
                 message.Body = bodyBuilder.ToMessageBody();
                 mClient.Connect(Settings.Default.SMTP_Host, Settings.Default.SMTP_Port, Settings.Default.SMTP_Use_SSL);
 
-                mClient.Authenticate("reportsender@mail.example", "YOUR_SMTP_PASSWORD");
+                mClient.Authenticate("reportsender@mail.example", Settings.Default.SMTP_Password);
 
                 mClient.Send(message);
                 mClient.Disconnect(true);

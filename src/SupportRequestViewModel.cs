@@ -111,7 +111,6 @@ public sealed class SupportRequestViewModel : ObservableBase
 			string text3 = Path.Combine(text, StringTable.Get(913157738));
 			string attachment = DeviceLink.Context.DeviceInfo.Attachment;
 			File.WriteAllText(text3, attachment);
-			FileMenuViewModel.WriteSettingsFile(text3);
 			list.Add(text3);
 			string text4 = Path.Combine(text, StringTable.Get(913105933));
 			DeviceLink.Context.FileMenu.SaveToFile(text4);

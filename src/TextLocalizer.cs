@@ -92,7 +92,7 @@ public sealed class TextLocalizer : INotifyPropertyChanged
     public static (string resourceManagerKey, string childKey) SplitKey(string key)
     {
         int index = key.LastIndexOf('.');
-        return (resourceManagerKey: key.Substring(0, index)
+        return (resourceManagerKey: key.Substring(0, Math.Max(index, 0))
             , childKey: key.Substring(index + 1));
     }
 }

@@ -1028,6 +1028,17 @@ namespace K2.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("YOUR_SMTP_PASSWORD")]
+        public string SMTP_Password {
+            get {
+                return ((string)(this["SMTP_Password"]));
+            }
+            set {
+                this["SMTP_Password"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool SMTP_Use_SSL {
             get {

@@ -42,23 +42,23 @@ namespace App.Views
 			this.MeterPanel.Children.Add(this.Bars[2]);
 			this.Height = K2.Properties.Settings.Default.Multiple_Meters_Size.Height;
 			this.Width = K2.Properties.Settings.Default.Multiple_Meters_Size.Width;
-			int minBottom = 1000000;
+			int maxBottom = -1000000;
 			int maxTop = -1000000;
 			int minLeft = 1000000;
 			int maxRight = -1000000;
 			foreach (System.Windows.Forms.Screen screen in System.Windows.Forms.Screen.AllScreens)
 			{
 				int bottom;
-				if (screen.Bounds.Bottom >= minBottom)
+				if (screen.Bounds.Bottom <= maxBottom)
 				{
-					bottom = minBottom;
+					bottom = maxBottom;
 				}
 				else
 				{
 					System.Drawing.Rectangle bounds = screen.Bounds;
 					bottom = bounds.Bottom;
 				}
-				minBottom = bottom;
+				maxBottom = bottom;
 				int top;
 				if (screen.Bounds.Top <= maxTop)
 				{
@@ -97,7 +97,11 @@ namespace App.Views
 			{
 				K2.Properties.Settings.Default.Multiple_Meters_Location = new Point((double)minLeft, 0.0);
 			}
-			else if (K2.Properties.Settings.Default.Multiple_Meters_Location.Y > (double)minBottom)
+			else if (K2.Properties.Settings.Default.Multiple_Meters_Location.X > (double)maxRight)
+			{
+				K2.Properties.Settings.Default.Multiple_Meters_Location = new Point((double)minLeft, 0.0);
+			}
+			else if (K2.Properties.Settings.Default.Multiple_Meters_Location.Y > (double)maxBottom)
 			{
 				K2.Properties.Settings.Default.Multiple_Meters_Location = new Point((double)minLeft, 0.0);
 			}

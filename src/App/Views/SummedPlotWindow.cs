@@ -16,34 +16,34 @@ namespace App.Views
 			this.PlotControl.DataContext = this.PlotModel;
 			base.Left = K2.Properties.Settings.Default.Summed_Plot_Location.X;
 			base.Top = K2.Properties.Settings.Default.Summed_Plot_Location.Y;
-			int minBottom = 1000000;
-			int maxTop = -1000000;
+			int maxBottom = -1000000;
+			int minTop = 1000000;
 			int minLeft = 1000000;
 			int maxRight = -1000000;
 			foreach (System.Windows.Forms.Screen screen in System.Windows.Forms.Screen.AllScreens)
 			{
 				int bottom;
-				if (screen.Bounds.Bottom >= minBottom)
+				if (screen.Bounds.Bottom <= maxBottom)
 				{
-					bottom = minBottom;
+					bottom = maxBottom;
 				}
 				else
 				{
 					System.Drawing.Rectangle bounds = screen.Bounds;
 					bottom = bounds.Bottom;
 				}
-				minBottom = bottom;
+				maxBottom = bottom;
 				int top;
-				if (screen.Bounds.Top <= maxTop)
+				if (screen.Bounds.Top >= minTop)
 				{
-					top = maxTop;
+					top = minTop;
 				}
 				else
 				{
 					System.Drawing.Rectangle bounds = screen.Bounds;
 					top = bounds.Top;
 				}
-				maxTop = top;
+				minTop = top;
 				int left;
 				if (screen.Bounds.Left >= minLeft)
 				{
@@ -69,8 +69,8 @@ namespace App.Views
 			}
 			base.Left = ((base.Left > (double)maxRight) ? 100.0 : base.Left);
 			base.Left = ((base.Left < (double)minLeft) ? 100.0 : base.Left);
-			base.Top = ((base.Top > (double)minBottom) ? 50.0 : base.Top);
-			base.Top = ((base.Top < (double)maxTop) ? 50.0 : base.Top);
+			base.Top = ((base.Top > (double)maxBottom) ? 50.0 : base.Top);
+			base.Top = ((base.Top < (double)minTop) ? 50.0 : base.Top);
 			this.PlotPanel.Children.Add(this.PlotControl);
 		}
 
