@@ -85,6 +85,7 @@ public sealed class ChannelGroup : ObservableBase
     {
         Check_all = true;
         ChannelMask = 255;
+        RefreshChecks();
         SendState();
     }
 
@@ -92,6 +93,7 @@ public sealed class ChannelGroup : ObservableBase
     {
         Check_all = false;
         ChannelMask = 0;
+        RefreshChecks();
         SendState();
     }
 

@@ -523,7 +523,7 @@ public sealed partial class Device : ObservableBase
         if (sections.Length == 0)
             return null;
         return Utils.DeviceID + "," + FirmwarePanel.K2_Serial_Number + Utils.Semicolon + Utils.CR + Utils.LF
-            + Utils.K2ConfigID + "," + ConfigVersion + Utils.Semicolon + " " + purpose + Utils.CR + Utils.LF
+            + Utils.K2ConfigID + "," + ConfigVersion + Utils.Semicolon + " " + purpose + Utils.Semicolon + Utils.CR + Utils.LF
             + sections;
     }
 

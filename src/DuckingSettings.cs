@@ -36,7 +36,7 @@ public sealed class DuckingSettings : ObservableBase {
     }
 
     internal string getSerializedString() {
-        return "" + string.Format(",{0}", navMask) + string.Format(",{0}", attenuation) + string.Format(",{0}", duckingEnabled) + "";
+        return "" + string.Format(",{0}", navMask) + string.Format(System.Globalization.CultureInfo.InvariantCulture, ",{0}", attenuation) + string.Format(",{0}", duckingEnabled) + "";
     }
 
     internal void setValuesFromString(string text) {
@@ -50,9 +50,10 @@ public sealed class DuckingSettings : ObservableBase {
         }
 
         navMask = ushort.Parse(parts[1]);
-        attenuation = double.Parse(parts[2]);
+        attenuation = double.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture);
         duckingEnabled = bool.Parse(parts[3]);
         sendValues();
+        notifyValuesChanged();
     }
 
     public void setValuesFromBytes(ref byte[] data, ref int offset) {

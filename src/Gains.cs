@@ -296,7 +296,7 @@ public sealed class MixerChannels : ObservableBase
         }
         set
         {
-           SetField(ref ChannelEnabled[8], value, "IsCheckedOemMuteVisibility");
+           SetField(ref ChannelEnabled[8], value, "Enable_CH8");
             Gain_In_CH8 = (value == true) ? 0 : -130;
             
         }
@@ -310,7 +310,7 @@ public sealed class MixerChannels : ObservableBase
         }
         set
         {
-           SetField(ref ChannelEnabled[9], value, "IsCheckedSoundMute");
+           SetField(ref ChannelEnabled[9], value, "Enable_CH9");
             Gain_In_CH9 = (value == true) ? 0 : -130;
             
         } 
@@ -446,8 +446,8 @@ public sealed class MixerChannels : ObservableBase
             str += "\t\t\t<General_CH2 Enable_Output=\"True\"/>\n";
             str += "\t\t\t<General_CH3 Enable_Output=\"True\"/>\n";
             str += "\t\t\t<General_CH4 Enable_Output=\"True\"/>\n";
-            str += "\t\t\t<General_CH4 Enable_Output=\"True\"/>\n";
             str += "\t\t\t<General_CH5 Enable_Output=\"True\"/>\n";
+            str += "\t\t\t<General_CH6 Enable_Output=\"True\"/>\n";
             str += "\t\t\t<General_CH7 Enable_Output=\"True\"/>\n";
             str += "\t\t\t<General_CH8 Enable_Output=\"True\"/>\n";
             str += "\t\t\t<General_CH9 Enable_Output=\"True\"/>\n";
@@ -485,7 +485,7 @@ public sealed class MixerChannels : ObservableBase
     
     public string SerializeGains()
     {
-         var res = Gains.Aggregate("Gains_,", (current, arg) => current + (arg + ","));
+         var res = Gains.Aggregate("Gains_,", (current, arg) => current + (arg.ToString(System.Globalization.CultureInfo.InvariantCulture) + ","));
          
          res        = ChannelEnabled.Aggregate(res, (current, arg) => current + (arg + ","));
          
@@ -503,7 +503,7 @@ public sealed class MixerChannels : ObservableBase
         
         for (offset = 0; offset != NUM_CHANNEL; offset++)
         {
-            Gains[offset] = double.Parse(ss[ss_cnt++]);
+            Gains[offset] = double.Parse(ss[ss_cnt++], System.Globalization.CultureInfo.InvariantCulture);
             Update_Gains(offset, Gains[offset]);
         }
         
@@ -748,23 +748,23 @@ public sealed class MixerChannels : ObservableBase
     
     public void ReapplyGains()
     {
-        Gain_In_CH0 = Gain_In_CH0;
-        Gain_In_CH1 = Gain_In_CH1;
-        Gain_In_CH2 = Gain_In_CH2;
-        Gain_In_CH3 = Gain_In_CH3;
-        Gain_In_CH4 = Gain_In_CH4;
-        Gain_In_CH5 = Gain_In_CH5;
-        Gain_In_CH6 = Gain_In_CH6;
-        Gain_In_CH7 = Gain_In_CH7;
-        Gain_In_CH8 = Gain_In_CH8;
-        Gain_In_CH9 = Gain_In_CH9;
+        Debug_disp(0, Gains[0]);
+        Debug_disp(1, Gains[1]);
+        Debug_disp(2, Gains[2]);
+        Debug_disp(3, Gains[3]);
+        Debug_disp(4, Gains[4]);
+        Debug_disp(5, Gains[5]);
+        Debug_disp(6, Gains[6]);
+        Debug_disp(7, Gains[7]);
+        Debug_disp(8, Gains[8]);
+        Debug_disp(9, Gains[9]);
         
         if (IsCompact)
             return;
         
-        Gain_In_CH10 = Gain_In_CH10;
-        Gain_In_CH11 = Gain_In_CH11;
-        Gain_In_CH12 = Gain_In_CH12;
+        Debug_disp(10, Gains[10]);
+        Debug_disp(11, Gains[11]);
+        Debug_disp(12, Gains[12]);
     }
     
     public void eyy() => RefreshDisplay();

@@ -77,7 +77,8 @@ public sealed class MixerChannelViewModel : ObservableBase
 
     public void RefreshLed()
     {
-        RaisePropertyChanged("MouseLeftButtonDown");
+        RaisePropertyChanged("Mixer_LED_Active");
+        RaisePropertyChanged("Mixer_LED_IsEnabled");
     }
 
     public void StartFlash(bool arg2)
@@ -90,7 +91,7 @@ public sealed class MixerChannelViewModel : ObservableBase
             LED_flash = true;
             timer_flash.Start();
         }
-        RaisePropertyChanged("ContextMenuItem_Gain");
+        RaisePropertyChanged("LED_Flashing");
     }
 
     private void ContextMenuItem_GainAction(object arg1)
@@ -119,7 +120,7 @@ public sealed class MixerChannelViewModel : ObservableBase
         if (LED_flash)
         {
             LED_flash = false;
-            RaisePropertyChanged("ContextMenuItem_Gain");
+            RaisePropertyChanged("LED_Flashing");
             RaisePropertyChanged("Mixer_LED_Active");
         }
     }

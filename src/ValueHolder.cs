@@ -89,7 +89,7 @@ internal sealed class ValueHolder : ValueSerializer
 
 	public override ValueSerializer Clone()
 	{
-		ValueHolder holder = new ValueHolder(this.key);
+		ValueHolder holder = new ValueHolder(System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(this.key));
 		holder.SetTargetType(this.GetTargetType());
 		return holder;
     }
