@@ -1,6 +1,7 @@
 using LedControl;
 using NLog;
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Input;
 using System.Xml.Serialization;
@@ -255,11 +256,11 @@ public sealed class EqualizerBandsViewModel : ObservableBase
         string line;
         line = "DSP_EQ_Filter,";
         for (int i = 0; i != bandCount; i++)
-            line += String.Format("{0}", EqualizerViewModel3.Bands[i].Frequencies[Preset]) + ",";
+            line += String.Format(CultureInfo.InvariantCulture, "{0}", EqualizerViewModel3.Bands[i].Frequencies[Preset]) + ",";
         for (int i = 0; i != bandCount; i++)
-            line += String.Format("{0}", EqualizerViewModel3.Bands[i].Gains[Preset]) + ",";
+            line += String.Format(CultureInfo.InvariantCulture, "{0}", EqualizerViewModel3.Bands[i].Gains[Preset]) + ",";
         for (int i = 0; i != bandCount; i++)
-            line += String.Format("{0}", EqualizerViewModel3.Bands[i].Bandwidths[Preset]) + ",";
+            line += String.Format(CultureInfo.InvariantCulture, "{0}", EqualizerViewModel3.Bands[i].Bandwidths[Preset]) + ",";
         for (int i = 0; i != bandCount; i++)
             line += String.Format("{0}", (int)EqualizerViewModel3.Bands[i].FilterTypes[Preset]) + ",";
 
@@ -275,12 +276,12 @@ public sealed class EqualizerBandsViewModel : ObservableBase
             throw new Exception("BadFormatException");
 
         for (I = 0; I != bandCount; I++)
-            EqualizerViewModel3.Bands[I].Frequencies[Preset] = Double.Parse(fields[i++]);
+            EqualizerViewModel3.Bands[I].Frequencies[Preset] = Double.Parse(fields[i++], CultureInfo.InvariantCulture);
         for (I = 0; I != bandCount; I++)
-            EqualizerViewModel3.Bands[I].Gains[Preset] = Double.Parse(fields[i++]);
+            EqualizerViewModel3.Bands[I].Gains[Preset] = Double.Parse(fields[i++], CultureInfo.InvariantCulture);
         for (I = 0; I != bandCount; I++)
         {
-            EqualizerViewModel3.Bands[I].Bandwidths[Preset] = Double.Parse(fields[i++]);
+            EqualizerViewModel3.Bands[I].Bandwidths[Preset] = Double.Parse(fields[i++], CultureInfo.InvariantCulture);
             bandEnabled[I] = DeviceLink.IsNearZero(EqualizerViewModel3.Bands[I].Bandwidths[Preset]);
         }
         for (I = 0; I != bandCount; I++)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public sealed class EqualizerSettings :ObservableBase
 {
@@ -61,15 +62,15 @@ public sealed class EqualizerSettings :ObservableBase
     internal string BuildSerialized()
     {
         return StringTable.ave(913136144)
-            + String.Format(StringTable.ave(913151892), LowFreq)
-            + String.Format(StringTable.ave(913151892), LowGain)
-            + String.Format(StringTable.ave(913151892), LowQ)
-            + String.Format(StringTable.ave(913151892), MidrangeFreq)
-            + String.Format(StringTable.ave(913151892), MidrangeGain)
-            + String.Format(StringTable.ave(913151892), MidrangeQ)
-            + String.Format(StringTable.ave(913151892), HighFreq)
-            + String.Format(StringTable.ave(913151892), HighGain)
-            + String.Format(StringTable.ave(913151892), HighQ)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), LowFreq)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), LowGain)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), LowQ)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), MidrangeFreq)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), MidrangeGain)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), MidrangeQ)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), HighFreq)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), HighGain)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), HighQ)
             + StringTable.ave(913147678);
     }
 
@@ -83,15 +84,15 @@ public sealed class EqualizerSettings :ObservableBase
         }
 
         int count = 1;
-        LowFreq = double.Parse(parts[count++]);
-        LowGain = double.Parse(parts[count++]);
-        LowQ = double.Parse(parts[count++]);
-        MidrangeFreq = double.Parse(parts[count++]);
-        MidrangeGain = double.Parse(parts[count++]);
-        MidrangeQ = double.Parse(parts[count++]);
-        HighFreq = double.Parse(parts[count++]);
-        HighGain = double.Parse(parts[count++]);
-        HighQ = double.Parse(parts[count++]);
+        LowFreq = double.Parse(parts[count++], CultureInfo.InvariantCulture);
+        LowGain = double.Parse(parts[count++], CultureInfo.InvariantCulture);
+        LowQ = double.Parse(parts[count++], CultureInfo.InvariantCulture);
+        MidrangeFreq = double.Parse(parts[count++], CultureInfo.InvariantCulture);
+        MidrangeGain = double.Parse(parts[count++], CultureInfo.InvariantCulture);
+        MidrangeQ = double.Parse(parts[count++], CultureInfo.InvariantCulture);
+        HighFreq = double.Parse(parts[count++], CultureInfo.InvariantCulture);
+        HighGain = double.Parse(parts[count++], CultureInfo.InvariantCulture);
+        HighQ = double.Parse(parts[count++], CultureInfo.InvariantCulture);
 
     }
 
@@ -340,6 +341,8 @@ public sealed class EqualizerSettings :ObservableBase
     {
         get
         {
+            CheckFrequencies();
+
             double logFreq = Math.Log10(HighFreq);
             return logFreq;
         }

@@ -385,6 +385,7 @@ public sealed class EqualizerViewModel : ObservableBase
             int lineNumber = 1, band = 0;
             foreach (var line in lines)
             {
+                if (band == FilterBands.Length) break;
                 if (line == string.Empty) continue;
                 if (lineNumber++ == 1) continue;
 
@@ -540,7 +541,7 @@ public sealed class EqualizerViewModel : ObservableBase
             }
 
             var range = maximum - minimum;
-            for (var index = 0; index != measuredResponse.Length; index++) measuredResponse[index] -= range;
+            for (var index = 0; index != measuredResponse.Length; index++) measuredResponse[index] -= maximum - range / 2.0;
             InputResponseSeries.Clear();
             InputResponseSeries.AcceptsUnsortedData = true;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
@@ -505,17 +506,17 @@ public sealed class EqualizerViewModel3 : ObservableBase
             int index = 0;
             for (; index != bandCount; index++)
             {
-                result += string.Format(StringTable.ave(913151878), Bands[index].Frequencies[ch]);
+                result += string.Format(CultureInfo.InvariantCulture, StringTable.ave(913151878), Bands[index].Frequencies[ch]);
             }
             index = 0;
             for (; index != bandCount; index++)
             {
-                result += string.Format(StringTable.ave(913151892), Bands[index].Gains[ch]);
+                result += string.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), Bands[index].Gains[ch]);
             }
             index = 0;
             for (; index != bandCount; index++)
             {
-                result += string.Format(StringTable.ave(913151892), Bands[index].Bandwidths[ch]);
+                result += string.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), Bands[index].Bandwidths[ch]);
             }
             index = 0;
             for (; index != bandCount; index++)
@@ -547,17 +548,17 @@ public sealed class EqualizerViewModel3 : ObservableBase
             int index = 0;
             for (; index != bandCount; index++)
             {
-                Bands[index].Frequencies[ch] = double.Parse(fields[position++]);
+                Bands[index].Frequencies[ch] = double.Parse(fields[position++], CultureInfo.InvariantCulture);
             }
             index = 0;
             for (; index != bandCount; index++)
             {
-                Bands[index].Gains[ch] = double.Parse(fields[position++]);
+                Bands[index].Gains[ch] = double.Parse(fields[position++], CultureInfo.InvariantCulture);
             }
             index = 0;
             for (; index != bandCount; index++)
             {
-                Bands[index].Bandwidths[ch] = double.Parse(fields[position++]);
+                Bands[index].Bandwidths[ch] = double.Parse(fields[position++], CultureInfo.InvariantCulture);
             }
             if (Device.cco >= 11)
             {
@@ -967,12 +968,12 @@ public sealed class EqualizerViewModel3 : ObservableBase
     {
         for (int ch = 0; ch != 8; ch++)
         {
-            if (Bands[Band].Enabled[ch])
+            if (Bands[index].Enabled[ch])
             {
-                Bands[Band].Bandwidths[ch] = Bands[index].Bandwidths[ch] > 1d ? 1d : Bands[Band].Bandwidths[ch];
+                Bands[index].Bandwidths[ch] = Bands[index].Bandwidths[ch] > 1d ? 1d : Bands[index].Bandwidths[ch];
             }
         }
-        Selected_Band_Q = Bands[index].Bandwidths[activeChannel];
+        Selected_Band_Q = Bands[Band].Bandwidths[activeChannel];
     }
 
     private void SetFilterType(string typeName, int index)
@@ -1188,7 +1189,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
         ClampFrequency(ref frequency);
         for (int ch = 0; ch != 8; ch++)
         {
-            if (Bands[Band].Enabled[ch]) Bands[index].Frequencies[ch] = frequency;
+            if (Bands[index].Enabled[ch]) Bands[index].Frequencies[ch] = frequency;
         }
         RaisePropertyChanged(string.Format(StringTable.ave(913142627), index));
         SendFrequencies(index, false);
@@ -1201,7 +1202,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
         {
             double frequency;
             if (!double.TryParse(value, out frequency)) return;
-            if (frequency != Bands[Channel].Frequencies[Band]) return;
+            if (frequency == Bands[Band].Frequencies[Channel]) return;
             SetFrequencyText(Band, value);
             RaisePropertyChanged(StringTable.ave(913142677));
         }

@@ -65,7 +65,7 @@ internal static class FilterResponseCalculator2
 
     static Complex ComputePeaking(int index, double omega, double gain, double quality)
     {
-        Complex s = -angularTerms[index] / omega;
+        Complex s = angularTerms[index] / omega;
         var amplitude = System.Math.Pow(10d, gain / 40d);
         Complex sSquared = s * s;
         Complex numerator = sSquared + amplitude * s / quality + 1d;

@@ -267,7 +267,7 @@ public sealed class RewPresetViewModel : ObservableBase
 			int num5 = 0;
 			int num6 = 0;
 			num2 = 1;
-			for (; num2 != array.Length; num2++)
+			for (; num2 < array.Length; num2++)
 			{
 				array[num2] = System.Text.RegularExpressions.Regex.Replace(array[num2], StringTable.Get(913111075), StringTable.Get(913176537));
 				array[num2] = array[num2].Replace(StringTable.Get(913111081), string.Empty);
@@ -329,7 +329,7 @@ public sealed class RewPresetViewModel : ObservableBase
 			}
 			num3 = StartBand - 1;
 			num2 = 1;
-			for (; num2 != array.Length; num2++)
+			for (; num2 < array.Length; num2++)
 			{
 				string[] array3 = array[num2].Split(separator);
 				if (!(array3[0].ToLower() != StringTable.Get(913111121)))
@@ -414,6 +414,7 @@ public sealed class RewPresetViewModel : ObservableBase
 						}
 						if (double.TryParse(array3[8], out var result2))
 						{
+							ClampBandwidth(ref result2);
 							for (i = 0; i != 8; i++)
 							{
 								if (channelSelected[i])

@@ -80,7 +80,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
         {
             Settings.Default.Summed_IsChecked_Ch_0 = value;
             SetField(ref _IsChecked_Ch[0], value, nameof(IsChecked_Ch_0));
-            RaisePropertyChanged("SumSeries");
+            RaisePropertyChanged(nameof(Show_Warrning));
             RefreshAll();
         }
     }
@@ -92,7 +92,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
         {
             Settings.Default.Summed_IsChecked_Ch_1 = value;
             SetField(ref _IsChecked_Ch[1], value, nameof(IsChecked_Ch_1));
-            RaisePropertyChanged("SumSeries");
+            RaisePropertyChanged(nameof(Show_Warrning));
             RefreshAll();
         }
     }
@@ -104,7 +104,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
         {
             Settings.Default.Summed_IsChecked_Ch_2 = value;
             SetField(ref _IsChecked_Ch[2], value, nameof(IsChecked_Ch_2));
-            RaisePropertyChanged("SumSeries");
+            RaisePropertyChanged(nameof(Show_Warrning));
             RefreshAll();
         }
 
@@ -117,7 +117,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
         {
             Settings.Default.Summed_IsChecked_Ch_3 = value;
             SetField(ref _IsChecked_Ch[3], value, nameof(IsChecked_Ch_3));
-            RaisePropertyChanged("SumSeries");
+            RaisePropertyChanged(nameof(Show_Warrning));
             RefreshAll();
         }
     }
@@ -129,7 +129,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
         {
             Settings.Default.Summed_IsChecked_Ch_4 = value;
             SetField(ref _IsChecked_Ch[4], value, nameof(IsChecked_Ch_4));
-            RaisePropertyChanged("SumSeries");
+            RaisePropertyChanged(nameof(Show_Warrning));
             RefreshAll();
         }
     }
@@ -141,7 +141,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
         {
             Settings.Default.Summed_IsChecked_Ch_5 = value;
             SetField(ref _IsChecked_Ch[5], value, nameof(IsChecked_Ch_5));
-            RaisePropertyChanged("SumSeries");
+            RaisePropertyChanged(nameof(Show_Warrning));
             RefreshAll();
         }
     }
@@ -153,7 +153,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
         {
             Settings.Default.Summed_IsChecked_Ch_6 = value;
             SetField(ref _IsChecked_Ch[6], value, nameof(IsChecked_Ch_6));
-            RaisePropertyChanged("SumSeries");
+            RaisePropertyChanged(nameof(Show_Warrning));
             RefreshAll();
         }
     }
@@ -166,7 +166,7 @@ public sealed class SummedPhaseViewModel : ObservableBase
             Settings.Default.Summed_IsChecked_Ch_7 = value;
 
             SetField(ref _IsChecked_Ch[7], value, nameof(IsChecked_Ch_7));
-            RaisePropertyChanged("SumSeries");
+            RaisePropertyChanged(nameof(Show_Warrning));
             RefreshAll();
         }
     }
