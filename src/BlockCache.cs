@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 internal sealed partial class BlockCache
 {
-    private mu[] slots;
-    private Dictionary<int, mu> slotsByKey;
+    private CacheBlock[] slots;
+    private Dictionary<int, CacheBlock> slotsByKey;
     private volatile bool initialized;
     private SamplingSettings settings;
     private Dictionary<int, WeakReference> entries;
@@ -31,12 +31,12 @@ internal sealed partial class BlockCache
             {
                 return;
             }
-            slots = new mu[settings.Scale];
+            slots = new CacheBlock[settings.Scale];
             for (int i = 0; i < settings.Scale; i++)
             {
-                slots[i] = new mu();
+                slots[i] = new CacheBlock();
             }
-            slotsByKey = new Dictionary<int, mu>();
+            slotsByKey = new Dictionary<int, CacheBlock>();
             entries = new Dictionary<int, WeakReference>();
             entriesLock = new object();
             entriesLimit = settings.Retries;
@@ -45,38 +45,38 @@ internal sealed partial class BlockCache
         }
     }
 
-    public void Store(mu block)
+    public void Store(CacheBlock block)
     {
         EnsureInitialized();
         lock (syncRoot)
         {
-            mu slot;
-            if (slotsByKey.TryGetValue(block.dql, out slot) && slot != null)
+            CacheBlock slot;
+            if (slotsByKey.TryGetValue(block.Key, out slot) && slot != null)
             {
-                slot.dqn = block.dqn;
+                slot.LastUsed = block.LastUsed;
                 return;
             }
             int oldest = 0;
-            DateTime oldestTime = slots[0].dqn;
+            DateTime oldestTime = slots[0].LastUsed;
             for (int i = 1; i < settings.Scale; i++)
             {
-                if (slots[i].dqn < oldestTime)
+                if (slots[i].LastUsed < oldestTime)
                 {
                     oldest = i;
-                    oldestTime = slots[i].dqn;
+                    oldestTime = slots[i].LastUsed;
                 }
             }
             slot = slots[oldest];
-            if (slot.dqk == null)
+            if (slot.Data == null)
             {
-                slot.dqk = new byte[settings.MaxValue];
+                slot.Data = new byte[settings.MaxValue];
             }
             else
             {
-                slotsByKey[slot.dql] = null;
+                slotsByKey[slot.Key] = null;
             }
             CopyBlock(block, slot);
-            slotsByKey[slot.dql] = slot;
+            slotsByKey[slot.Key] = slot;
             if (slotsByKey.Count > settings.Scale * 2)
             {
                 RemoveEmptyKeys();
@@ -86,9 +86,9 @@ internal sealed partial class BlockCache
 
     private void RemoveEmptyKeys()
     {
-        Dictionary<int, mu> map = slotsByKey;
+        Dictionary<int, CacheBlock> map = slotsByKey;
         List<int> emptyKeys = new List<int>();
-        foreach (KeyValuePair<int, mu> pair in map)
+        foreach (KeyValuePair<int, CacheBlock> pair in map)
         {
             if (pair.Value == null)
             {
@@ -101,7 +101,7 @@ internal sealed partial class BlockCache
         }
     }
 
-    public bool TryGet(int key, ref mu target)
+    public bool TryGet(int key, ref CacheBlock target)
     {
         if (!initialized)
         {
@@ -109,7 +109,7 @@ internal sealed partial class BlockCache
         }
         lock (syncRoot)
         {
-            mu found;
+            CacheBlock found;
             if (slotsByKey.TryGetValue(key, out found) && found != null)
             {
                 CopyBlock(found, target);
@@ -119,13 +119,13 @@ internal sealed partial class BlockCache
         return false;
     }
 
-    private void CopyBlock(mu source, mu target)
+    private void CopyBlock(CacheBlock source, CacheBlock target)
     {
-        source.dqn = DateTime.UtcNow;
-        target.dql = source.dql;
-        target.dqm = source.dqm;
-        target.dqn = source.dqn;
-        Buffer.BlockCopy(source.dqk, 0, target.dqk, 0, settings.MaxValue);
+        source.LastUsed = DateTime.UtcNow;
+        target.Key = source.Key;
+        target.Value = source.Value;
+        target.LastUsed = source.LastUsed;
+        Buffer.BlockCopy(source.Data, 0, target.Data, 0, settings.MaxValue);
     }
 
     private void Touch(object entry)
@@ -177,7 +177,7 @@ internal sealed partial class BlockCache
             {
                 if (entry.data.Length < count)
                 {
-                    entry.uo(buffer, offset, count, complete);
+                    entry.SetData(buffer, offset, count, complete);
                 }
             }
             else
@@ -236,7 +236,7 @@ internal sealed partial class BlockCache
 
         public CacheEntry(byte[] buffer, int offset, int count, bool complete2)
         {
-            uo(buffer, offset, count, complete2);
+            SetData(buffer, offset, count, complete2);
         }
     }
 }

@@ -18,7 +18,7 @@ internal class BufferedCipherStream : TransformBase2
 	{
 		if (cipher == null)
 		{
-			throw new ArgumentNullException(StringTable.ave(913171641));
+			throw new ArgumentNullException(StringTable.Get(913171641));
 		}
 		this.InnerTransform = cipher;
 		this.PendingBytes = new byte[cipher.GetBlockSize()];
@@ -61,7 +61,7 @@ internal class BufferedCipherStream : TransformBase2
 	{
 		if (input == null)
 		{
-			throw new ArgumentNullException(StringTable.ave(913171626));
+			throw new ArgumentNullException(StringTable.Get(913171626));
 		}
 		if (length < 1)
 		{
@@ -85,7 +85,7 @@ internal class BufferedCipherStream : TransformBase2
 		{
 			if (length < 0)
 			{
-				throw new ArgumentException(StringTable.ave(913171665));
+				throw new ArgumentException(StringTable.Get(913171665));
 			}
 			return 0;
 		}
@@ -93,7 +93,7 @@ internal class BufferedCipherStream : TransformBase2
 		int num2 = GetFullBlockLength(length);
 		if (num2 > 0 && outOff + num2 > output.Length)
 		{
-			throw new CryptoException(StringTable.ave(913171591));
+			throw new CryptoException(StringTable.Get(913171591));
 		}
 		int num3 = 0;
 		int num4 = PendingBytes.Length - BufferedCount;
@@ -123,7 +123,7 @@ internal class BufferedCipherStream : TransformBase2
 
 	public override byte[] TransformFinal()
 	{
-		byte[] array = TransformBase2.bny;
+		byte[] array = TransformBase2.EmptyBytes;
 		int num = GetOutputSize(0);
 		if (num > 0)
 		{
@@ -145,10 +145,10 @@ internal class BufferedCipherStream : TransformBase2
 	{
 		if (input == null)
 		{
-			throw new ArgumentNullException(StringTable.ave(913171687));
+			throw new ArgumentNullException(StringTable.Get(913171687));
 		}
 		int num = GetOutputSize(length);
-		byte[] array = TransformBase2.bny;
+		byte[] array = TransformBase2.EmptyBytes;
 		if (num > 0)
 		{
 			array = new byte[num];
@@ -176,13 +176,13 @@ internal class BufferedCipherStream : TransformBase2
 				{
 					if (outOff + BufferedCount > output.Length)
 					{
-						throw new CryptoException(StringTable.ave(913171208));
+						throw new CryptoException(StringTable.Get(913171208));
 					}
 					InnerTransform.ProcessBlock(PendingBytes, 0, PendingBytes, 0);
 					Array.Copy(PendingBytes, 0, output, outOff, BufferedCount);
 					return BufferedCount;
 				}
-				throw new CryptoException(StringTable.ave(913171690));
+				throw new CryptoException(StringTable.Get(913171690));
 			}
 			return BufferedCount;
 		}

@@ -1,8 +1,8 @@
-// The four key words CipherModeHelper mixes into each 16-byte block (awa alone into shorter pieces).
+// The four key words CipherModeHelper mixes into each 16-byte block (Key0 alone into shorter pieces).
 internal sealed class CipherKeys
 {
-    public uint awa;
-    public uint awb;
-    public uint awc;
-    public uint awd;
+    public uint Key0;
+    public uint Key1;
+    public uint Key2;
+    public uint Key3;
 }

@@ -61,10 +61,10 @@ internal static class CipherModeHelper
 				array[num5++] = array3[num4 + rows[13]];
 				array[num5++] = array3[num4 + rows[14]];
 				array[num5++] = array3[num4 + rows[15]];
-				BlockCipherOps.aur(array, num2, CPar.awa);
-				BlockCipherOps.aur(array, num2 + 4, CPar.awb);
-				BlockCipherOps.aur(array, num2 + 8, CPar.awc);
-				BlockCipherOps.aur(array, num2 + 12, CPar.awd);
+				BlockCipherOps.XorWord(array, num2, CPar.Key0);
+				BlockCipherOps.XorWord(array, num2 + 4, CPar.Key1);
+				BlockCipherOps.XorWord(array, num2 + 8, CPar.Key2);
+				BlockCipherOps.XorWord(array, num2 + 12, CPar.Key3);
 				num2 += 16;
 			}
 		}
@@ -93,7 +93,7 @@ internal static class CipherModeHelper
 					array[num8++] = array3[num7 + rows[17]];
 					array[num8++] = array3[num7 + rows[18]];
 					array[num8++] = array3[num7 + rows[19]];
-					BlockCipherOps.aur(array, num2, CPar.awa);
+					BlockCipherOps.XorWord(array, num2, CPar.Key0);
 					num2 += 4;
 				}
 			}
@@ -102,7 +102,7 @@ internal static class CipherModeHelper
 		if (num6 > 0)
 		{
 			Buffer.BlockCopy(rarray, num2, array, num2, num6);
-			BlockCipherOps.aus(array, num2, CPar.awa);
+			BlockCipherOps.XorTail(array, num2, CPar.Key0);
 		}
 		if (rows != null)
 		{
@@ -150,10 +150,10 @@ internal static class CipherModeHelper
 			for (int j = blocks; j > 0; j--)
 			{
 				Array.Copy(availBuffer, i + nOffsetAtAvailBuffer, dest, 0, 16);
-				BlockCipherOps.aur(dest, 0, cPar.awa);
-				BlockCipherOps.aur(dest, 4, cPar.awb);
-				BlockCipherOps.aur(dest, 8, cPar.awc);
-				BlockCipherOps.aur(dest, 12, cPar.awd);
+				BlockCipherOps.XorWord(dest, 0, cPar.Key0);
+				BlockCipherOps.XorWord(dest, 4, cPar.Key1);
+				BlockCipherOps.XorWord(dest, 8, cPar.Key2);
+				BlockCipherOps.XorWord(dest, 12, cPar.Key3);
 				int num4 = 0;
 				int num5 = 0;
 				if ((object)array3 == array)
@@ -193,7 +193,7 @@ internal static class CipherModeHelper
 			for (int j = words; j > 0; j--)
 			{
 				Array.Copy(availBuffer, i + nOffsetAtAvailBuffer, dest, 0, 4);
-				BlockCipherOps.aur(dest, 0, cPar.awa);
+				BlockCipherOps.XorWord(dest, 0, cPar.Key0);
 				int num6 = 0;
 				int num7 = 0;
 				if ((object)array3 == array)
@@ -215,7 +215,7 @@ internal static class CipherModeHelper
 		if (num8 > 0)
 		{
 			Array.Copy(availBuffer, i + nOffsetAtAvailBuffer, dest, 0, num8);
-			BlockCipherOps.aus(dest, 0, cPar.awa);
+			BlockCipherOps.XorTail(dest, 0, cPar.Key0);
 			Buffer.BlockCopy(dest, 0, array, i, num8);
 		}
 		if (array5 != null)
@@ -246,7 +246,7 @@ internal static class CipherModeHelper
 		for (int i = 0; i < rspan.Length; i++)
 		{
 			Buffer.BlockCopy(rspan, i * num, array, 0, num);
-			if (typeof(T) == typeof(float) && !FloatSwapFlags.drh)
+			if (typeof(T) == typeof(float) && !FloatSwapFlags.FloatBytesMatchInt)
 			{
 				rspan[i] = (T)(object)EndianConverter.ReadSingle(array, 0);
 				continue;

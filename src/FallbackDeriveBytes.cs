@@ -24,7 +24,7 @@ internal sealed class FallbackDeriveBytes :System.Security.Cryptography.DeriveBy
         }
         if (inner == null)
         {
-            inner = new ct(password2, salt2, iterations2);
+            inner = new Pbkdf2DeriveBytes(password2, salt2, iterations2);
         }
     }
 
@@ -44,8 +44,8 @@ internal sealed class FallbackDeriveBytes :System.Security.Cryptography.DeriveBy
         }
         if (result == null)
         {
-            if (!(inner is ct))
-                inner = new ct(password, salt, iterations);
+            if (!(inner is Pbkdf2DeriveBytes))
+                inner = new Pbkdf2DeriveBytes(password, salt, iterations);
             result = inner.GetBytes(count);
         }
         return result;

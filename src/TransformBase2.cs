@@ -1,7 +1,7 @@
 // A buffered cipher: takes input of any length, hands out whole blocks, and finishes the last one.
 internal abstract class TransformBase2
 {
-    protected static readonly byte[] bny = new byte[0];
+    protected static readonly byte[] EmptyBytes = new byte[0];
 
     public abstract string AlgorithmName { get; }
 

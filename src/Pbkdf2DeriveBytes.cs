@@ -3,7 +3,7 @@ using System.Security.Cryptography;
 
 // PBKDF2 with HMAC-SHA1 in managed code: FallbackDeriveBytes' stand-by when Rfc2898DeriveBytes refuses
 // its arguments (a salt under 8 bytes, for one).
-internal sealed class ct : DeriveBytes
+internal sealed class Pbkdf2DeriveBytes : DeriveBytes
 {
     private readonly HMACSHA1 hmac;
     private readonly byte[] salt;
@@ -12,7 +12,7 @@ internal sealed class ct : DeriveBytes
     private byte[] block = new byte[0];
     private int used;
 
-    public ct(byte[] password, byte[] salt, int iterations)
+    public Pbkdf2DeriveBytes(byte[] password, byte[] salt, int iterations)
     {
         hmac = new HMACSHA1(password);
         this.salt = salt;

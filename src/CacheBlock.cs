@@ -1,10 +1,10 @@
 using System;
 
 // One block of BlockCache: its bytes (SamplingSettings.MaxValue long), key, a value kept with it, and last use.
-internal sealed class mu
+internal sealed class CacheBlock
 {
-    public byte[] dqk;
-    public int dql;
-    public int dqm;
-    public DateTime dqn;
+    public byte[] Data;
+    public int Key;
+    public int Value;
+    public DateTime LastUsed;
 }
