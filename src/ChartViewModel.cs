@@ -1,9 +1,9 @@
 /// <summary>The model of ChartWindow's grid: the Device whose data the window shows.</summary>
 public sealed class ChartViewModel : ObservableBase
 {
-    private readonly ChartData chartData;
+    private readonly Device chartData;
 
-    public ChartViewModel(ChartData chartData)
+    public ChartViewModel(Device chartData)
     {
         this.chartData = chartData;
     }

@@ -4,18 +4,18 @@ using App.Views;
 /// <summary>The USB devices window and the firmware protection switch.</summary>
 public sealed class Communications : ObservableBase
 {
-    public DevicesWindow yl;
+    public DevicesWindow DevicesWindow;
 
     public bool Disable_Firmware_Protection { get; set; }
 
     public void Open_Communications()
     {
-        if (yl == null || !yl.IsLoaded)
+        if (DevicesWindow == null || !DevicesWindow.IsLoaded)
         {
-            yl = new DevicesWindow();
-            yl.Show();
+            DevicesWindow = new DevicesWindow();
+            DevicesWindow.Show();
             K2.Properties.Settings.Default.ShowDevices = true;
         }
-        yl.Activate();
+        DevicesWindow.Activate();
     }
 }

@@ -25,6 +25,6 @@ public sealed class ControlPanel : ObservableBase
     {
         connected = value;
         RaisePropertyChanged(nameof(Connected));
-        device.bzi.Show(value ? "Connected " + device.FirmwarePanel.K2_Serial_Number : "Not connected", !value);
+        device.StatusBar.Show(value ? "Connected " + device.FirmwarePanel.K2_Serial_Number : "Not connected", !value);
     }
 }

@@ -73,7 +73,7 @@ internal sealed class ConverterViewModel : ObservableBase
                 );
 
             TextBlockText    += "\n=== Unique Params Written === " + parsed_results.ToString() + "=== Duplicate Params Skipped === " + ret.ToString();
-            RaisePropertyChanged(StringTable.ave(913159353));
+            RaisePropertyChanged(StringTable.Get(913159353));
         }
     }
 
@@ -108,7 +108,7 @@ internal sealed class ConverterViewModel : ObservableBase
             TextBlockText += "\n=== Unique Params Written === " + parsedResults +
                              "=== Duplicate Params Skipped === " + ret;
 
-            RaisePropertyChanged(StringTable.ave(913159353));
+            RaisePropertyChanged(StringTable.Get(913159353));
         }
     }
 
@@ -149,7 +149,7 @@ internal sealed class ConverterViewModel : ObservableBase
         int SafeLinecount = 0;
         int line_count    = 0;
 
-        Device.fbo(false);
+        Device.Processing_Sequence(false);
 
         string timeNow = System.DateTime.Now.ToString();
 
@@ -178,7 +178,7 @@ internal sealed class ConverterViewModel : ObservableBase
                 if (line.Contains("Hardware_Address"))
                 {
                     Endline     = line.IndexOfAny(";".ToCharArray()) + 2;
-                    param_line  = StringTable.ave(913159164) + line.Remove(0, Endline);
+                    param_line  = StringTable.Get(913159164) + line.Remove(0, Endline);
                 }
                 else if (line.Contains("Address"))
                 {
@@ -189,7 +189,7 @@ internal sealed class ConverterViewModel : ObservableBase
                     StartAddress = (val > StartAddress) ? StartAddress : val;
                     EndAddress   = (val < EndAddress) ? EndAddress : val;
 
-                    param_line = string.Format(StringTable.ave(913158663), param_line, val);
+                    param_line = string.Format(StringTable.Get(913158663), param_line, val);
                     param_line = param_line.PadRight(64);
                     param_line += SoftKeyWrd;
 
@@ -219,7 +219,7 @@ internal sealed class ConverterViewModel : ObservableBase
                             safeload_bytes = ParseHexBytes(line);
                             if (safeload_bytes.Length == 4)
                             {
-                                param_line = string.Format(StringTable.ave(913158706), SafeLinecount / 2 + 1, safeload_bytes[0], safeload_bytes[1], safeload_bytes[2], safeload_bytes[3]);
+                                param_line = string.Format(StringTable.Get(913158706), SafeLinecount / 2 + 1, safeload_bytes[0], safeload_bytes[1], safeload_bytes[2], safeload_bytes[3]);
                                 OutputFile.WriteLine(param_line);
                             }
                         }
@@ -243,7 +243,7 @@ internal sealed class ConverterViewModel : ObservableBase
             OutputFile.WriteLine("// Lowest Address: {0}", StartAddress);
             OutputFile.WriteLine("// Highest Address: {0}", EndAddress);
             OutputFile.WriteLine("// Address range (highest - lowest) : {0}", (EndAddress - StartAddress));
-            OutputFile.WriteLine(StringTable.ave(913158825));
+            OutputFile.WriteLine(StringTable.Get(913158825));
 
             AddressLogFile.Close();
             OutputFile.Close();
@@ -265,7 +265,7 @@ internal sealed class ConverterViewModel : ObservableBase
             System.Windows.MessageBox.Show(e.Message);
         }
 
-        Device.fbo(true);
+        Device.Processing_Sequence(true);
 
         return duplicate_params;
     }
@@ -298,7 +298,7 @@ internal sealed class ConverterViewModel : ObservableBase
         int SafeLinecount = 0;
         int line_count = 0;
 
-        Device.fbo(false);
+        Device.Processing_Sequence(false);
 
         string timeNow = System.DateTime.Now.ToString();
 
@@ -317,11 +317,11 @@ internal sealed class ConverterViewModel : ObservableBase
             OutputFile.WriteLine("//// NOTE: All commands are sent to the dsp 32 bit slave address, writing int, read back returns 'ok' ////");
             OutputFile.WriteLine("// VITAL: addresses must be in ascending order! Map your dsp address space accordingly!");
             OutputFile.WriteLine(@"#include ""AD1452.h""");
-            OutputFile.WriteLine(StringTable.ave(913158441));
+            OutputFile.WriteLine(StringTable.Get(913158441));
             OutputFile.WriteLine("namespace " + Namespace);
             OutputFile.WriteLine(" public class SoilSensor { ");
             OutputFile.WriteLine(" public static byte[] p_Values = { ");
-            OutputFile.WriteLine(StringTable.ave(913158555));
+            OutputFile.WriteLine(StringTable.Get(913158555));
 
             Safeload32Bit = false;
 
@@ -337,7 +337,7 @@ internal sealed class ConverterViewModel : ObservableBase
                 if (line.Contains("Hardware_Address"))
                 {
                     Endline = line.IndexOfAny(";".ToCharArray()) + 2;
-                    param_line = StringTable.ave(913158529) + line.Remove(0, Endline) + StringTable.ave(913158565);
+                    param_line = StringTable.Get(913158529) + line.Remove(0, Endline) + StringTable.Get(913158565);
                 } else if (line.Contains("Address"))
                 {
                     Endline = line.IndexOfAny(";".ToCharArray()) + 2;
@@ -347,7 +347,7 @@ internal sealed class ConverterViewModel : ObservableBase
                     StartAddress = (val > StartAddress) ? StartAddress : val;
                     EndAddress = (val < EndAddress) ? EndAddress : val;
 
-                    param_line = string.Format(StringTable.ave(913158571), param_line, val);
+                    param_line = string.Format(StringTable.Get(913158571), param_line, val);
                     param_line = param_line.PadRight(64);
                     param_line += SoftKeyWrd;
 
@@ -376,7 +376,7 @@ internal sealed class ConverterViewModel : ObservableBase
                             safeload_bytes = ParseHexBytes(line);
                             if (safeload_bytes.Length == 4)
                             {
-                                param_line = string.Format(StringTable.ave(913158599), SafeLinecount / 2 + 1, safeload_bytes[0], safeload_bytes[1], safeload_bytes[2], safeload_bytes[3]);
+                                param_line = string.Format(StringTable.Get(913158599), SafeLinecount / 2 + 1, safeload_bytes[0], safeload_bytes[1], safeload_bytes[2], safeload_bytes[3]);
                                 OutputFile.WriteLine(param_line);
                             }
                         }
@@ -399,8 +399,8 @@ internal sealed class ConverterViewModel : ObservableBase
             OutputFile.WriteLine("// Lowest Address: {0}", StartAddress);
             OutputFile.WriteLine("// Highest Address: {0}", EndAddress);
             OutputFile.WriteLine("// Address range (highest - lowest) : {0}", (EndAddress - StartAddress));
-            OutputFile.WriteLine(StringTable.ave(913158299));
-            OutputFile.WriteLine(StringTable.ave(913158273));
+            OutputFile.WriteLine(StringTable.Get(913158299));
+            OutputFile.WriteLine(StringTable.Get(913158273));
 
             AddressLogFile.Close();
             OutputFile.Close();
@@ -422,18 +422,18 @@ internal sealed class ConverterViewModel : ObservableBase
             System.Windows.MessageBox.Show(e.Message);
         }
 
-        Device.fbo(true);
+        Device.Processing_Sequence(true);
 
         return duplicate_params;
     }
 
     public byte[] ParseHexBytes(string str)
     {
-        var ints = str.Replace(StringTable.ave(913161572), "");
-        ints = ints.Replace(StringTable.ave(913173191), "");
-        ints = ints.Replace(StringTable.ave(913158281), "");
-        ints = ints.Replace(StringTable.ave(913161211), "");
-        ints = ints.Replace(StringTable.ave(913176537), "");
+        var ints = str.Replace(StringTable.Get(913161572), "");
+        ints = ints.Replace(StringTable.Get(913173191), "");
+        ints = ints.Replace(StringTable.Get(913158281), "");
+        ints = ints.Replace(StringTable.Get(913161211), "");
+        ints = ints.Replace(StringTable.Get(913176537), "");
 
         var array = System.Linq.Enumerable.Range(0, ints.Length)
             .Where(x => x % 2 == 0)

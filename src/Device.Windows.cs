@@ -27,18 +27,18 @@ public sealed partial class Device
     /// <summary>The vertical meters window is open.</summary>
     public bool Show_Vertical_Meters
     {
-        get { return ceb != null; }
+        get { return verticalMetersWindow != null; }
         set
         {
-            if (value && ceb == null)
+            if (value && verticalMetersWindow == null)
             {
-                ceb = new VerticalMetersWindow();
-                ceb.Show();
+                verticalMetersWindow = new VerticalMetersWindow();
+                verticalMetersWindow.Show();
                 Settings.Default.VerticalMeterIsOpen = true;
             }
-            else if (!value && ceb != null)
+            else if (!value && verticalMetersWindow != null)
             {
-                ceb.Close();
+                verticalMetersWindow.Close();
             }
             RaisePropertyChanged(nameof(Show_Vertical_Meters));
         }
@@ -47,18 +47,18 @@ public sealed partial class Device
     /// <summary>The horizontal (multiple) meters window is open.</summary>
     public bool Show_Multiple_Meters
     {
-        get { return cdy != null; }
+        get { return multipleMetersWindow != null; }
         set
         {
-            if (value && cdy == null)
+            if (value && multipleMetersWindow == null)
             {
-                cdy = new MultipleMetersWindow();
-                cdy.Show();
+                multipleMetersWindow = new MultipleMetersWindow();
+                multipleMetersWindow.Show();
                 Settings.Default.HorizontalMeterIsOpen = true;
             }
-            else if (!value && cdy != null)
+            else if (!value && multipleMetersWindow != null)
             {
-                cdy.Close();
+                multipleMetersWindow.Close();
             }
             RaisePropertyChanged(nameof(Show_Multiple_Meters));
         }
@@ -67,29 +67,29 @@ public sealed partial class Device
     /// <summary>The response plot window is open; its model is EqCurves while it is.</summary>
     public bool Show_Plot
     {
-        get { return car != null; }
-        set { car = ShowToolWindow(car, value, () => { PlotWindow window = new PlotWindow(); EqCurves = window.Model; EqualizerViewModel2.UpdateAllBands(); return window; }, () => { car = null; EqCurves = null; }, nameof(Show_Plot)); }
+        get { return plotWindow != null; }
+        set { plotWindow = ShowToolWindow(plotWindow, value, () => { PlotWindow window = new PlotWindow(); EqCurves = window.Model; EqualizerViewModel2.UpdateAllBands(); return window; }, () => { plotWindow = null; EqCurves = null; }, nameof(Show_Plot)); }
     }
 
     /// <summary>The signal generator window is open.</summary>
     public bool Show_Signal_Generator
     {
-        get { return caq != null; }
-        set { caq = ShowToolWindow(caq, value, () => new MainWindow2(), () => caq = null, nameof(Show_Signal_Generator)); }
+        get { return signalGeneratorWindow != null; }
+        set { signalGeneratorWindow = ShowToolWindow(signalGeneratorWindow, value, () => new MainWindow2(), () => signalGeneratorWindow = null, nameof(Show_Signal_Generator)); }
     }
 
     /// <summary>The fast meters window is open.</summary>
     public bool Show_Fast_Meters
     {
-        get { return cep != null; }
-        set { cep = ShowToolWindow(cep, value, () => new i11iii1iiIl1(), () => cep = null, nameof(Show_Fast_Meters)); }
+        get { return fastMetersWindow != null; }
+        set { fastMetersWindow = ShowToolWindow(fastMetersWindow, value, () => new FastMetersWindow(), () => fastMetersWindow = null, nameof(Show_Fast_Meters)); }
     }
 
     /// <summary>The support request form is open.</summary>
     public bool Show_Support_Request
     {
-        get { return cdd != null; }
-        set { cdd = ShowToolWindow(cdd, value, () => new SupportRequestWindow(), () => cdd = null, nameof(Show_Support_Request)); }
+        get { return supportRequestWindow != null; }
+        set { supportRequestWindow = ShowToolWindow(supportRequestWindow, value, () => new SupportRequestWindow(), () => supportRequestWindow = null, nameof(Show_Support_Request)); }
     }
 
     /// <summary>Opens the exit prompt; polling pauses until it closes.</summary>
@@ -122,21 +122,21 @@ public sealed partial class Device
 
     public void OnVerticalMetersClosed()
     {
-        ceb = null;
+        verticalMetersWindow = null;
         RaisePropertyChanged(nameof(Show_Vertical_Meters));
     }
 
     public void OnMultipleMetersClosed()
     {
-        cdy = null;
+        multipleMetersWindow = null;
         RaisePropertyChanged(nameof(Show_Multiple_Meters));
     }
 
     partial void RefreshMeterWindows()
     {
-        (ceb as VerticalMetersWindow)?.RefreshBars(true);
-        (cdy as MultipleMetersWindow)?.RefreshMeters(true);
-        (cep as i11iii1iiIl1)?.RefreshMeters();
+        (verticalMetersWindow as VerticalMetersWindow)?.RefreshBars(true);
+        (multipleMetersWindow as MultipleMetersWindow)?.RefreshMeters(true);
+        (fastMetersWindow as FastMetersWindow)?.RefreshMeters();
     }
 
     /// <summary>Opens again the meter windows that were open when the program last closed.</summary>

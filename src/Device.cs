@@ -19,13 +19,12 @@ public sealed partial class Device : ObservableBase
 {
     public static readonly Logger SystemLogger = LogManager.GetLogger("K2");
     public static Logger Logger => SystemLogger;
-    public static Logger ccb => SystemLogger;
 
     /// <summary>Format of the configuration text this program writes; 11 and later carry filter types and links.</summary>
     public const int ConfigVersion = 11;
 
     /// <summary>Format of the configuration text being loaded.</summary>
-    public static int cco = ConfigVersion;
+    public static int LoadedConfigVersion = ConfigVersion;
 
     /// <summary>Step of the connect state machine run by OnConnectTimer: 0 connecting, 1 connected, 10 restart.</summary>
     public static int ConnectState;
@@ -39,7 +38,7 @@ public sealed partial class Device : ObservableBase
     public readonly EqualizerSettings Tone_Controls;
     public readonly FileMenuViewModel FileMenu;
     public readonly EqualizerViewModel3 EquEditor;
-    public readonly EqualizerViewModel3 cal;
+    public readonly EqualizerViewModel3 ParametricEq;
     public readonly EqualizerBandsViewModel EqualizerBands;
     public ChannelGroup ChannelPanel { get; }
     public ChannelGroup SymmetryMode { get; }
@@ -55,9 +54,9 @@ public sealed partial class Device : ObservableBase
     public readonly BluetoothSettingsViewModel Bluetooth;
 
     public readonly FirmwarePanel FirmwarePanel;
-    public readonly StatusBar bzi;
-    public readonly EqGraphEditor bzf;
-    public readonly NoiseGate bzy;
+    public readonly StatusBar StatusBar;
+    public readonly EqGraphEditor GraphEditor;
+    public readonly NoiseGate NoiseGate;
     public readonly ColorPalette ColorPalette;
     public readonly ChannelLabels BPeqAssignments;
     public readonly OutputConfig SystemSettings;
@@ -69,15 +68,15 @@ public sealed partial class Device : ObservableBase
     public AmpControls Controls { get; }
     public MixerOptions ApexActive { get; }
     public readonly Communications Communications;
-    public readonly FactoryOptions bzt;
+    public readonly FactoryOptions FactoryOptions;
     public readonly WindowCloser ShellController;
     public readonly WindowCloser bzq;
 
     /// <summary>The plot model while the response plot is open (null otherwise).</summary>
     public EqualizerViewModel2 EqCurves;
 
-    public Window car, caq, cep, ceb, cea, cdy, cas, ccp, ccq, cdd, cec, cdi, byz, ccj;
-    public int cet;
+    public Window plotWindow, signalGeneratorWindow, fastMetersWindow, verticalMetersWindow, summedPlotWindow, multipleMetersWindow, mixerAssistWindow, ccp, ccq, supportRequestWindow, cec, cdi, byz, factoryHelpWindow;
+    public int versionClicks;
 
     private bool isExitPromptOpen;
     private bool okToEmail;
@@ -101,7 +100,7 @@ public sealed partial class Device : ObservableBase
         connectTimer.Tick += OnConnectTimer;
 
         FirmwarePanel = new FirmwarePanel(this);
-        bzi = new StatusBar();
+        StatusBar = new StatusBar();
         ColorPalette = new ColorPalette();
         BPeqAssignments = new ChannelLabels();
         SystemSettings = new OutputConfig(this);
@@ -112,21 +111,21 @@ public sealed partial class Device : ObservableBase
         TabHeaderVM = new TabHeader(window);
         Controls = new AmpControls();
         ApexActive = new MixerOptions();
-        bzy = new NoiseGate();
+        NoiseGate = new NoiseGate();
         Communications = new Communications();
-        bzt = new FactoryOptions();
+        FactoryOptions = new FactoryOptions();
         ShellController = new WindowCloser();
         bzq = new WindowCloser();
 
         double[] plotFrequencies = FilterCalculator.FrequencyPoints;
         FilterResponse.Configure(plotFrequencies.Length, ref plotFrequencies);
         double[] setupFrequencies = SpectrumConstants.WeightingPoints;
-        cal = new EqualizerViewModel3(window, this, ref setupFrequencies, SpectrumConstants.ScaleFactor, 12) { Name = "PEQ" };
+        ParametricEq = new EqualizerViewModel3(window, this, ref setupFrequencies, SpectrumConstants.ScaleFactor, 12) { Name = "PEQ" };
         double[] levelFrequencies = SpectrumConstants.ThirdOctaveCentres;
         EquEditor = new EqualizerViewModel3(window, this, ref levelFrequencies, 4.310344, 37) { Name = "GEQ" };
-        EqualizerViewModel3 setup = cal;
+        EqualizerViewModel3 setup = ParametricEq;
         EqualizerBands = new EqualizerBandsViewModel(this, ref setup, 0) { Name = "EQ" };
-        bzf = new EqGraphEditor(this);
+        GraphEditor = new EqGraphEditor(this);
         Tone_Controls = new EqualizerSettings(this) { Name = "Tone" };
         FileMenu = new FileMenuViewModel(this);
         ChannelPanel = new ChannelGroup(this, "Unmute all", "Mute all", ChannelGroup.DeviceKind.Hilitand) { Name = "Mute" };
@@ -144,15 +143,15 @@ public sealed partial class Device : ObservableBase
 
         window.DataContext = this;
         window.FileMenuItem.DataContext = FileMenu;
-        window.StatusDockPanel.DataContext = bzi;
-        window.SetupTab.DataContext = cal;
+        window.StatusDockPanel.DataContext = StatusBar;
+        window.SetupTab.DataContext = ParametricEq;
         window.MeasurementTab.DataContext = Speaker;
         window.ToolsTab.DataContext = AutoTune;
         window.FilterSubTab01.DataContext = EqualizerBands;
         window.FilterSubTab02.DataContext = SystemSettings;
-        window.FilterSubTab03.DataContext = cal;
+        window.FilterSubTab03.DataContext = ParametricEq;
         window.LevelsTab.DataContext = EquEditor;
-        window.DisplayTab.DataContext = bzf;
+        window.DisplayTab.DataContext = GraphEditor;
         window.ChartTab.DataContext = Tone_Controls;
         window.AboutTab.DataContext = FirmwarePanel;
         window.LogTab.DataContext = FirmwarePanel;
@@ -162,7 +161,7 @@ public sealed partial class Device : ObservableBase
         window.SecurityTab.DataContext = Converter;
 
         defaultConfig = Get_Running_Config_Active_For_Save();
-        FirmwarePanel.dfp(FirmwarePanel.ffd());
+        FirmwarePanel.StoreUndoStep(FirmwarePanel.Undo_Levels);
         Show_Summer = Settings.Default.Summed_Plot_IsOpen;
         SetMixerAssistOpen(Settings.Default.MixerAssistIsOpen);
         if (Settings.Default.ShowDevices)
@@ -171,16 +170,10 @@ public sealed partial class Device : ObservableBase
         connectTimer.Start();
     }
 
-    public DispatcherTimer bzk => UpdateTimer;
-    public FirmwarePanel bzn => FirmwarePanel;
     public FirmwarePanel DeviceInfo => FirmwarePanel;
     public FirmwarePanel Attached_MAG_Config => FirmwarePanel;
-    public EqualizerSettings cca => Tone_Controls;
-    public FileMenuViewModel bzx => FileMenu;
-    public EqualizerViewModel3 cak => EquEditor;
     public EqualizerViewModel3 Equalizer => EquEditor;
     public EqualizerViewModel3 Dsp => EquEditor;
-    public ColorPalette cap => ColorPalette;
     public ChannelLabels Labels => BPeqAssignments;
     public OutputConfig Control1 => SystemSettings;
     public OutputConfig PanelSetting => SystemSettings;
@@ -188,20 +181,13 @@ public sealed partial class Device : ObservableBase
     public OutputConfig Output => SystemSettings;
     public AmpControls AudioAmp => Controls;
     public UsbDevice UsbPort => UsbDevice.Port;
-    public UsbDevice bzd => UsbPort;
-    public Communications bze => Communications;
     public Settings Settings => Settings.Default;
     public EqualizerViewModel2 currSystem => EqCurves;
-
-    /// <summary>Mixer options that follow the feature header (refreshed after it is read).</summary>
-    public MixerChannels cab => OutputMixer;
 
     public static void Processing_Sequence(bool run)
     {
         pollingEnabled = run;
     }
-
-    public static void fbo(bool run) => Processing_Sequence(run);
 
     public bool USB_Connect_Type
     {
@@ -217,7 +203,7 @@ public sealed partial class Device : ObservableBase
     /// <summary>The preset the amplifier runs (0-3); choosing another asks, then sends it.</summary>
     public int Preset
     {
-        get { return PresetState.l1lilliIililI; }
+        get { return PresetState.Current; }
         set
         {
             DeviceLink.ConfirmPresetChange(value, true);
@@ -265,10 +251,10 @@ public sealed partial class Device : ObservableBase
         set
         {
             factoryHelpChecked = value;
-            if (!value && ccj != null)
+            if (!value && factoryHelpWindow != null)
             {
-                ccj.Close();
-                ccj = null;
+                factoryHelpWindow.Close();
+                factoryHelpWindow = null;
             }
             RaisePropertyChanged(nameof(Factory_Help_Checked));
         }
@@ -289,19 +275,19 @@ public sealed partial class Device : ObservableBase
     /// <summary>The summed response plot window is open.</summary>
     public bool Show_Summer
     {
-        get { return cea != null; }
+        get { return summedPlotWindow != null; }
         set
         {
-            if (value && cea == null)
+            if (value && summedPlotWindow == null)
             {
-                cea = new SummedPlotWindow();
-                cea.Show();
+                summedPlotWindow = new SummedPlotWindow();
+                summedPlotWindow.Show();
                 Settings.Default.Summed_Plot_IsOpen = true;
             }
-            else if (!value && cea != null)
+            else if (!value && summedPlotWindow != null)
             {
-                SummedPlotWindow window = (SummedPlotWindow)cea;
-                cea = null;
+                SummedPlotWindow window = (SummedPlotWindow)summedPlotWindow;
+                summedPlotWindow = null;
                 if (!window.GetClosing())
                     window.Close();
             }
@@ -311,21 +297,21 @@ public sealed partial class Device : ObservableBase
 
     public bool Show_Mixer_Assist
     {
-        get { return cas != null; }
+        get { return mixerAssistWindow != null; }
         set { SetMixerAssistOpen(value); }
     }
 
     public void SetMixerAssistOpen(bool open)
     {
-        if (open && cas == null)
+        if (open && mixerAssistWindow == null)
         {
-            cas = new MixerAssistWindow(this);
-            cas.Show();
+            mixerAssistWindow = new MixerAssistWindow(this);
+            mixerAssistWindow.Show();
         }
-        else if (!open && cas != null)
+        else if (!open && mixerAssistWindow != null)
         {
-            Window window = cas;
-            cas = null;
+            Window window = mixerAssistWindow;
+            mixerAssistWindow = null;
             Settings.Default.MixerAssistIsOpen = MainWindow.IsClosing;
             // the window disables itself while it closes
             if (window.IsEnabled)
@@ -356,7 +342,7 @@ public sealed partial class Device : ObservableBase
         bool connected;
         if (USB_Connect_Type)
         {
-            connected = UsbDevice.avp();
+            connected = UsbDevice.Open();
             if (connected)
             {
                 FirmwarePanel.SetLocked(false);
@@ -420,35 +406,35 @@ public sealed partial class Device : ObservableBase
     }
 
     /// <summary>Refreshes every binding of the Device after the feature header changed what is shown.</summary>
-    public void chy()
+    public void RefreshBindings()
     {
         RaisePropertyChanged(string.Empty);
     }
 
     /// <summary>Shows the factory parts after FactoryVisibility changed.</summary>
-    public void chf()
+    public void RefreshFactoryVisibility()
     {
         RaisePropertyChanged(nameof(Factory_Visibility));
     }
 
     /// <summary>Stops the timers (closing).</summary>
-    public void che()
+    public void StopTimers()
     {
         UpdateTimer.Stop();
         connectTimer.Stop();
     }
 
     /// <summary>Closes the sub-models' help windows (closing).</summary>
-    public void cho()
+    public void CloseHelpWindows()
     {
-        if (cal.helpWindow != null && cal.helpWindow.IsLoaded)
-            cal.helpWindow.Close();
+        if (ParametricEq.helpWindow != null && ParametricEq.helpWindow.IsLoaded)
+            ParametricEq.helpWindow.Close();
         if (EquEditor.helpWindow != null && EquEditor.helpWindow.IsLoaded)
             EquEditor.helpWindow.Close();
     }
 
     /// <summary>Drops the device connection (closing).</summary>
-    public void chn()
+    public void Disconnect()
     {
         if (!DeviceLink.IsConnected())
             return;
@@ -459,7 +445,7 @@ public sealed partial class Device : ObservableBase
     }
 
     /// <summary>Keeps the running configuration in the history file (closing).</summary>
-    public void cga(bool save)
+    public void SaveHistory(bool save)
     {
         if (!save)
             return;
@@ -487,7 +473,7 @@ public sealed partial class Device : ObservableBase
     private IEnumerable<KeyValuePair<string, Func<string>>> ConfigSections()
     {
         yield return new KeyValuePair<string, Func<string>>(EqualizerBands.Name, () => EqualizerBands.Serialize);
-        yield return new KeyValuePair<string, Func<string>>(cal.Name, () => cal.Serialize);
+        yield return new KeyValuePair<string, Func<string>>(ParametricEq.Name, () => ParametricEq.Serialize);
         yield return new KeyValuePair<string, Func<string>>(EquEditor.Name, () => EquEditor.Serialize);
         yield return new KeyValuePair<string, Func<string>>(Tone_Controls.Name, () => Tone_Controls.Serialize);
         yield return new KeyValuePair<string, Func<string>>(Speaker.Name, () => Speaker.Serialize);
@@ -530,13 +516,13 @@ public sealed partial class Device : ObservableBase
     public void LoadRunning_Config(string text)
     {
         ApplyConfig(text);
-        FirmwarePanel.dfp(FirmwarePanel.ffd());
+        FirmwarePanel.StoreUndoStep(FirmwarePanel.Undo_Levels);
     }
 
     public void LoadGlobal_Config(string text)
     {
         ApplyConfig(text);
-        FirmwarePanel.dfp(FirmwarePanel.ffd());
+        FirmwarePanel.StoreUndoStep(FirmwarePanel.Undo_Levels);
     }
 
     /// <summary>Parses a configuration back into the parts and sends each to the device.</summary>
@@ -546,13 +532,13 @@ public sealed partial class Device : ObservableBase
             return;
         Dictionary<string, StringBuilder> found = new Dictionary<string, StringBuilder>();
         StringBuilder current = null;
-        cco = ConfigVersion;
+        LoadedConfigVersion = ConfigVersion;
         foreach (string item in text.Replace("\r", string.Empty).Replace("\n", string.Empty).Split(Utils.Semicolon[0]))
         {
             string line = item.Trim();
             if (line.StartsWith(Utils.K2ConfigID))
             {
-                int.TryParse(line.Substring(Utils.K2ConfigID.Length).Trim(','), out cco);
+                int.TryParse(line.Substring(Utils.K2ConfigID.Length).Trim(','), out LoadedConfigVersion);
             }
             else if (line.StartsWith("#"))
             {
@@ -576,8 +562,8 @@ public sealed partial class Device : ObservableBase
                 EqualizerBands.Serialize = part.ToString();
                 EqualizerBands.RefreshBands();
             }
-            if (found.TryGetValue(cal.Name, out part))
-                cal.Serialize = part.ToString();
+            if (found.TryGetValue(ParametricEq.Name, out part))
+                ParametricEq.Serialize = part.ToString();
             if (found.TryGetValue(EquEditor.Name, out part))
                 EquEditor.Serialize = part.ToString();
             if (found.TryGetValue(Tone_Controls.Name, out part))
@@ -614,7 +600,7 @@ public sealed partial class Device : ObservableBase
         {
             Mouse.OverrideCursor = previousCursor;
             Settings.Default.Disable_Undo = previousDisableUndo;
-            cco = ConfigVersion;
+            LoadedConfigVersion = ConfigVersion;
         }
         Refresh_Tabs();
     }
@@ -632,7 +618,7 @@ public sealed partial class Device : ObservableBase
     /// <summary>Refreshes what every tab shows.</summary>
     public void Refresh_Tabs()
     {
-        cal.RaiseAll();
+        ParametricEq.RaiseAll();
         EquEditor.RefreshAll();
         EqualizerBands.NotifyAllBands();
         Tone_Controls.ApplyAllBands();

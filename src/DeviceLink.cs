@@ -57,7 +57,7 @@ public static class DeviceLink
   /// <returns><c>true</c> if the checksum matches, <c>false</c> otherwise.</returns>
   public static bool ReadFrame(int command, out byte[] reply)
   {
-    DeviceLink.Context.bzk.Stop();
+    DeviceLink.Context.UpdateTimer.Stop();
     Stopwatch stopwatch = new Stopwatch();
     stopwatch.Start();
     reply = (byte[]) null;
@@ -71,24 +71,24 @@ public static class DeviceLink
     };
     if (!DeviceLink.SendFrame(ref buffer, false))
     {
-      DeviceLink.Context.bzk.Start();
+      DeviceLink.Context.UpdateTimer.Start();
       return false;
     }
     if (!DeviceLink.ReadDeviceBytes(out buffer, false) || buffer == null || buffer.Length < 65)
     {
-      DeviceLink.Context.bzk.Start();
+      DeviceLink.Context.UpdateTimer.Start();
       return false;
     }
     if (((int) buffer[1] << 8 | (int) buffer[2]) != command)
     {
-      DeviceLink.Context.bzk.Start();
+      DeviceLink.Context.UpdateTimer.Start();
       return false;
     }
     count = (int) buffer[3] << 8;
     count |= (int) buffer[4];
     if (count + 2 < 60)
     {
-      DeviceLink.Context.bzk.Start();
+      DeviceLink.Context.UpdateTimer.Start();
       return false;
     }
     byte[] data = new byte[count + 2];
@@ -101,7 +101,7 @@ public static class DeviceLink
     {
       if (!DeviceLink.ReadDeviceBytes(out packet, false) || packet == null || packet.Length < 65)
       {
-        DeviceLink.Context.bzk.Start();
+        DeviceLink.Context.UpdateTimer.Start();
         return false;
       }
       Array.Copy((Array) packet, 1, (Array) data, offset, 64);
@@ -109,12 +109,12 @@ public static class DeviceLink
     }
     if (!DeviceLink.ReadDeviceBytes(out packet, false))
     {
-      DeviceLink.Context.bzk.Start();
+      DeviceLink.Context.UpdateTimer.Start();
       return false;
     }
     if (packet == null || packet.Length < remainder + 3)
     {
-      DeviceLink.Context.bzk.Start();
+      DeviceLink.Context.UpdateTimer.Start();
       return false;
     }
     Array.Copy((Array) packet, 1, (Array) data, offset, remainder + 2);
@@ -124,7 +124,7 @@ public static class DeviceLink
     for (int index = 0; index != count; ++index)
       sum += (int) data[index];
     int checksum = ~sum & (int) ushort.MaxValue;
-    DeviceLink.Context.bzk.Start();
+    DeviceLink.Context.UpdateTimer.Start();
     return checksum == ((int) data[count] << 8) + (int) data[count + 1];
   }
 
@@ -194,7 +194,7 @@ public static class DeviceLink
   /// <summary>Checks whether the firmware version is below 10138.</summary>
   public static bool IsLegacyFirmware()
   {
-    return DeviceLink.Context.bzn.Firmware_Version < 10138;
+    return DeviceLink.Context.FirmwarePanel.Firmware_Version < 10138;
   }
 
   /// <summary>Calculates the sum.</summary>
@@ -253,7 +253,7 @@ public static class DeviceLink
   {
     MemoryStream memoryStream = new MemoryStream();
     ZipArchive zipArchive = new ZipArchive((Stream) memoryStream, ZipArchiveMode.Create, true);
-    BinaryWriter binaryWriter1 = new BinaryWriter(zipArchive.CreateEntry(StringTable.ave(913159962)).Open());
+    BinaryWriter binaryWriter1 = new BinaryWriter(zipArchive.CreateEntry(StringTable.Get(913159962)).Open());
     try
     {
       binaryWriter1.Write(source.ToArray());
@@ -311,7 +311,7 @@ public static class DeviceLink
     DeviceLink.SetCommandLock(true);
     if (preset == 0)
       return false;
-    if (!UsbDevice.avp())
+    if (!UsbDevice.Open())
       return false;
     byte[] numArray = new byte[65];
     numArray[0] = (byte) 0;
@@ -397,7 +397,7 @@ public static class DeviceLink
   /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
   public static bool ConfirmPresetChange(int preset, bool showMessages)
   {
-    if (!Settings.evn().Disable_Preset_Popup & showMessages && MessageBox.Show(ResourceStrings2.GetString01(), ResourceStrings2.GetString27() + string.Format(StringTable.ave(913174857), (object) (PresetState.l1lilliIililI + 1)) + string.Format(StringTable.ave(913159946), (object) (preset + 1)), MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
+    if (!Settings.Default.Disable_Preset_Popup & showMessages && MessageBox.Show(ResourceStrings2.GetString01(), ResourceStrings2.GetString27() + string.Format(StringTable.Get(913174857), (object) (PresetState.Current + 1)) + string.Format(StringTable.Get(913159946), (object) (preset + 1)), MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
       return true;
     byte[] buffer1 = new byte[65];
     buffer1[0] = (byte) 0;
@@ -407,10 +407,10 @@ public static class DeviceLink
     if (!DeviceLink.SendFrame(ref buffer1, true))
     {
       if (showMessages)
-        MessageBox.Show(StringTable.ave(913159972));
+        MessageBox.Show(StringTable.Get(913159972));
       return false;
     }
-    PresetState.l1lilliIililI = preset;
+    PresetState.Current = preset;
     Cursor overrideCursor = Mouse.OverrideCursor;
     Mouse.OverrideCursor = Cursors.Wait;
     Mouse.OverrideCursor = overrideCursor;
@@ -435,10 +435,10 @@ public static class DeviceLink
   /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
   public static bool SetActiveChannel(int index)
   {
-    Logger ccb = Device.ccb;
-    string format = StringTable.ave(913160026);
+    Logger log = Device.Logger;
+    string format = StringTable.Get(913160026);
     string message = string.Format(format, (object) index);
-    ccb.Info(message);
+    log.Info(message);
     byte[] numArray = new byte[65];
     numArray[0] = (byte) 0;
     numArray[1] = (byte) 165;
@@ -447,8 +447,8 @@ public static class DeviceLink
     bool flag = DeviceLink.SendFrame(ref numArray, false);
     if (!flag)
     {
-      Logger logger = Device.ccb;
-      string str = StringTable.ave(913160060);
+      Logger logger = Device.Logger;
+      string str = StringTable.Get(913160060);
       logger.Error(string.Format(str, (object) index));
     }
     return flag;
@@ -471,8 +471,8 @@ public static class DeviceLink
   public static bool ReadDeviceBytes(out byte[] buffer, bool appendData)
   {
     buffer = (byte[]) null;
-    if (Settings.evn().USB_Connect_Type)
-      return UsbDevice.avq(out buffer);
+    if (Settings.Default.USB_Connect_Type)
+      return UsbDevice.Read(out buffer);
     byte[] numArray;
     if (!DeviceConnection.Receive(out numArray) || numArray == null)
       return false;
@@ -496,14 +496,14 @@ public static class DeviceLink
   /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
   public static bool SendFrame(ref byte[] buffer, bool storeUndo)
   {
-    if (storeUndo && !Settings.evn().Disable_Undo)
-      FirmwarePanel.dfp(FirmwarePanel.ffd() > 2 ? FirmwarePanel.ffd() : 2);
+    if (storeUndo && !Settings.Default.Disable_Undo)
+      FirmwarePanel.StoreUndoStep(FirmwarePanel.Undo_Levels > 2 ? FirmwarePanel.Undo_Levels : 2);
     if (!DeviceLink.IsConnected())
       return false;
     bool flag;
-    if (Settings.evn().USB_Connect_Type)
-      flag = UsbDevice.avp(ref buffer);
-    else if (Settings.evn().WiFi_Connect_Type)
+    if (Settings.Default.USB_Connect_Type)
+      flag = UsbDevice.Write(ref buffer);
+    else if (Settings.Default.WiFi_Connect_Type)
       flag = DeviceConnection.SendEncoded(ref buffer, (int) buffer[2]);
     else
       return false;
@@ -513,7 +513,7 @@ public static class DeviceLink
   /// <summary>Closes the device connection.</summary>
   public static void CloseConnection()
   {
-    if (Settings.evn().USB_Connect_Type)
+    if (Settings.Default.USB_Connect_Type)
     {
       UsbDevice.Disconnect();
       return;
@@ -572,12 +572,12 @@ public static class DeviceLink
       if (numArray1 == null)
         return false;
       string str1 = DeviceLink.ReadAsciiString(ref numArray1, 1);
-      DeviceLink.Context.bzn.K2_Serial_Number = str1;
-      DeviceLink.Context.bzn.bwm(StringTable.ave(913160091));
+      DeviceLink.Context.FirmwarePanel.K2_Serial_Number = str1;
+      DeviceLink.Context.FirmwarePanel.RaisePropertyChanged(StringTable.Get(913160091));
       int num1 = 33;
-      str1 = StringTable.ave(913161572);
+      str1 = StringTable.Get(913161572);
       for (int index = 0; index != 16; ++index)
-        str1 += string.Format(StringTable.ave(913160114), (object) numArray1[num1++]);
+        str1 += string.Format(StringTable.Get(913160114), (object) numArray1[num1++]);
       long serial = (long) BitConverter.ToInt32(numArray1, 49);
       DeviceLink.serialValue = serial;
       DeviceLink.serialProductCode = serial & (long) byte.MaxValue;
@@ -588,40 +588,40 @@ public static class DeviceLink
       long rest3 = rest2 >> 4;
       DeviceLink.serialWaferY = rest3 & 63L;
       DeviceLink.serialYearCode = rest3 >> 6 >> 1 & 31L;
-      DeviceLink.Context.bzn.Atmel_Serial_Number = str1;
-      DeviceLink.Context.bzn.bwm(StringTable.ave(913160103));
-      string str3 = DeviceLink.Context.bzn.K2_Serial_Number.ToLower();
-      string str4 = str3.Replace(StringTable.ave(913176537), string.Empty);
-      string str5 = str4.Replace(StringTable.ave(913160157), string.Empty);
-      string str6 = str5.Replace(StringTable.ave(913173347), string.Empty);
+      DeviceLink.Context.FirmwarePanel.Atmel_Serial_Number = str1;
+      DeviceLink.Context.FirmwarePanel.RaisePropertyChanged(StringTable.Get(913160103));
+      string str3 = DeviceLink.Context.FirmwarePanel.K2_Serial_Number.ToLower();
+      string str4 = str3.Replace(StringTable.Get(913176537), string.Empty);
+      string str5 = str4.Replace(StringTable.Get(913160157), string.Empty);
+      string str6 = str5.Replace(StringTable.Get(913173347), string.Empty);
       DeviceLink.SupportsPreset = true;
-      if (str6.Contains(StringTable.ave(913160133)))
+      if (str6.Contains(StringTable.Get(913160133)))
       {
         DeviceLink.SupportsPreset = false;
       }
-      else if (str6.Contains(StringTable.ave(913160137)))
+      else if (str6.Contains(StringTable.Get(913160137)))
       {
-        DeviceLink.Context.bzt.brz = 6;
+        DeviceLink.Context.FactoryOptions.Model = 6;
         DeviceLink.SupportsPreset = false;
       }
-      else if (str6.Contains(StringTable.ave(913160186)))
-      {
-        DeviceLink.SupportsPreset = false;
-      }
-      else if (str6.Contains(StringTable.ave(913160173)))
+      else if (str6.Contains(StringTable.Get(913160186)))
       {
         DeviceLink.SupportsPreset = false;
       }
-      else if (str6.Contains(StringTable.ave(913159708)))
+      else if (str6.Contains(StringTable.Get(913160173)))
+      {
         DeviceLink.SupportsPreset = false;
-      DeviceLink.Context.bzn.Factory_Model_Selection = (FactoryModel.l1lilliIililI) DeviceLink.Context.bzt.brz;
+      }
+      else if (str6.Contains(StringTable.Get(913159708)))
+        DeviceLink.SupportsPreset = false;
+      DeviceLink.Context.FirmwarePanel.Factory_Model_Selection = (FactoryModel.Model) DeviceLink.Context.FactoryOptions.Model;
     }
     catch (Exception)
     {
       return false;
     }
-    DeviceLink.Context.bzn.bwm(StringTable.ave(913159695));
-    DeviceLink.Context.bzn.bwm(StringTable.ave(913159737));
+    DeviceLink.Context.FirmwarePanel.RaisePropertyChanged(StringTable.Get(913159695));
+    DeviceLink.Context.FirmwarePanel.RaisePropertyChanged(StringTable.Get(913159737));
     return true;
   }
 
@@ -693,8 +693,8 @@ public static class DeviceLink
     notes = Encoding.ASCII.GetString(buffer, 96, 48);
     notes = notes.TrimEnd(new char[1]);
     filterStateCRC = Encoding.ASCII.GetString(buffer, 144, 12);
-    filterStateCRC = filterStateCRC.Replace(StringTable.ave(913159769), string.Empty);
-    summary = StringTable.ave(913159745) + revision + StringTable.ave(913173191) + notes + StringTable.ave(913159794) + filterStateCRC;
+    filterStateCRC = filterStateCRC.Replace(StringTable.Get(913159769), string.Empty);
+    summary = StringTable.Get(913159745) + revision + StringTable.Get(913173191) + notes + StringTable.Get(913159794) + filterStateCRC;
   }
 
   /// <summary>Provides the saved preset info.</summary>
@@ -718,8 +718,8 @@ public static class DeviceLink
     serialNumber = serialNumber.TrimEnd(new char[1]);
     notes = Encoding.ASCII.GetString(buffer, 96, 48);
     notes = notes.TrimEnd(new char[1]);
-    int.TryParse(Encoding.ASCII.GetString(buffer, 144, 12).Replace(StringTable.ave(913159769), string.Empty), out filterStateCRC);
-    int.TryParse(Encoding.ASCII.GetString(buffer, 168, 24).Replace(StringTable.ave(913159769), string.Empty), out runTime);
+    int.TryParse(Encoding.ASCII.GetString(buffer, 144, 12).Replace(StringTable.Get(913159769), string.Empty), out filterStateCRC);
+    int.TryParse(Encoding.ASCII.GetString(buffer, 168, 24).Replace(StringTable.Get(913159769), string.Empty), out runTime);
   }
 
   /// <returns>System.Boolean.</returns>
@@ -751,7 +751,7 @@ public static class DeviceLink
     fileName = (string) null;
     if (!Directory.Exists(path))
       return;
-    FileInfo[] files = new DirectoryInfo(path).GetFiles(prefix.ToLower() + StringTable.ave(913172105));
+    FileInfo[] files = new DirectoryInfo(path).GetFiles(prefix.ToLower() + StringTable.Get(913172105));
     int best = -1;
     int bestIndex = 0;
     int index = 0;
@@ -759,7 +759,7 @@ public static class DeviceLink
       return;
     foreach (FileInfo fileInfo in files)
     {
-      string str = fileInfo.Name.TrimStart(Array.Empty<char>()).Substring(fileInfo.Name.IndexOf(StringTable.ave(913160157), StringComparison.Ordinal) + 1);
+      string str = fileInfo.Name.TrimStart(Array.Empty<char>()).Substring(fileInfo.Name.IndexOf(StringTable.Get(913160157), StringComparison.Ordinal) + 1);
       string input = str.Substring(0, str.Length - 4);
       int result;
       if (int.TryParse(input, out result) && result > best && model == result / 100)
@@ -780,16 +780,16 @@ public static class DeviceLink
   {
     if (DeviceLink.Context.USB_Connect_Type)
     {
-      if (DeviceLink.Context.bzd == null)
+      if (DeviceLink.Context.UsbPort == null)
         return false;
-      return (object) DeviceLink.Context.bzd.Hid_Stream != null;
+      return (object) DeviceLink.Context.UsbPort.Hid_Stream != null;
     }
     return DeviceConnection.IsConnected();
   }
 
   public static bool IsFirmwareProtected()
   {
-    if (DeviceLink.Context.bze.Disable_Firmware_Protection)
+    if (DeviceLink.Context.Communications.Disable_Firmware_Protection)
       return false;
     return DeviceLink.firmwareProtection;
   }
@@ -801,14 +801,14 @@ public static class DeviceLink
 
   public static string GetLastFilePath()
   {
-    return Path.Combine(Settings.evn().LastFolder, Settings.evn().LastFile);
+    return Path.Combine(Settings.Default.LastFolder, Settings.Default.LastFile);
   }
 
   public static string GetDataFolder()
   {
     string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
     path = Path.Combine(path, LocalizedResources.DefaultFolderName());
-    path = Path.Combine(path, StringTable.ave(913159781));
+    path = Path.Combine(path, StringTable.Get(913159781));
     if (!Directory.Exists(path))
       Directory.CreateDirectory(path);
     return path;
@@ -857,14 +857,14 @@ public static class DeviceLink
 
   public static void SubscribeFirmwareText()
   {
-    DeviceLink.Context.bzn.Firmware_TextViewer += StringTable.ave(913159829);
-    Device.fbo(false);
+    DeviceLink.Context.FirmwarePanel.Firmware_TextViewer += StringTable.Get(913159829);
+    Device.Processing_Sequence(false);
     byte[] numArray = new byte[65];
     numArray[0] = (byte) 0;
     numArray[1] = (byte) 165;
     numArray[2] = (byte) 132;
-    UsbDevice.avp(ref numArray);
-    Device.fbo(true);
+    UsbDevice.Write(ref numArray);
+    Device.Processing_Sequence(true);
   }
 
   /// <summary>Keeps a point inside the screen bounds.</summary>
@@ -897,13 +897,13 @@ public static class DeviceLink
   /// <returns>Color.</returns>
   public static Color GetMeterColor(double val)
   {
-    if (val > DeviceLink.Context.cap.Meter_Level_4)
-      return DeviceLink.Context.cap.Meter_Level_3_Color;
-    if (val > DeviceLink.Context.cap.Meter_Level_3)
-      return DeviceLink.Context.cap.Meter_Level_2_Color;
-    if (val > DeviceLink.Context.cap.Meter_Level_2)
-      return DeviceLink.Context.cap.Meter_Level_1_Color;
-    return val > -55.0 ? DeviceLink.Context.cap.Meter_Level_0_Color : Colors.Black;
+    if (val > DeviceLink.Context.ColorPalette.Meter_Level_4)
+      return DeviceLink.Context.ColorPalette.Meter_Level_3_Color;
+    if (val > DeviceLink.Context.ColorPalette.Meter_Level_3)
+      return DeviceLink.Context.ColorPalette.Meter_Level_2_Color;
+    if (val > DeviceLink.Context.ColorPalette.Meter_Level_2)
+      return DeviceLink.Context.ColorPalette.Meter_Level_1_Color;
+    return val > -55.0 ? DeviceLink.Context.ColorPalette.Meter_Level_0_Color : Colors.Black;
   }
 
   public static bool ThrottleDebugEvent()

@@ -17,18 +17,18 @@ public sealed class EqGraphEditor : ObservableBase
     }
 
     /// <summary>The graph's tab got (true) or lost (false) the focus.</summary>
-    public void bkf(bool active)
+    public void SetActive(bool active)
     {
         isActive = active;
         RaisePropertyChanged(nameof(IsActive));
     }
 
     /// <summary>Puts the first unused band of the linked channels at the clicked frequency and gain.</summary>
-    public void bkf(double frequency, double gain, double q)
+    public void AddBand(double frequency, double gain, double q)
     {
         if (!isActive)
             return;
-        EqualizerViewModel3 peq = device.cal;
+        EqualizerViewModel3 peq = device.ParametricEq;
         bool[] channels = EqualizerViewModel3.Bands[peq.Band].Enabled;
         int band = -1;
         for (int index = 0; index != peq.Max_Bands && band < 0; index++)
@@ -44,7 +44,7 @@ public sealed class EqGraphEditor : ObservableBase
         }
         if (band < 0)
         {
-            device.bzi.Show("No unused band", true);
+            device.StatusBar.Show("No unused band", true);
             return;
         }
         frequency = Math.Max(10d, Math.Min(26000d, frequency));
@@ -64,17 +64,17 @@ public sealed class EqGraphEditor : ObservableBase
     }
 
     /// <summary>Delete: resets the selected band.</summary>
-    public void bkw()
+    public void DeleteBand()
     {
         if (!isActive)
             return;
-        device.cal.ResetBand(device.cal.Band, true, true, true, true);
+        device.ParametricEq.ResetBand(device.ParametricEq.Band, true, true, true, true);
     }
 
     /// <summary>Mouse released on the graph: sends the selected band as it now stands.</summary>
-    public void bkx()
+    public void SendSelectedBand()
     {
-        SendBand(device.cal.Band);
+        SendBand(device.ParametricEq.Band);
     }
 
     private static void SendBand(int band)

@@ -109,7 +109,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     void ApplyFlat(object O)
     {
-        if (!DeviceLink.Context.bzt.Disable_Preset_Popup)
+        if (!DeviceLink.Context.FactoryOptions.Disable_Preset_Popup)
         {
             if (MessageBox.Show("此動作將套用預設「平坦」EQ波形\n繼續請按「OK」並確認\n", string.Empty, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 return;           
@@ -125,7 +125,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     void ApplyDefaultQ(object O)
     {
-        if (!DeviceLink.Context.bzt.Disable_Preset_Popup)
+        if (!DeviceLink.Context.FactoryOptions.Disable_Preset_Popup)
         {
             if (MessageBox.Show("此動作將所有EQ頻段均設定為「預設Q值」\n繼續請按「OK」並確認\n", string.Empty, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 return;
@@ -141,7 +141,7 @@ public sealed class EqualizerBandsViewModel : ObservableBase
 
     void ApplyDefaultFreq(object O)
     {
-        if (!DeviceLink.Context.bzt.Disable_Preset_Popup)
+        if (!DeviceLink.Context.FactoryOptions.Disable_Preset_Popup)
         {
             if (MessageBox.Show("此動作將設定頻段中心為「預設中心頻率」\n繼續請按「OK」並確認\n", string.Empty, MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
                 return;

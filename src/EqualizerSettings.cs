@@ -54,24 +54,24 @@ public sealed class EqualizerSettings :ObservableBase
                 "Midrange Frequency(Hz)\n" +
                 "Midrange_Q\n" +
                 "Midrange_Gain (dB)\n" +
-                StringTable.ave(913147678)
+                StringTable.Get(913147678)
                 ;
         }
     }
 
     internal string BuildSerialized()
     {
-        return StringTable.ave(913136144)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), LowFreq)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), LowGain)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), LowQ)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), MidrangeFreq)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), MidrangeGain)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), MidrangeQ)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), HighFreq)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), HighGain)
-            + String.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), HighQ)
-            + StringTable.ave(913147678);
+        return StringTable.Get(913136144)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), LowFreq)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), LowGain)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), LowQ)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), MidrangeFreq)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), MidrangeGain)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), MidrangeQ)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), HighFreq)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), HighGain)
+            + String.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), HighQ)
+            + StringTable.Get(913147678);
     }
 
     internal void ParseSerialized(string text)
@@ -118,23 +118,23 @@ public sealed class EqualizerSettings :ObservableBase
 
     public void ApplyAllBands()
     {
-        RaisePropertyChanged(StringTable.ave(913136214));
-        RaisePropertyChanged(StringTable.ave(913136204));
-        RaisePropertyChanged(StringTable.ave(913136255));
-        RaisePropertyChanged(StringTable.ave(913136227));
-        RaisePropertyChanged(StringTable.ave(913136262));
-        RaisePropertyChanged(StringTable.ave(913136313));
-        RaisePropertyChanged(StringTable.ave(913136341));
-        RaisePropertyChanged(StringTable.ave(913136322));
-        RaisePropertyChanged(StringTable.ave(913136370));
+        RaisePropertyChanged(StringTable.Get(913136214));
+        RaisePropertyChanged(StringTable.Get(913136204));
+        RaisePropertyChanged(StringTable.Get(913136255));
+        RaisePropertyChanged(StringTable.Get(913136227));
+        RaisePropertyChanged(StringTable.Get(913136262));
+        RaisePropertyChanged(StringTable.Get(913136313));
+        RaisePropertyChanged(StringTable.Get(913136341));
+        RaisePropertyChanged(StringTable.Get(913136322));
+        RaisePropertyChanged(StringTable.Get(913136370));
         ApplyToneBands();
     }
 
     public void ApplyToneBands()
     {
-        RaisePropertyChanged(StringTable.ave(913136359));
-        RaisePropertyChanged(StringTable.ave(913135894));
-        RaisePropertyChanged(StringTable.ave(913135874));
+        RaisePropertyChanged(StringTable.Get(913136359));
+        RaisePropertyChanged(StringTable.Get(913135894));
+        RaisePropertyChanged(StringTable.Get(913135874));
     }
 
     private void CheckFrequencies()
@@ -146,9 +146,9 @@ public sealed class EqualizerSettings :ObservableBase
 
     public void ApplyLevelBands()
     {
-        RaisePropertyChanged(StringTable.ave(913135922));
-        RaisePropertyChanged(StringTable.ave(913135914));
-        RaisePropertyChanged(StringTable.ave(913135950));
+        RaisePropertyChanged(StringTable.Get(913135922));
+        RaisePropertyChanged(StringTable.Get(913135914));
+        RaisePropertyChanged(StringTable.Get(913135950));
     }
 
     public bool Bass_Tone_Enabled
@@ -187,8 +187,8 @@ public sealed class EqualizerSettings :ObservableBase
         set
         {
             LowFreq = Math.Pow(10, value);
-            RaisePropertyChanged(StringTable.ave(913136214));
-            RaisePropertyChanged(StringTable.ave(913136204));
+            RaisePropertyChanged(StringTable.Get(913136214));
+            RaisePropertyChanged(StringTable.Get(913136204));
             SendFilter(LowFreq, LowGain, LowQ, FilterType.filter_type_low_shelf);
         }
     }
@@ -205,8 +205,8 @@ public sealed class EqualizerSettings :ObservableBase
             LowFreq = Math.Max(value, 20.0);
             LowFreq = Math.Min(LowFreq, 20000.0);
 
-            RaisePropertyChanged(StringTable.ave(913136214));
-            RaisePropertyChanged(StringTable.ave(913136204));
+            RaisePropertyChanged(StringTable.Get(913136214));
+            RaisePropertyChanged(StringTable.Get(913136204));
             SendFilter(LowFreq, LowGain, LowQ, FilterType.filter_type_low_shelf);
         }
     }
@@ -233,7 +233,7 @@ public sealed class EqualizerSettings :ObservableBase
             LowQ = Math.Max(value, 0.1);
             LowQ = Math.Min(LowQ, 1);
 
-            RaisePropertyChanged(StringTable.ave(913136255));
+            RaisePropertyChanged(StringTable.Get(913136255));
             SendFilter(LowFreq, LowGain, LowQ, FilterType.filter_type_low_shelf);
         }
     }
@@ -254,7 +254,7 @@ public sealed class EqualizerSettings :ObservableBase
             value = value > 15 ? 15 : value;
             LowGain = value < -15 ? -15 : value;
 
-            RaisePropertyChanged(StringTable.ave(913136359));
+            RaisePropertyChanged(StringTable.Get(913136359));
             SendFilter(LowFreq, LowGain, LowQ, FilterType.filter_type_low_shelf);
         }
     }
@@ -271,8 +271,8 @@ public sealed class EqualizerSettings :ObservableBase
         set
         {
             MidrangeFreq = Math.Pow(10, value);
-            RaisePropertyChanged(StringTable.ave(913136262));
-            RaisePropertyChanged(StringTable.ave(913136313));
+            RaisePropertyChanged(StringTable.Get(913136262));
+            RaisePropertyChanged(StringTable.Get(913136313));
             SendFilter(MidrangeFreq, MidrangeGain, MidrangeQ, FilterType.filter_type_parametric);
         }
     }
@@ -289,8 +289,8 @@ public sealed class EqualizerSettings :ObservableBase
             MidrangeFreq = Math.Max(value, 20.0);
             MidrangeFreq = Math.Min(MidrangeFreq, 20000.0);
 
-            RaisePropertyChanged(StringTable.ave(913136262));
-            RaisePropertyChanged(StringTable.ave(913136313));
+            RaisePropertyChanged(StringTable.Get(913136262));
+            RaisePropertyChanged(StringTable.Get(913136313));
             SendFilter(MidrangeFreq, MidrangeGain, MidrangeQ, FilterType.filter_type_parametric);
         }
     }
@@ -311,7 +311,7 @@ public sealed class EqualizerSettings :ObservableBase
             MidrangeQ = Math.Max(value, 0.1);
             MidrangeQ = Math.Min(MidrangeQ, 0.5);
 
-            RaisePropertyChanged(StringTable.ave(913136341));
+            RaisePropertyChanged(StringTable.Get(913136341));
             SendFilter(MidrangeFreq, MidrangeGain, MidrangeQ, FilterType.filter_type_parametric);
         }
     }
@@ -332,7 +332,7 @@ public sealed class EqualizerSettings :ObservableBase
             value = value > 15 ? 15 : value;
             MidrangeGain = value < -15 ? -15 : value;
 
-            RaisePropertyChanged(StringTable.ave(913135894));
+            RaisePropertyChanged(StringTable.Get(913135894));
             SendFilter(MidrangeFreq, MidrangeGain, MidrangeQ, FilterType.filter_type_parametric);
         }
     }
@@ -349,8 +349,8 @@ public sealed class EqualizerSettings :ObservableBase
         set
         {
             HighFreq = Math.Pow(10, value);
-            RaisePropertyChanged(StringTable.ave(913136227));
-            RaisePropertyChanged(StringTable.ave(913136322));
+            RaisePropertyChanged(StringTable.Get(913136227));
+            RaisePropertyChanged(StringTable.Get(913136322));
             SendFilter(HighFreq, HighGain, HighQ, FilterType.filter_type_high_shelf);
         }
     }
@@ -367,8 +367,8 @@ public sealed class EqualizerSettings :ObservableBase
             HighFreq = Math.Max(value, 20.0);
             HighFreq = Math.Min(HighFreq, 20000.0);
 
-            RaisePropertyChanged(StringTable.ave(913136227));
-            RaisePropertyChanged(StringTable.ave(913136322));
+            RaisePropertyChanged(StringTable.Get(913136227));
+            RaisePropertyChanged(StringTable.Get(913136322));
             SendFilter(HighFreq, HighGain, HighQ, FilterType.filter_type_high_shelf);
         }
     }
@@ -389,7 +389,7 @@ public sealed class EqualizerSettings :ObservableBase
             HighQ = Math.Max(value, 0.1);
             HighQ = Math.Min(HighQ, 1);
 
-            RaisePropertyChanged(StringTable.ave(913136370));
+            RaisePropertyChanged(StringTable.Get(913136370));
             SendFilter(HighFreq, HighGain, HighQ, FilterType.filter_type_high_shelf);
         }
     }
@@ -410,7 +410,7 @@ public sealed class EqualizerSettings :ObservableBase
             value = value > 15 ? 15 : value;
             HighGain = value < -15 ? -15 : value;
 
-            RaisePropertyChanged(StringTable.ave(913135874));
+            RaisePropertyChanged(StringTable.Get(913135874));
             SendFilter(HighFreq, HighGain, HighQ, FilterType.filter_type_high_shelf);
         }
     }
@@ -422,7 +422,7 @@ public sealed class EqualizerSettings :ObservableBase
         {
             lowLevelDb = value;
 
-            RaisePropertyChanged(StringTable.ave(913135972));
+            RaisePropertyChanged(StringTable.Get(913135972));
         }
     }
 
@@ -434,8 +434,8 @@ public sealed class EqualizerSettings :ObservableBase
             testFreq = Math.Max(value, 1);
             testFreq = Math.Min(testFreq, 20000);
 
-            RaisePropertyChanged(StringTable.ave(913136019));
-            RaisePropertyChanged(StringTable.ave(913136015));
+            RaisePropertyChanged(StringTable.Get(913136019));
+            RaisePropertyChanged(StringTable.Get(913136015));
         }
     }
 
@@ -448,8 +448,8 @@ public sealed class EqualizerSettings :ObservableBase
         set
         {
             testFreq = Math.Pow(10, value);
-            RaisePropertyChanged(StringTable.ave(913136019));
-            RaisePropertyChanged(StringTable.ave(913136015));
+            RaisePropertyChanged(StringTable.Get(913136019));
+            RaisePropertyChanged(StringTable.Get(913136015));
         }
     }
 

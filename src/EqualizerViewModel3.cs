@@ -34,14 +34,14 @@ public sealed class EqualizerViewModel3 : ObservableBase
     private double maxQ = SpectrumConstants.UpperThresholdDb;
     private List<string> filterTypeList = new List<string>(new string[]
     {
-        StringTable.ave(913144847),
-        StringTable.ave(913144885),
-        StringTable.ave(913144891),
-        StringTable.ave(913144865),
-        StringTable.ave(913144918),
+        StringTable.Get(913144847),
+        StringTable.Get(913144885),
+        StringTable.Get(913144891),
+        StringTable.Get(913144865),
+        StringTable.Get(913144918),
     });
-    private string filterTypeToolTip = StringTable.ave(913144927);
-    private string parametricHelpText = StringTable.ave(913144975);
+    private string filterTypeToolTip = StringTable.Get(913144927);
+    private string parametricHelpText = StringTable.Get(913144975);
 
     public EqualizerViewModel3(MainWindow4 parent, Device device, ref double[] defaultFrequencies, double defaultQ, int bandCount = 12)
     {
@@ -77,15 +77,15 @@ public sealed class EqualizerViewModel3 : ObservableBase
     private void OnDefaults(object parameter)
     {
         string target = parameter.ToString();
-        if (target == StringTable.ave(913144232))
+        if (target == StringTable.Get(913144232))
         {
             ResetFrequencies(true);
         }
-        else if (target == StringTable.ave(913144283))
+        else if (target == StringTable.Get(913144283))
         {
             ResetGains(true);
         }
-        else if (target == StringTable.ave(913144270))
+        else if (target == StringTable.Get(913144270))
         {
             ResetQ(true);
         }
@@ -104,7 +104,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     {
         if (helpWindow == null)
         {
-            helpWindow = new HelpWindow(StringTable.ave(913144306)) { ebg = { Content_Text = Parametric_help_text } };
+            helpWindow = new HelpWindow(StringTable.Get(913144306)) { Model = { Content_Text = Parametric_help_text } };
             helpWindow.Show();
             return;
         }
@@ -113,14 +113,14 @@ public sealed class EqualizerViewModel3 : ObservableBase
             helpWindow.Close();
             return;
         }
-        helpWindow = new HelpWindow(StringTable.ave(913144306)) { ebg = { Content_Text = Parametric_help_text } };
+        helpWindow = new HelpWindow(StringTable.Get(913144306)) { Model = { Content_Text = Parametric_help_text } };
         helpWindow.Show();
     }
 
     private void ResetSelectedBand()
     {
-        if (!CALRELIO.Properties.Settings.evn().Disable_Preset_Popup &&
-            MessageBox.Show(StringTable.ave(913144300), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
+        if (!CALRELIO.Properties.Settings.Default.Disable_Preset_Popup &&
+            MessageBox.Show(StringTable.Get(913144300), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
             return;
         }
@@ -134,7 +134,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
 
     private void ResetFrequencies(bool confirm)
     {
-        if (!CALRELIO.Properties.Settings.evn().Disable_Preset_Popup && confirm &&
+        if (!CALRELIO.Properties.Settings.Default.Disable_Preset_Popup && confirm &&
             MessageBox.Show(ResourceStrings2.GetString32(), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
             return;
@@ -161,7 +161,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
 
     private void ResetQ(bool confirm)
     {
-        if (!CALRELIO.Properties.Settings.evn().Disable_Preset_Popup && confirm &&
+        if (!CALRELIO.Properties.Settings.Default.Disable_Preset_Popup && confirm &&
             MessageBox.Show(ResourceStrings2.GetString33(), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
             return;
@@ -189,8 +189,8 @@ public sealed class EqualizerViewModel3 : ObservableBase
 
     private void ResetGains(bool confirm)
     {
-        if (!CALRELIO.Properties.Settings.evn().Disable_Preset_Popup && confirm &&
-            MessageBox.Show(StringTable.ave(913143928), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
+        if (!CALRELIO.Properties.Settings.Default.Disable_Preset_Popup && confirm &&
+            MessageBox.Show(StringTable.Get(913143928), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
             return;
         }
@@ -217,27 +217,27 @@ public sealed class EqualizerViewModel3 : ObservableBase
 
     public void RaiseBandProperties(int index)
     {
-        RaisePropertyChanged(StringTable.ave(913149686) + index.ToString());
-        RaisePropertyChanged(StringTable.ave(913144027) + index.ToString());
-        RaisePropertyChanged(StringTable.ave(913149635) + index.ToString());
-        RaisePropertyChanged(StringTable.ave(913149688) + index.ToString());
+        RaisePropertyChanged(StringTable.Get(913149686) + index.ToString());
+        RaisePropertyChanged(StringTable.Get(913144027) + index.ToString());
+        RaisePropertyChanged(StringTable.Get(913149635) + index.ToString());
+        RaisePropertyChanged(StringTable.Get(913149688) + index.ToString());
     }
 
     public void RaiseChannelProperties(int ch)
     {
-        RaisePropertyChanged(StringTable.ave(913144032) + ch.ToString());
-        RaisePropertyChanged(StringTable.ave(913143570) + ch.ToString());
-        RaisePropertyChanged(StringTable.ave(913143565) + ch.ToString());
+        RaisePropertyChanged(StringTable.Get(913144032) + ch.ToString());
+        RaisePropertyChanged(StringTable.Get(913143570) + ch.ToString());
+        RaisePropertyChanged(StringTable.Get(913143565) + ch.ToString());
     }
 
     public void RaiseSelectedProperties()
     {
-        RaisePropertyChanged(StringTable.ave(913143588));
-        RaisePropertyChanged(StringTable.ave(913143645));
-        RaisePropertyChanged(StringTable.ave(913143666));
-        RaisePropertyChanged(StringTable.ave(913143660));
-        RaisePropertyChanged(StringTable.ave(913143692));
-        RaisePropertyChanged(StringTable.ave(913143724));
+        RaisePropertyChanged(StringTable.Get(913143588));
+        RaisePropertyChanged(StringTable.Get(913143645));
+        RaisePropertyChanged(StringTable.Get(913143666));
+        RaisePropertyChanged(StringTable.Get(913143660));
+        RaisePropertyChanged(StringTable.Get(913143692));
+        RaisePropertyChanged(StringTable.Get(913143724));
     }
 
     public void Initialize()
@@ -410,14 +410,14 @@ public sealed class EqualizerViewModel3 : ObservableBase
             {
                 double channelGain = Bands[Band].Gains[ch] + delta;
                 SetChannelGain(ch, channelGain);
-                RaisePropertyChanged(StringTable.ave(913143565) + ch.ToString());
+                RaisePropertyChanged(StringTable.Get(913143565) + ch.ToString());
             }
         }
-        RaisePropertyChanged(StringTable.ave(913143588));
-        RaisePropertyChanged(StringTable.ave(913143645));
-        RaisePropertyChanged(StringTable.ave(913143666));
-        RaisePropertyChanged(StringTable.ave(913149688) + Band.ToString());
-        RaisePropertyChanged(StringTable.ave(913149635) + Band.ToString());
+        RaisePropertyChanged(StringTable.Get(913143588));
+        RaisePropertyChanged(StringTable.Get(913143645));
+        RaisePropertyChanged(StringTable.Get(913143666));
+        RaisePropertyChanged(StringTable.Get(913149688) + Band.ToString());
+        RaisePropertyChanged(StringTable.Get(913149635) + Band.ToString());
         SendGains(Band, false);
     }
 
@@ -429,12 +429,12 @@ public sealed class EqualizerViewModel3 : ObservableBase
         SendGains(index, false);
         SendFrequencies(index, false);
         SendQ(index, false);
-        RaisePropertyChanged(StringTable.ave(913149635) + index.ToString());
-        RaisePropertyChanged(StringTable.ave(913149688) + index.ToString());
-        RaisePropertyChanged(StringTable.ave(913143588));
-        RaisePropertyChanged(StringTable.ave(913143645));
-        RaisePropertyChanged(StringTable.ave(913143666));
-        RaisePropertyChanged(StringTable.ave(913143745));
+        RaisePropertyChanged(StringTable.Get(913149635) + index.ToString());
+        RaisePropertyChanged(StringTable.Get(913149688) + index.ToString());
+        RaisePropertyChanged(StringTable.Get(913143588));
+        RaisePropertyChanged(StringTable.Get(913143645));
+        RaisePropertyChanged(StringTable.Get(913143666));
+        RaisePropertyChanged(StringTable.Get(913143745));
     }
 
     public void ResetBand(int index, bool resetGain, bool resetQ, bool resetFrequency, bool resetType)
@@ -471,28 +471,28 @@ public sealed class EqualizerViewModel3 : ObservableBase
     {
         get
         {
-            string header = StringTable.ave(913168237) + Name + StringTable.ave(913161211);
+            string header = StringTable.Get(913168237) + Name + StringTable.Get(913161211);
             for (int i = 0; i != 12; i++)
             {
-                header += string.Format(StringTable.ave(913143781), i);
+                header += string.Format(StringTable.Get(913143781), i);
             }
             for (int i = 0; i != 12; i++)
             {
-                header += string.Format(StringTable.ave(913143317), i);
+                header += string.Format(StringTable.Get(913143317), i);
             }
             for (int i = 0; i != 12; i++)
             {
-                header += string.Format(StringTable.ave(913143301), i);
+                header += string.Format(StringTable.Get(913143301), i);
             }
             for (int i = 0; i != 12; i++)
             {
-                header += string.Format(StringTable.ave(913143350), i);
+                header += string.Format(StringTable.Get(913143350), i);
             }
             for (int i = 0; i != 12; i++)
             {
-                header += string.Format(StringTable.ave(913143329), i);
+                header += string.Format(StringTable.Get(913143329), i);
             }
-            header += StringTable.ave(913147678);
+            header += StringTable.Get(913147678);
             return header;
         }
     }
@@ -502,33 +502,33 @@ public sealed class EqualizerViewModel3 : ObservableBase
         string result = string.Empty;
         for (int ch = 0; ch != 8; ch++)
         {
-            result += StringTable.ave(913143391);
+            result += StringTable.Get(913143391);
             int index = 0;
             for (; index != bandCount; index++)
             {
-                result += string.Format(CultureInfo.InvariantCulture, StringTable.ave(913151878), Bands[index].Frequencies[ch]);
+                result += string.Format(CultureInfo.InvariantCulture, StringTable.Get(913151878), Bands[index].Frequencies[ch]);
             }
             index = 0;
             for (; index != bandCount; index++)
             {
-                result += string.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), Bands[index].Gains[ch]);
+                result += string.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), Bands[index].Gains[ch]);
             }
             index = 0;
             for (; index != bandCount; index++)
             {
-                result += string.Format(CultureInfo.InvariantCulture, StringTable.ave(913151892), Bands[index].Bandwidths[ch]);
+                result += string.Format(CultureInfo.InvariantCulture, StringTable.Get(913151892), Bands[index].Bandwidths[ch]);
             }
             index = 0;
             for (; index != bandCount; index++)
             {
-                result += string.Format(StringTable.ave(913148169), (int)Bands[index].FilterTypes[ch]);
+                result += string.Format(StringTable.Get(913148169), (int)Bands[index].FilterTypes[ch]);
             }
             index = 0;
             for (; index != bandCount; index++)
             {
-                result += string.Format(StringTable.ave(913148169), Bands[index].Enabled[ch]);
+                result += string.Format(StringTable.Get(913148169), Bands[index].Enabled[ch]);
             }
-            result += StringTable.ave(913147678);
+            result += StringTable.Get(913147678);
         }
         Size = result.Length;
         return result;
@@ -538,9 +538,9 @@ public sealed class EqualizerViewModel3 : ObservableBase
     {
         int position = 0;
         string[] fields = data.Split(new char[] { ',' });
-        if (fields[position] != StringTable.ave(913143374) && fields[position] != StringTable.ave(913143408))
+        if (fields[position] != StringTable.Get(913143374) && fields[position] != StringTable.Get(913143408))
         {
-            throw new Exception(StringTable.ave(913143404));
+            throw new Exception(StringTable.Get(913143404));
         }
         position++;
         for (int ch = 0; ch != 8; ch++)
@@ -560,7 +560,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
             {
                 Bands[index].Bandwidths[ch] = double.Parse(fields[position++], CultureInfo.InvariantCulture);
             }
-            if (Device.cco >= 11)
+            if (Device.LoadedConfigVersion >= 11)
             {
                 index = 0;
                 for (; index != bandCount; index++)
@@ -598,7 +598,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     {
         if (index >= 12)
         {
-            Device.ccb.Error(string.Format(StringTable.ave(913143477), index));
+            Device.Logger.Error(string.Format(StringTable.Get(913143477), index));
             index = 0;
         }
         Band = index;
@@ -614,48 +614,48 @@ public sealed class EqualizerViewModel3 : ObservableBase
     {
         for (int ch = 0; ch != 8; ch++)
         {
-            if (!RaisePropertyChanged(StringTable.ave(913144032) + ch.ToString())) return;
-            RaisePropertyChanged(StringTable.ave(913143565) + ch.ToString());
-            RaisePropertyChanged(StringTable.ave(913143570) + ch.ToString());
+            if (!RaisePropertyChanged(StringTable.Get(913144032) + ch.ToString())) return;
+            RaisePropertyChanged(StringTable.Get(913143565) + ch.ToString());
+            RaisePropertyChanged(StringTable.Get(913143570) + ch.ToString());
         }
         for (int index = 0; index != bandCount; index++)
         {
-            RaisePropertyChanged(StringTable.ave(913149686) + index.ToString());
-            RaisePropertyChanged(StringTable.ave(913149635) + index.ToString());
-            RaisePropertyChanged(StringTable.ave(913149688) + index.ToString());
-            RaisePropertyChanged(StringTable.ave(913144027) + index.ToString());
-            RaisePropertyChanged(string.Format(StringTable.ave(913143469), index));
-            RaisePropertyChanged(string.Format(StringTable.ave(913143500), index));
-            RaisePropertyChanged(string.Format(StringTable.ave(913143527), index));
-            RaisePropertyChanged(string.Format(StringTable.ave(913143069), index));
+            RaisePropertyChanged(StringTable.Get(913149686) + index.ToString());
+            RaisePropertyChanged(StringTable.Get(913149635) + index.ToString());
+            RaisePropertyChanged(StringTable.Get(913149688) + index.ToString());
+            RaisePropertyChanged(StringTable.Get(913144027) + index.ToString());
+            RaisePropertyChanged(string.Format(StringTable.Get(913143469), index));
+            RaisePropertyChanged(string.Format(StringTable.Get(913143500), index));
+            RaisePropertyChanged(string.Format(StringTable.Get(913143527), index));
+            RaisePropertyChanged(string.Format(StringTable.Get(913143069), index));
         }
-        RaisePropertyChanged(StringTable.ave(913143745));
-        RaisePropertyChanged(StringTable.ave(913143588));
-        RaisePropertyChanged(StringTable.ave(913143666));
-        RaisePropertyChanged(StringTable.ave(913143645));
-        RaisePropertyChanged(StringTable.ave(913165604));
-        RaisePropertyChanged(StringTable.ave(913143103));
-        RaisePropertyChanged(StringTable.ave(913143692));
-        RaisePropertyChanged(StringTable.ave(913143660));
-        RaisePropertyChanged(StringTable.ave(913143724));
-        RaisePropertyChanged(StringTable.ave(913143086));
-        RaisePropertyChanged(StringTable.ave(913143110));
-        RaisePropertyChanged(StringTable.ave(913143164));
-        RaisePropertyChanged(StringTable.ave(913143184));
-        RaisePropertyChanged(StringTable.ave(913143220));
-        RaisePropertyChanged(StringTable.ave(913143253));
-        RaisePropertyChanged(StringTable.ave(913143666));
-        RaisePropertyChanged(StringTable.ave(913175324));
-        RaisePropertyChanged(StringTable.ave(913143257));
-        RaisePropertyChanged(StringTable.ave(913143280));
-        RaisePropertyChanged(StringTable.ave(913143275));
-        RaisePropertyChanged(StringTable.ave(913142786));
-        RaisePropertyChanged(StringTable.ave(913151949));
-        RaisePropertyChanged(StringTable.ave(913142845));
-        RaisePropertyChanged(StringTable.ave(913142864));
-        RaisePropertyChanged(StringTable.ave(913142901));
-        RaisePropertyChanged(StringTable.ave(913142891));
-        RaisePropertyChanged(StringTable.ave(913142913));
+        RaisePropertyChanged(StringTable.Get(913143745));
+        RaisePropertyChanged(StringTable.Get(913143588));
+        RaisePropertyChanged(StringTable.Get(913143666));
+        RaisePropertyChanged(StringTable.Get(913143645));
+        RaisePropertyChanged(StringTable.Get(913165604));
+        RaisePropertyChanged(StringTable.Get(913143103));
+        RaisePropertyChanged(StringTable.Get(913143692));
+        RaisePropertyChanged(StringTable.Get(913143660));
+        RaisePropertyChanged(StringTable.Get(913143724));
+        RaisePropertyChanged(StringTable.Get(913143086));
+        RaisePropertyChanged(StringTable.Get(913143110));
+        RaisePropertyChanged(StringTable.Get(913143164));
+        RaisePropertyChanged(StringTable.Get(913143184));
+        RaisePropertyChanged(StringTable.Get(913143220));
+        RaisePropertyChanged(StringTable.Get(913143253));
+        RaisePropertyChanged(StringTable.Get(913143666));
+        RaisePropertyChanged(StringTable.Get(913175324));
+        RaisePropertyChanged(StringTable.Get(913143257));
+        RaisePropertyChanged(StringTable.Get(913143280));
+        RaisePropertyChanged(StringTable.Get(913143275));
+        RaisePropertyChanged(StringTable.Get(913142786));
+        RaisePropertyChanged(StringTable.Get(913151949));
+        RaisePropertyChanged(StringTable.Get(913142845));
+        RaisePropertyChanged(StringTable.Get(913142864));
+        RaisePropertyChanged(StringTable.Get(913142901));
+        RaisePropertyChanged(StringTable.Get(913142891));
+        RaisePropertyChanged(StringTable.Get(913142913));
         RaiseBandSelection();
     }
 
@@ -663,7 +663,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     {
         for (int index = 0; index != 12; index++)
         {
-            RaisePropertyChanged(StringTable.ave(913142946) + index.ToString());
+            RaisePropertyChanged(StringTable.Get(913142946) + index.ToString());
         }
     }
 
@@ -673,7 +673,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
         for (int index = 0; index != 12; index++)
         {
             ResetBand(index, true, false, false, true);
-            RaisePropertyChanged(StringTable.ave(913149686) + index.ToString());
+            RaisePropertyChanged(StringTable.Get(913149686) + index.ToString());
         }
         Mouse.OverrideCursor = null;
     }
@@ -713,7 +713,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
                 DeviceLink.Connection.LevelsScrollViewer.ScrollToRightEnd();
             }
             band = value;
-            RaisePropertyChanged(StringTable.ave(913165604));
+            RaisePropertyChanged(StringTable.Get(913165604));
         }
     }
 
@@ -741,17 +741,13 @@ public sealed class EqualizerViewModel3 : ObservableBase
         RaiseAll();
     }
 
-    public void fau(int index) => SelectBand(index);
-
-    public void cnl(int index, bool refresh)
+    public void SelectBand(int index, bool refresh)
     {
         Band = index;
         if (refresh) RaiseAll();
     }
 
-    public bool fby() => RefreshAll();
-
-    public void cnk(int mode, string uid)
+    public void ToggleLinked(int mode, string uid)
     {
         int ch;
         if (int.TryParse(uid, out ch)) SetLinked(ch, !Bands[Band].Enabled[ch]);
@@ -779,11 +775,11 @@ public sealed class EqualizerViewModel3 : ObservableBase
             for (int ch = 0; ch != 8; ch++)
             {
                 SetLinked(ch, linked);
-                RaisePropertyChanged(StringTable.ave(913144032) + ch.ToString());
+                RaisePropertyChanged(StringTable.Get(913144032) + ch.ToString());
             }
             for (int index = 0; index != 12; index++)
             {
-                RaisePropertyChanged(StringTable.ave(913149686) + index.ToString());
+                RaisePropertyChanged(StringTable.Get(913149686) + index.ToString());
             }
             RaiseAll();
             SendFrequencies(Band, false);
@@ -885,7 +881,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
         set
         {
             Selected_Band_Freq = Math.Pow(10d, value);
-            RaisePropertyChanged(StringTable.ave(913143745));
+            RaisePropertyChanged(StringTable.Get(913143745));
         }
     }
 
@@ -900,7 +896,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     public double Max_Q
     {
         get { return maxQ; }
-        set { SetField(ref maxQ, value, StringTable.ave(913143253)); }
+        set { SetField(ref maxQ, value, StringTable.Get(913143253)); }
     }
 
     public double Selected_Band_Gain
@@ -911,8 +907,8 @@ public sealed class EqualizerViewModel3 : ObservableBase
             value = value < -24d ? -24d : value;
             value = value > 20d ? 20d : value;
             ApplyGainToLinked(value);
-            RaisePropertyChanged(StringTable.ave(913149686) + Band.ToString());
-            RaisePropertyChanged(StringTable.ave(913143645));
+            RaisePropertyChanged(StringTable.Get(913149686) + Band.ToString());
+            RaisePropertyChanged(StringTable.Get(913143645));
         }
     }
 
@@ -927,8 +923,8 @@ public sealed class EqualizerViewModel3 : ObservableBase
                 if (Bands[Band].Enabled[ch]) Bands[Band].Bandwidths[ch] = value;
             }
             SendQ(Band, false);
-            RaisePropertyChanged(string.Format(StringTable.ave(913143029), Band));
-            RaisePropertyChanged(StringTable.ave(913143666));
+            RaisePropertyChanged(string.Format(StringTable.Get(913143029), Band));
+            RaisePropertyChanged(StringTable.Get(913143666));
         }
     }
 
@@ -943,12 +939,12 @@ public sealed class EqualizerViewModel3 : ObservableBase
                 if (Bands[Band].Enabled[ch])
                 {
                     Bands[Band].Frequencies[ch] = value;
-                    RaisePropertyChanged(string.Format(StringTable.ave(913143029), ch));
+                    RaisePropertyChanged(string.Format(StringTable.Get(913143029), ch));
                 }
             }
             SendFrequencies(Band, false);
-            RaisePropertyChanged(StringTable.ave(913149635) + Band.ToString());
-            RaisePropertyChanged(StringTable.ave(913143588));
+            RaisePropertyChanged(StringTable.Get(913149635) + Band.ToString());
+            RaisePropertyChanged(StringTable.Get(913143588));
         }
     }
 
@@ -979,40 +975,40 @@ public sealed class EqualizerViewModel3 : ObservableBase
     private void SetFilterType(string typeName, int index)
     {
         FilterType type;
-        if (typeName == StringTable.ave(913144885))
+        if (typeName == StringTable.Get(913144885))
         {
             type = FilterType.filter_type_2nd_all_pass;
             Max_Q = SpectrumConstants.UpperThresholdDb;
-            Filter_Type_ToolTip = StringTable.ave(913142557);
+            Filter_Type_ToolTip = StringTable.Get(913142557);
         }
-        else if (typeName == StringTable.ave(913144891))
+        else if (typeName == StringTable.Get(913144891))
         {
             type = FilterType.filter_type_1st_all_pass;
-            Filter_Type_ToolTip = StringTable.ave(913142570);
+            Filter_Type_ToolTip = StringTable.Get(913142570);
         }
-        else if (typeName == StringTable.ave(913144865))
+        else if (typeName == StringTable.Get(913144865))
         {
             type = FilterType.filter_type_low_shelf;
             LimitShelfQ(index);
             Max_Q = 1d;
         }
-        else if (typeName == StringTable.ave(913144918))
+        else if (typeName == StringTable.Get(913144918))
         {
             type = FilterType.filter_type_high_shelf;
             LimitShelfQ(index);
             Max_Q = 1d;
         }
-        else if (typeName == StringTable.ave(913143014))
+        else if (typeName == StringTable.Get(913143014))
         {
             type = FilterType.filter_type_low_pass;
             Max_Q = SpectrumConstants.UpperThresholdDb;
         }
-        else if (typeName == StringTable.ave(913143023))
+        else if (typeName == StringTable.Get(913143023))
         {
             type = FilterType.filter_type_high_pass;
             Max_Q = SpectrumConstants.UpperThresholdDb;
         }
-        else if (typeName == StringTable.ave(913142548))
+        else if (typeName == StringTable.Get(913142548))
         {
             type = FilterType.filter_type_bypass;
         }
@@ -1174,12 +1170,12 @@ public sealed class EqualizerViewModel3 : ObservableBase
     private string FormatFrequency(int index)
     {
         UpdateActiveChannel();
-        RaisePropertyChanged(StringTable.ave(913143745));
+        RaisePropertyChanged(StringTable.Get(913143745));
         if (!(Bands[index].Frequencies[activeChannel] < 1000d))
         {
-            return string.Format(StringTable.ave(913152873), Bands[index].Frequencies[activeChannel]);
+            return string.Format(StringTable.Get(913152873), Bands[index].Frequencies[activeChannel]);
         }
-        return string.Format(StringTable.ave(913148878), Bands[index].Frequencies[activeChannel]);
+        return string.Format(StringTable.Get(913148878), Bands[index].Frequencies[activeChannel]);
     }
 
     private void SetFrequencyText(int index, string text)
@@ -1191,7 +1187,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
         {
             if (Bands[index].Enabled[ch]) Bands[index].Frequencies[ch] = frequency;
         }
-        RaisePropertyChanged(string.Format(StringTable.ave(913142627), index));
+        RaisePropertyChanged(string.Format(StringTable.Get(913142627), index));
         SendFrequencies(index, false);
     }
 
@@ -1204,7 +1200,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
             if (!double.TryParse(value, out frequency)) return;
             if (frequency == Bands[Band].Frequencies[Channel]) return;
             SetFrequencyText(Band, value);
-            RaisePropertyChanged(StringTable.ave(913142677));
+            RaisePropertyChanged(StringTable.Get(913142677));
         }
     }
 
@@ -1259,8 +1255,8 @@ public sealed class EqualizerViewModel3 : ObservableBase
         {
             if (Bands[index].Enabled[ch]) Bands[index].Bandwidths[ch] = q;
         }
-        RaisePropertyChanged(string.Format(StringTable.ave(913143029), index));
-        RaisePropertyChanged(StringTable.ave(913143666));
+        RaisePropertyChanged(string.Format(StringTable.Get(913143029), index));
+        RaisePropertyChanged(StringTable.Get(913143666));
         SendQ(index, false);
     }
 
@@ -1313,10 +1309,10 @@ public sealed class EqualizerViewModel3 : ObservableBase
 
     public bool Link_All_Bands
     {
-        get { return CALRELIO.Properties.Settings.evn().Link_All_Bands; }
+        get { return CALRELIO.Properties.Settings.Default.Link_All_Bands; }
         set
         {
-            CALRELIO.Properties.Settings.evn().Link_All_Bands = value;
+            CALRELIO.Properties.Settings.Default.Link_All_Bands = value;
             RaiseAll();
         }
     }
@@ -1324,7 +1320,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     public string Selected_Message
     {
         get { return selectedMessage; }
-        set { SetField(ref selectedMessage, value, StringTable.ave(913165659)); }
+        set { SetField(ref selectedMessage, value, StringTable.Get(913165659)); }
     }
 
     public static bool SendGains(int index, bool mute)
@@ -1437,8 +1433,8 @@ public sealed class EqualizerViewModel3 : ObservableBase
     {
         Channel = ch;
         Bands[Band].Gains[ch] = gain;
-        RaisePropertyChanged(StringTable.ave(913143565) + ch.ToString());
-        RaisePropertyChanged(StringTable.ave(913149686) + Band.ToString());
+        RaisePropertyChanged(StringTable.Get(913143565) + ch.ToString());
+        RaisePropertyChanged(StringTable.Get(913149686) + Band.ToString());
     }
 
     public double Selected_Boost_B0 { get { return Bands[Band].Gains[0]; } set { Channel = 0; ApplyGainToLinked(value); } }
@@ -1458,7 +1454,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
             {
                 if (bands[index].Frequencies[ch] < 10d || bands[index].Frequencies[ch] > 26000d)
                 {
-                    error = string.Format(StringTable.ave(913142664), index, ch, bands[index].Frequencies[ch]);
+                    error = string.Format(StringTable.Get(913142664), index, ch, bands[index].Frequencies[ch]);
                     return false;
                 }
             }

@@ -1,7 +1,7 @@
-// The amplifier models: DeviceLink.ReadSerialNumbers casts the model number (Device.bzt.brz) to it.
+// The amplifier models: DeviceLink.ReadSerialNumbers casts the model number (Device.FactoryOptions.Model) to it.
 public static class FactoryModel
 {
-    public enum l1lilliIililI
+    public enum Model
     {
     }
 }

@@ -1,7 +1,7 @@
-/// <summary>Factory options: the model the serial number names (brz) and whether presets ask before they change.</summary>
+/// <summary>Factory options: the model the serial number names (Model) and whether presets ask before they change.</summary>
 public sealed class FactoryOptions : ObservableBase
 {
-    public int brz;
+    public int Model;
 
     public bool Disable_Preset_Popup
     {

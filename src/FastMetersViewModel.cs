@@ -1,23 +1,23 @@
 public sealed class FastMetersViewModel : ObservableBase
 {
-    App.Views.i11iii1iiIl1 window;
+    App.Views.FastMetersWindow window;
 
-    public FastMetersViewModel(App.Views.i11iii1iiIl1 window)
+    public FastMetersViewModel(App.Views.FastMetersWindow window)
     {
         this.window = window;
-        this.window.Topmost = K2.Properties.Settings.evn().FastMetersTopmost;
+        this.window.Topmost = K2.Properties.Settings.Default.FastMetersTopmost;
     }
 
     public bool OnTop
     {
         get
         {
-            return K2.Properties.Settings.evn().FastMetersTopmost;
+            return K2.Properties.Settings.Default.FastMetersTopmost;
         }
         set
         {
-            K2.Properties.Settings.evn().FastMetersTopmost = value;
-            RaisePropertyChanged(StringTable.ave(913149091));
+            K2.Properties.Settings.Default.FastMetersTopmost = value;
+            RaisePropertyChanged(StringTable.Get(913149091));
             window.Topmost = value;
         }
     }

@@ -559,10 +559,6 @@ public sealed class FileMenuViewModel : ObservableBase
     Mouse.OverrideCursor = null;
   }
 
-  public void cym() => SaveWithWaitCursor();
-
-  public bool few(string OpenName) => LoadFile(OpenName);
-
   #endregion
 
 }

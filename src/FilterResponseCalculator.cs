@@ -38,14 +38,14 @@ internal static class FilterResponseCalculator
 	{
 		FilterResponse.ResetHighPass(api);
 		FilterResponse.MultiplyHighPass(api, Tf, type, Curve, knee);
-		UpdateNotifier.atj(SpectrumConstants.DefaultFftLength);
+		UpdateNotifier.OnCrossoverRebuilt(SpectrumConstants.DefaultFftLength);
 	}
 
 	public static void BuildHighPassFilter(int api, double Tf, FilterOrder type, FilterFamily Curve, double knee)
 	{
 		FilterResponse.ResetLowPass(api);
 		FilterResponse.MultiplyLowPass(api, Tf, type, Curve, knee);
-		UpdateNotifier.atj(SpectrumConstants.DefaultFftLength);
+		UpdateNotifier.OnCrossoverRebuilt(SpectrumConstants.DefaultFftLength);
 	}
 
 	public static void ResetForwardGains(int api)

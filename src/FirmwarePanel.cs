@@ -21,7 +21,7 @@ public sealed class FirmwarePanel : ObservableBase
     private string k2SerialNumber = string.Empty;
     private string atmelSerialNumber = string.Empty;
     private int firmwareVersion;
-    private FactoryModel.l1lilliIililI factoryModel;
+    private FactoryModel.Model factoryModel;
     private bool locked = true;
 
     public FirmwarePanel(Device owner)
@@ -30,7 +30,7 @@ public sealed class FirmwarePanel : ObservableBase
     }
 
     /// <summary>Stores the running configuration as an undo step, keeping at most <paramref name="depth"/> steps.</summary>
-    public static void dfp(int depth)
+    public static void StoreUndoStep(int depth)
     {
         if (DeviceLink.Context == null)
             return;
@@ -43,13 +43,8 @@ public sealed class FirmwarePanel : ObservableBase
             undoSteps.RemoveAt(0);
     }
 
-    public static int ffd()
-    {
-        return Undo_Levels;
-    }
-
     /// <summary>Drops the undo and redo steps.</summary>
-    public static void ffg()
+    public static void ClearUndo()
     {
         undoSteps.Clear();
         redoSteps.Clear();
@@ -62,7 +57,7 @@ public sealed class FirmwarePanel : ObservableBase
     }
 
     /// <summary>Undo: goes back to the step before the current one.</summary>
-    public void dfs()
+    public void Undo()
     {
         if (undoSteps.Count < 2)
             return;
@@ -72,7 +67,7 @@ public sealed class FirmwarePanel : ObservableBase
     }
 
     /// <summary>Redo: goes forward to the step last undone.</summary>
-    public void dft()
+    public void Redo()
     {
         if (redoSteps.Count == 0)
             return;
@@ -106,7 +101,7 @@ public sealed class FirmwarePanel : ObservableBase
         set { SetField(ref firmwareVersion, value, nameof(Firmware_Version)); }
     }
 
-    public FactoryModel.l1lilliIililI Factory_Model_Selection
+    public FactoryModel.Model Factory_Model_Selection
     {
         get { return factoryModel; }
         set { SetField(ref factoryModel, value, nameof(Factory_Model_Selection)); }

@@ -767,8 +767,6 @@ public sealed class MixerChannels : ObservableBase
         Debug_disp(12, Gains[12]);
     }
     
-    public void eyy() => RefreshDisplay();
-
     public void RefreshDisplay()
     {
         UpdateEnabledFromGain();           

@@ -33,8 +33,8 @@ public static class HeaderSettings
         OptionFlag7 = (flags & 64) == 64;
         OptionFlag8 = (flags & 128) == 128;
 
-        DeviceLink.Context.cca.ApplyLevelBands();
-        DeviceLink.Context.cab.eyy();
-        DeviceLink.Context.chy();
+        DeviceLink.Context.Tone_Controls.ApplyLevelBands();
+        DeviceLink.Context.OutputMixer.RefreshDisplay();
+        DeviceLink.Context.RefreshBindings();
     }
 }

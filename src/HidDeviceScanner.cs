@@ -30,14 +30,14 @@ public sealed class HidDeviceScanner : ObservableBase
         }
         set
         {
-            this.textViewer = value.Replace(StringTable.ave(913110989), StringTable.ave(913167953));
-            this.RaisePropertyChanged(StringTable.ave(913119745));
+            this.textViewer = value.Replace(StringTable.Get(913110989), StringTable.Get(913167953));
+            this.RaisePropertyChanged(StringTable.Get(913119745));
         }
     }
 
     public List<HidDevice> ScanDevices(int vendorId)
     {
-        var filter = StringTable.ave(913111032);
+        var filter = StringTable.Get(913111032);
         var num = 0;
         var allDevices = new List<HidDevice>();
         string[] array;
@@ -61,13 +61,13 @@ public sealed class HidDeviceScanner : ObservableBase
 
                 if (flag)
                 {
-                    TextViewer += string.Format(StringTable.ave(913111016), hidDevice);
+                    TextViewer += string.Format(StringTable.Get(913111016), hidDevice);
                 }
             }
             else if (hidDevice.VendorID == vendorId)
             {
                 allDevices.Add(hidDevice);
-                TextViewer += string.Format(StringTable.ave(913111016), hidDevice);
+                TextViewer += string.Format(StringTable.Get(913111016), hidDevice);
             }
         }
 

@@ -37,7 +37,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[0] = value;
-			this.RaisePropertyChanged("imn.cjd");
+			this.RaisePropertyChanged(nameof(Meter_Label_0));
 		}
 	}
 
@@ -51,7 +51,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[1] = value;
-			this.RaisePropertyChanged("imn.cjn");
+			this.RaisePropertyChanged(nameof(Meter_Label_1));
 		}
 	}
 
@@ -65,7 +65,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[2] = value;
-			this.RaisePropertyChanged("imn.cjk");
+			this.RaisePropertyChanged(nameof(Meter_Label_2));
 		}
 	}
 
@@ -79,7 +79,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[3] = value;
-			this.RaisePropertyChanged("imn.cjm");
+			this.RaisePropertyChanged(nameof(Meter_Label_3));
 		}
 	}
 
@@ -93,7 +93,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[4] = value;
-			this.RaisePropertyChanged("imn.cke");
+			this.RaisePropertyChanged(nameof(Meter_Label_4));
 		}
 	}
 
@@ -107,7 +107,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[5] = value;
-			this.RaisePropertyChanged("imn.ckf");
+			this.RaisePropertyChanged(nameof(Meter_Label_5));
 		}
 	}
 
@@ -121,7 +121,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[6] = value;
-			this.RaisePropertyChanged("imn.ckg");
+			this.RaisePropertyChanged(nameof(Meter_Label_6));
 		}
 	}
 
@@ -135,7 +135,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[7] = value;
-			this.RaisePropertyChanged("imn.ckh");
+			this.RaisePropertyChanged(nameof(Meter_Label_7));
 		}
 	}
 
@@ -149,7 +149,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[8] = value;
-			this.RaisePropertyChanged("imn.ckc");
+			this.RaisePropertyChanged(nameof(Meter_Label_8));
 		}
 	}
 
@@ -163,7 +163,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		set
 		{
 			this.meterLabels[9] = value;
-			this.RaisePropertyChanged("imn.ckd");
+			this.RaisePropertyChanged(nameof(Meter_Label_9));
 		}
 	}
 
@@ -275,8 +275,8 @@ public sealed class MeterPanelViewModel : ObservableBase
 	{
 		for (int b = 0; b != 10; b++)
 		{
-			this.RaisePropertyChanged("imn.ckb" + b.ToString());
-			this.RaisePropertyChanged("imn.ckh" + b.ToString());
+			this.RaisePropertyChanged("Meter_Label_" + b.ToString());
+			this.RaisePropertyChanged("Meter_Label_Brush_" + b.ToString());
 		}
 	}
 
@@ -285,12 +285,12 @@ public sealed class MeterPanelViewModel : ObservableBase
 	{
 		get
 		{
-			return Settings.getSettings().Meter_Label_Opacity;
+			return Settings.Default.Meter_Label_Opacity;
 		}
 		set
 		{
-			Settings.getSettings().Meter_Label_Opacity = value;
-			this.RaisePropertyChanged("imn.cki");
+			Settings.Default.Meter_Label_Opacity = value;
+			this.RaisePropertyChanged(nameof(Label_Opacity));
 		}
 	}
 
@@ -314,73 +314,73 @@ public sealed class MeterPanelViewModel : ObservableBase
 		switch (meter)
 		{
 		case 0:
-			using (this.meterChartHost.eev.SuspendUpdates())
+			using (this.meterChartHost.Meter0Surface.SuspendUpdates())
 			{
-				this.meterChartHost.eew.DataSeries = xyDataSeries;
-				this.meterChartHost.eev.ToolTip = text;
+				this.meterChartHost.Meter0Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter0Surface.ToolTip = text;
 			}
 			break;
 		case 1:
-			using (this.meterChartHost.eex.SuspendUpdates())
+			using (this.meterChartHost.Meter1Surface.SuspendUpdates())
 			{
-				this.meterChartHost.eey.DataSeries = xyDataSeries;
-				this.meterChartHost.eex.ToolTip = text;
+				this.meterChartHost.Meter1Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter1Surface.ToolTip = text;
 			}
 			break;
 		case 2:
-			using (this.meterChartHost.eez.SuspendUpdates())
+			using (this.meterChartHost.Meter2Surface.SuspendUpdates())
 			{
-				this.meterChartHost.efa.DataSeries = xyDataSeries;
-				this.meterChartHost.eez.ToolTip = text;
+				this.meterChartHost.Meter2Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter2Surface.ToolTip = text;
 			}
 			break;
 		case 3:
-			using (this.meterChartHost.efb.SuspendUpdates())
+			using (this.meterChartHost.Meter3Surface.SuspendUpdates())
 			{
-				this.meterChartHost.efc.DataSeries = xyDataSeries;
-				this.meterChartHost.efb.ToolTip = text;
+				this.meterChartHost.Meter3Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter3Surface.ToolTip = text;
 			}
 			break;
 		case 4:
-			using (this.meterChartHost.efd.SuspendUpdates())
+			using (this.meterChartHost.Meter4Surface.SuspendUpdates())
 			{
-				this.meterChartHost.efe.DataSeries = xyDataSeries;
-				this.meterChartHost.efd.ToolTip = text;
+				this.meterChartHost.Meter4Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter4Surface.ToolTip = text;
 			}
 			break;
 		case 5:
-			using (this.meterChartHost.eff.SuspendUpdates())
+			using (this.meterChartHost.Meter5Surface.SuspendUpdates())
 			{
-				this.meterChartHost.efg.DataSeries = xyDataSeries;
-				this.meterChartHost.eff.ToolTip = text;
+				this.meterChartHost.Meter5Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter5Surface.ToolTip = text;
 			}
 			break;
 		case 6:
-			using (this.meterChartHost.efh.SuspendUpdates())
+			using (this.meterChartHost.Meter6Surface.SuspendUpdates())
 			{
-				this.meterChartHost.efi.DataSeries = xyDataSeries;
-				this.meterChartHost.efh.ToolTip = text;
+				this.meterChartHost.Meter6Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter6Surface.ToolTip = text;
 			}
 			break;
 		case 7:
-			using (this.meterChartHost.efj.SuspendUpdates())
+			using (this.meterChartHost.Meter7Surface.SuspendUpdates())
 			{
-				this.meterChartHost.efk.DataSeries = xyDataSeries;
-				this.meterChartHost.efj.ToolTip = text;
+				this.meterChartHost.Meter7Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter7Surface.ToolTip = text;
 			}
 			break;
 		case 8:
-			using (this.meterChartHost.efl.SuspendUpdates())
+			using (this.meterChartHost.Meter8Surface.SuspendUpdates())
 			{
-				this.meterChartHost.efm.DataSeries = xyDataSeries;
-				this.meterChartHost.efl.ToolTip = text;
+				this.meterChartHost.Meter8Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter8Surface.ToolTip = text;
 			}
 			break;
 		case 9:
-			using (this.meterChartHost.efn.SuspendUpdates())
+			using (this.meterChartHost.Meter9Surface.SuspendUpdates())
 			{
-				this.meterChartHost.efo.DataSeries = xyDataSeries;
-				this.meterChartHost.efn.ToolTip = text;
+				this.meterChartHost.Meter9Series.DataSeries = xyDataSeries;
+				this.meterChartHost.Meter9Surface.ToolTip = text;
 			}
 			break;
 		default:
@@ -434,7 +434,7 @@ public sealed class MeterPanelViewModel : ObservableBase
 		}
 		set
 		{
-			base.SetField<double>(ref this.meterFontSize, value, "imn.ckj");
+			base.SetField<double>(ref this.meterFontSize, value, nameof(Meter_Font_Size));
 		}
 	}
 

@@ -20,11 +20,11 @@ public sealed class MeterViewModel2 : ObservableBase
 
 	private int channelCount;
 
-	private static double thresholdLevel4 = 60.0 + Settings.evn().Meter_level_4;
+	private static double thresholdLevel4 = 60.0 + Settings.Default.Meter_level_4;
 
-	private static double thresholdLevel3 = 60.0 + Settings.evn().Meter_level_3;
+	private static double thresholdLevel3 = 60.0 + Settings.Default.Meter_level_3;
 
-	private static double thresholdLevel2 = 60.0 + Settings.evn().Meter_level_2;
+	private static double thresholdLevel2 = 60.0 + Settings.Default.Meter_level_2;
 
 	private static double row1Weight = 70.0 - thresholdLevel4;
 
@@ -86,50 +86,50 @@ public sealed class MeterViewModel2 : ObservableBase
 	{
 		dlvl += 60.0;
 		XyDataSeries<double, double> xyDataSeries = new XyDataSeries<double, double>();
-		xyDataSeries.SeriesName = StringTable.ave(913149038);
+		xyDataSeries.SeriesName = StringTable.Get(913149038);
 		XyDataSeries<double, double> ds = xyDataSeries;
 		levels[api] = dlvl;
 		for (int i = 0; i < channelCount; i++)
 		{
 			ds.Append(i, levels[i]);
 		}
-		IUpdateSuspender val = ((SciChartSurfaceBase)chart.edg).SuspendUpdates();
+		IUpdateSuspender val = ((SciChartSurfaceBase)chart.Row1Surface).SuspendUpdates();
 		try
 		{
-			((BaseRenderableSeries)chart.edh).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row1Series).DataSeries = ds;
 		}
 		finally
 		{
 			val?.Dispose();
 		}
-		val = ((SciChartSurfaceBase)chart.edi).SuspendUpdates();
+		val = ((SciChartSurfaceBase)chart.Row2Surface).SuspendUpdates();
 		try
 		{
-			((BaseRenderableSeries)chart.edj).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row2Series).DataSeries = ds;
 		}
 		finally
 		{
 			val?.Dispose();
 		}
-		val = ((SciChartSurfaceBase)chart.edk).SuspendUpdates();
+		val = ((SciChartSurfaceBase)chart.Row3Surface).SuspendUpdates();
 		try
 		{
-			((BaseRenderableSeries)chart.edl).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row3Series).DataSeries = ds;
 		}
 		finally
 		{
 			val?.Dispose();
 		}
-		val = ((SciChartSurfaceBase)chart.edm).SuspendUpdates();
+		val = ((SciChartSurfaceBase)chart.Row4Surface).SuspendUpdates();
 		try
 		{
-			((BaseRenderableSeries)chart.edn).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row4Series).DataSeries = ds;
 		}
 		finally
 		{
 			val?.Dispose();
 		}
-		RaisePropertyChanged(StringTable.ave(913149075));
+		RaisePropertyChanged(StringTable.Get(913149075));
 	}
 
 	public Color Color1 => DeviceLink.Context.ColorPalette.Meter_Level_3_Color;
@@ -163,13 +163,13 @@ public sealed class MeterViewModel2 : ObservableBase
 			string text = string.Empty;
 			for (int i = 0; i < channelCount; i++)
 			{
-				text += string.Format(StringTable.ave(913149071), levels[i] - 60.0);
+				text += string.Format(StringTable.Get(913149071), levels[i] - 60.0);
 				if (i < channelCount - 1)
 				{
-					text += StringTable.ave(913173191);
+					text += StringTable.Get(913173191);
 				}
 			}
-			return text + StringTable.ave(913149117);
+			return text + StringTable.Get(913149117);
 		}
 	}
 
@@ -191,16 +191,16 @@ public sealed class MeterViewModel2 : ObservableBase
 	private void InitializeSeries()
 	{
 		XyDataSeries<double, double> xyDataSeries = new XyDataSeries<double, double>();
-		xyDataSeries.SeriesName = StringTable.ave(913149038);
+		xyDataSeries.SeriesName = StringTable.Get(913149038);
 		XyDataSeries<double, double> ds = xyDataSeries;
 		double[] array = new double[10] { 1.5, 0.0, 1.4, 10.8, 20.1, 30.5, 44.4, 64.6, 3.0, 4.0 };
-		using (((SciChartSurfaceBase)chart.edg).SuspendUpdates())
+		using (((SciChartSurfaceBase)chart.Row1Surface).SuspendUpdates())
 		{
 			for (int i = 0; i < channelCount; i++)
 			{
 				ds.Append(i, array[i]);
 			}
-			((BaseRenderableSeries)chart.edh).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row1Series).DataSeries = ds;
 		}
 	}
 }

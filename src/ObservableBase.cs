@@ -16,8 +16,6 @@ public class ObservableBase : INotifyPropertyChanged
         return true;
     }
 
-    public bool bwm(string arg1) => RaisePropertyChanged(arg1);
-
     public void SetField<T>(ref T localField, T newValue, string propertyName)
     {
         if (!EqualityComparer<T>.Default.Equals(localField, newValue))

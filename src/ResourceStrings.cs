@@ -21,7 +21,7 @@ internal sealed class ResourceStrings
     {
         if (resourceMan == null)
         {
-            ResourceManager resourceManager = new ResourceManager(StringTable.ave(913127351), typeof(ResourceStrings).Assembly);
+            ResourceManager resourceManager = new ResourceManager(StringTable.Get(913127351), typeof(ResourceStrings).Assembly);
             resourceMan = resourceManager;
         }
         return resourceMan;
@@ -40,13 +40,8 @@ internal sealed class ResourceStrings
         resourceCulture = culture;
     }
 
-    internal static string ave(int id)
-    {
-        return StringTable.Get(id);
-    }
-
     internal static string GetString2()
     {
-        return ResourceManagerInstance().GetString(StringTable.ave(913127354), resourceCulture);
+        return ResourceManagerInstance().GetString(StringTable.Get(913127354), resourceCulture);
     }
 }

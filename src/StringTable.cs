@@ -22,11 +22,6 @@ internal static class StringTable
         return text;
     }
 
-    internal static string ave(int id)
-    {
-        return Get(id);
-    }
-
     private static Dictionary<int, string> Load()
     {
         var result = new Dictionary<int, string>();

@@ -2,7 +2,7 @@
 // multiplies in FilterResponse's crossover responses, so it is recomputed.
 internal static class UpdateNotifier
 {
-	public static void atj(int points)
+	public static void OnCrossoverRebuilt(int points)
 	{
 		SummedPhaseViewModel.RefreshAll();
 	}

@@ -6,13 +6,13 @@ using HidSharp;
 // HidDeviceScanner marks it by (string 913111032); it talks in 65-byte reports, [0] the report ID.
 public sealed class UsbDevice
 {
-    // The one port (Device.bzd / Device.UsbPort); Hid_Stream is null while it is closed.
+    // The one port (Device.UsbPort); Hid_Stream is null while it is closed.
     public static readonly UsbDevice Port = new UsbDevice();
 
     public HidStream Hid_Stream;
 
     // Opens the amplifier's port unless it is open; true when it is open.
-    public static bool avp()
+    public static bool Open()
     {
         if (Port.Hid_Stream != null)
             return true;
@@ -30,7 +30,7 @@ public sealed class UsbDevice
     }
 
     // Writes the frame as one report, padded to 65 bytes.
-    public static bool avp(ref byte[] report)
+    public static bool Write(ref byte[] report)
     {
         if (Port.Hid_Stream == null)
             return false;
@@ -49,7 +49,7 @@ public sealed class UsbDevice
     }
 
     // Reads one report.
-    public static bool avq(out byte[] report)
+    public static bool Read(out byte[] report)
     {
         report = null;
         if (Port.Hid_Stream == null)
@@ -82,7 +82,7 @@ public sealed class UsbDevice
     {
         id = null;
         byte[] report = new byte[3] { 0, 165, 95 };
-        if (!avp(ref report) || !avq(out report))
+        if (!Write(ref report) || !Read(out report))
             return;
         id = new byte[16];
         Array.Copy(report, 33, id, 0, 16);

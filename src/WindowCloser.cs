@@ -3,12 +3,12 @@ using System.Windows;
 /// <summary>Holds a tool window that is closed with the main window.</summary>
 public sealed class WindowCloser
 {
-    public Window cwo;
+    public Window Window;
 
-    public void bst()
+    public void Close()
     {
-        if (cwo != null && cwo.IsLoaded)
-            cwo.Close();
-        cwo = null;
+        if (Window != null && Window.IsLoaded)
+            Window.Close();
+        Window = null;
     }
 }

@@ -4,7 +4,5 @@ namespace CALRELIO.Properties
     public static class Settings
     {
         public static K2.Properties.Settings Default => K2.Properties.Settings.Default;
-
-        public static K2.Properties.Settings evn() => K2.Properties.Settings.Default;
     }
 }

@@ -18,14 +18,6 @@ namespace K2.Properties {
             }
         }
         
-        public static Settings evn() {
-            return Default;
-        }
-        
-        public static Settings getSettings() {
-            return Default;
-        }
-        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("0,0")]
         public global::System.Windows.Point Application_Location {

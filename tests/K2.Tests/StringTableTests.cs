@@ -22,7 +22,7 @@ public class StringTableTests
             .Where(f => !f.Contains(Path.DirectorySeparatorChar + "obj" + Path.DirectorySeparatorChar))
             .Select(File.ReadAllLines);
 
-    const string Lookup = @"(?:StringTable\.(?:ave|Get)|ResourceStrings\.ave)\((\d+)\)";
+    const string Lookup = @"StringTable\.Get\((\d+)\)";
 
     [Fact]
     public void EveryIdTheCodeCallsHasText()
@@ -51,7 +51,7 @@ public class StringTableTests
         Assert.Empty(empty);
     }
 
-    // A name raised for a property of the view model (as is, with a band/channel index appended, or formatted with one)
+    // A name a view model raises for one of its own properties (as is, with a band/channel index appended, or formatted with one)
     // must name a property that exists.
     [Fact]
     public void RaisedPropertyNamesNameProperties()
@@ -63,7 +63,7 @@ public class StringTableTests
         var wrong = new List<string>();
         foreach (var line in lines.SelectMany(l => l))
         {
-            var m = Regex.Match(line, @"(?:RaisePropertyChanged\(|SetField\(ref [^,]+, \w+, )(string\.Format\()?" + Lookup + @"(\s*\+)?");
+            var m = Regex.Match(line, @"(?:(?<!(?<!\bthis)\??\.)RaisePropertyChanged\(|SetField\(ref [^,]+, \w+, )(string\.Format\()?" + Lookup + @"(\s*\+)?");
             if (!m.Success) continue;
             string text = StringTable.Get(int.Parse(m.Groups[2].Value));
             string name = m.Groups[1].Success ? string.Format(text, 0) : m.Groups[3].Success ? text + "0" : text;

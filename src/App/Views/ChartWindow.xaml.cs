@@ -13,7 +13,7 @@ namespace App.Views
 	public sealed partial class ChartWindow : System.Windows.Window, IComponentConnector
 	{
         ChartViewModel viewModel;
-        public ChartWindow(ChartData chartData)
+        public ChartWindow(Device chartData)
         {
             viewModel = new ChartViewModel(chartData);
             InitializeComponent();

@@ -3,9 +3,9 @@ using System.Windows;
 namespace App.Views
 {
 	/// <summary>The fast meters window (FastMetersViewModel): the output levels as fast bars (ChartHost).</summary>
-	public sealed partial class i11iii1iiIl1 : Window
+	public sealed partial class FastMetersWindow : Window
 	{
-		public i11iii1iiIl1()
+		public FastMetersWindow()
 		{
 			this.InitializeComponent();
 			base.DataContext = new FastMetersViewModel(this);

@@ -2,7 +2,7 @@ using System.Windows;
 
 namespace App.Views
 {
-	/// <summary>A help window: its title and the help text it shows (ebg.Content_Text).</summary>
+	/// <summary>A help window: its title and the help text it shows (Model.Content_Text).</summary>
 	public sealed partial class HelpWindow : Window
 	{
 		public HelpWindow(string title)
@@ -13,7 +13,5 @@ namespace App.Views
 		}
 
 		public HelpContent Model = new HelpContent();
-
-		public HelpContent ebg => this.Model;
 	}
 }

@@ -24,7 +24,7 @@ namespace App.Views
         private void Led0_MouseDown(object sender, MouseButtonEventArgs e)
         {
             LedControl.Led L = (LedControl.Led)sender;
-            DeviceLink.Context.cak.cnk(Mode, L.Uid);
+            DeviceLink.Context.EquEditor.ToggleLinked(Mode, L.Uid);
         }
     }
 }

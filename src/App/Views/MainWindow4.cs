@@ -23,7 +23,7 @@ namespace App.Views {
     /// </summary>
     public sealed class MainWindow4 : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         
-        public ChartData Controller;
+        public Device Controller;
         private readonly bool isDuplicateInstance;
         public bool IsClosing;
         private object chartOptionsFocus;
@@ -299,11 +299,11 @@ namespace App.Views {
             try {
                 configPath = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
                 if (!File.Exists(configPath)) {
-                    K2.Properties.Settings.evn().WindowIsShrunk = false;
+                    K2.Properties.Settings.Default.WindowIsShrunk = false;
                 } else {
-                    backupPath = configPath + ResourceStrings.ave(913149949);
+                    backupPath = configPath + StringTable.Get(913149949);
                     try {
-                        K2.Properties.Settings.evn().WindowIsShrunk = false;
+                        K2.Properties.Settings.Default.WindowIsShrunk = false;
                         if (File.Exists(backupPath)) {
                             File.Delete(backupPath);
                         }
@@ -323,8 +323,8 @@ namespace App.Views {
                 if (File.Exists(ex.Filename)) {
                     File.Delete(ex.Filename);
                 }
-                if (File.Exists(ex.Filename + ResourceStrings.ave(913149949))) {
-                    File.Copy(ex.Filename + ResourceStrings.ave(913149949), ex.Filename);
+                if (File.Exists(ex.Filename + StringTable.Get(913149949))) {
+                    File.Copy(ex.Filename + StringTable.Get(913149949), ex.Filename);
                 }
             }
             string processName = Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
@@ -340,9 +340,9 @@ namespace App.Views {
                 Close();
                 return;
             }
-            Controller = new ChartData(this);
+            Controller = new Device(this);
             BitmapImage image = new BitmapImage();
-            Uri imageSource = new Uri(ResourceStrings.ave(913149920), UriKind.RelativeOrAbsolute);
+            Uri imageSource = new Uri(StringTable.Get(913149920), UriKind.RelativeOrAbsolute);
             image.BeginInit();
             image.UriSource = imageSource;
             image.EndInit();
@@ -356,51 +356,51 @@ namespace App.Views {
         
         private void OnWindowClosing(object sender, CancelEventArgs e) {
             try {
-                ChartData.fbo(false);
+                Device.Processing_Sequence(false);
                 IsClosing = true;
-                FirmwarePanel.ffg();
+                FirmwarePanel.ClearUndo();
                 try {
                     if (DeviceLink.Connection == null) {
-                        MessageBox.Show(ResourceStrings.ave(913149484));
+                        MessageBox.Show(StringTable.Get(913149484));
                         return;
                     }
-                    K2.Properties.Settings.evn().WindowMaximized = DeviceLink.Connection.WindowState == WindowState.Maximized;
+                    K2.Properties.Settings.Default.WindowMaximized = DeviceLink.Connection.WindowState == WindowState.Maximized;
                 } catch {
                     return;
                 }
-                Controller.ShellController.bst();
-                ChartData.ccb.Info(ResourceStrings.ave(913149541));
+                Controller.ShellController.Close();
+                Device.Logger.Info(StringTable.Get(913149541));
                 if (isDuplicateInstance) {
                     return;
                 }
-                if (!K2.Properties.Settings.evn().WindowIsShrunk) {
-                    K2.Properties.Settings.evn().Application_Location = new Point(Left, Top);
-                    K2.Properties.Settings.evn().Application_Size = new Size(this.Width, this.Height);
+                if (!K2.Properties.Settings.Default.WindowIsShrunk) {
+                    K2.Properties.Settings.Default.Application_Location = new Point(Left, Top);
+                    K2.Properties.Settings.Default.Application_Size = new Size(this.Width, this.Height);
                 }
-                Controller.cdd?.Close();
-                Controller.che();
-                Controller.cho();
-                Controller.chn();
+                Controller.supportRequestWindow?.Close();
+                Controller.StopTimers();
+                Controller.CloseHelpWindows();
+                Controller.Disconnect();
                 Controller.ccp?.Close();
                 Controller.ccq?.Close();
-                Controller.cea?.Close();
+                Controller.summedPlotWindow?.Close();
                 Controller.cec?.Close();
                 Controller.cdi?.Close();
-                Controller.ceb?.Close();
-                Controller.cdy?.Close();
-                if (K2.Properties.Settings.evn().ShowDevices) {
-                    Controller.bze.yl?.Close();
-                    K2.Properties.Settings.evn().ShowDevices = true;
+                Controller.verticalMetersWindow?.Close();
+                Controller.multipleMetersWindow?.Close();
+                if (K2.Properties.Settings.Default.ShowDevices) {
+                    Controller.Communications.DevicesWindow?.Close();
+                    K2.Properties.Settings.Default.ShowDevices = true;
                 }
-                Controller.cga(true);
-                K2.Properties.Settings.evn().Save();
-                if (Controller.ccj != null) {
-                    Controller.ccj.Close();
+                Controller.SaveHistory(true);
+                K2.Properties.Settings.Default.Save();
+                if (Controller.factoryHelpWindow != null) {
+                    Controller.factoryHelpWindow.Close();
                     Controller.Factory_Help_Checked = false;
                 }
-                Controller.cas?.Close();
-                if (Controller.bzq.cwo != null && Controller.bzq.cwo.IsLoaded) {
-                    Controller.bzq.cwo.Close();
+                Controller.mixerAssistWindow?.Close();
+                if (Controller.bzq.Window != null && Controller.bzq.Window.IsLoaded) {
+                    Controller.bzq.Window.Close();
                 }
                 Controller.byz?.Close();
             } catch {
@@ -415,22 +415,22 @@ namespace App.Views {
                 minBottom = Math.Min(minBottom, bounds.Bottom);
                 minLeft = Math.Min(minLeft, bounds.Left);
             }
-            Point location = K2.Properties.Settings.evn().Application_Location;
+            Point location = K2.Properties.Settings.Default.Application_Location;
             if (location.X < minLeft) {
-                K2.Properties.Settings.evn().Application_Location = new Point((double)minLeft, 0d);
+                K2.Properties.Settings.Default.Application_Location = new Point((double)minLeft, 0d);
             } else {
-                location = K2.Properties.Settings.evn().Application_Location;
+                location = K2.Properties.Settings.Default.Application_Location;
                 if (location.Y > minBottom) {
-                    K2.Properties.Settings.evn().Application_Location = new Point((double)minLeft, 0d);
+                    K2.Properties.Settings.Default.Application_Location = new Point((double)minLeft, 0d);
                 }
             }
-            location = K2.Properties.Settings.evn().Application_Location;
+            location = K2.Properties.Settings.Default.Application_Location;
             Left = location.X;
             Top = location.Y;
-            this.Height = K2.Properties.Settings.evn().Application_Size.Height;
-            this.Width = K2.Properties.Settings.evn().Application_Size.Width;
+            this.Height = K2.Properties.Settings.Default.Application_Size.Height;
+            this.Width = K2.Properties.Settings.Default.Application_Size.Width;
             Application.Current.MainWindow = this;
-            if (K2.Properties.Settings.evn().WindowMaximized) {
+            if (K2.Properties.Settings.Default.WindowMaximized) {
                 DeviceLink.Connection.WindowState = WindowState.Maximized;
             }
         }
@@ -438,8 +438,8 @@ namespace App.Views {
         private void OnWindowSizeChanged(object sender, SizeChangedEventArgs e) {
             this.Height = this.Height < 340d ? 340d : this.Height;
             this.Width = this.Width < 380d ? 380d : this.Width;
-            Controller.bzi?.bwm(ResourceStrings.ave(913149595));
-            Controller.bzi?.bwm(ResourceStrings.ave(913149623));
+            Controller.StatusBar?.RaisePropertyChanged(StringTable.Get(913149595));
+            Controller.StatusBar?.RaisePropertyChanged(StringTable.Get(913149623));
         }
         
         private void OnChartOptionsPreviewGotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e) {
@@ -447,7 +447,7 @@ namespace App.Views {
         }
         
         private void OnChartOptionsPreviewKeyDown(object sender, KeyEventArgs e) {
-            if (chartOptionsFocus.GetType().ToString() != ResourceStrings.ave(913165223)) {
+            if (chartOptionsFocus.GetType().ToString() != StringTable.Get(913165223)) {
                 return;
             }
             Slider slider = (Slider)chartOptionsFocus;
@@ -455,21 +455,21 @@ namespace App.Views {
             if (e.Key == Key.Left) {
                 e.Handled = true;
                 uid = slider.Uid;
-                if (uid == ResourceStrings.ave(913149659)) {
+                if (uid == StringTable.Get(913149659)) {
                     ChartSlider05.Focus();
-                } else if (uid == ResourceStrings.ave(913149651)) {
+                } else if (uid == StringTable.Get(913149651)) {
                     ChartSlider04.Focus();
-                } else if (uid == ResourceStrings.ave(913149611)) {
+                } else if (uid == StringTable.Get(913149611)) {
                     ChartSlider03.Focus();
                 }
             } else if (e.Key == Key.Right) {
                 e.Handled = true;
                 uid = slider.Uid;
-                if (uid == ResourceStrings.ave(913149603)) {
+                if (uid == StringTable.Get(913149603)) {
                     ChartSlider04.Focus();
-                } else if (uid == ResourceStrings.ave(913149611)) {
+                } else if (uid == StringTable.Get(913149611)) {
                     ChartSlider05.Focus();
-                } else if (uid == ResourceStrings.ave(913149651)) {
+                } else if (uid == StringTable.Get(913149651)) {
                     ChartSlider06.Focus();
                 }
             }
@@ -505,83 +505,83 @@ namespace App.Views {
         }
         
         public void ApplyLastThirdOctaveBand() {
-            DeviceLink.Context.cak.cnl(K2.Properties.Settings.evn().LastThirdOctaveBand, true);
+            DeviceLink.Context.EquEditor.SelectBand(K2.Properties.Settings.Default.LastThirdOctaveBand, true);
         }
         
         private void OnButtonBandChanged(object sender, RoutedEventArgs e) {
             int band;
             int.TryParse(((Button)sender).Uid, out band);
-            Controller.cal.fau(band);
+            Controller.ParametricEq.SelectBand(band);
         }
         
         public void OnTextBandChanged(object sender, RoutedEventArgs e) {
             int band;
             int.TryParse(((TextBox)sender).Uid, out band);
-            Controller.cal.fau(band);
+            Controller.ParametricEq.SelectBand(band);
         }
         
         private void OnComboBandChanged(object sender, RoutedEventArgs e) {
             int band;
             int.TryParse(((ComboBox)sender).Uid, out band);
-            Controller.cal.fau(band);
+            Controller.ParametricEq.SelectBand(band);
         }
         
         private void OnSliderBandChanged(object sender, RoutedEventArgs e) {
             int band;
             int.TryParse(((Slider)sender).Uid, out band);
-            Controller.cal.fau(band);
+            Controller.ParametricEq.SelectBand(band);
         }
         
         private void OnButtonBandSelected(object sender, RoutedEventArgs e) {
             int band;
             int.TryParse(((Button)sender).Uid, out band);
-            Controller.cak.cnl(band, true);
-            K2.Properties.Settings.evn().LastThirdOctaveBand = band;
+            Controller.EquEditor.SelectBand(band, true);
+            K2.Properties.Settings.Default.LastThirdOctaveBand = band;
         }
         
         public void OnTextBandSelected(object sender, RoutedEventArgs e) {
             int band;
             int.TryParse(((TextBox)sender).Uid, out band);
-            Controller.cak.cnl(band, true);
-            K2.Properties.Settings.evn().LastThirdOctaveBand = band;
+            Controller.EquEditor.SelectBand(band, true);
+            K2.Properties.Settings.Default.LastThirdOctaveBand = band;
         }
         
         private void OnComboBandSelected(object sender, RoutedEventArgs e) {
             int band;
             int.TryParse(((ComboBox)sender).Uid, out band);
-            Controller.cak.cnl(band, true);
-            K2.Properties.Settings.evn().LastThirdOctaveBand = band;
+            Controller.EquEditor.SelectBand(band, true);
+            K2.Properties.Settings.Default.LastThirdOctaveBand = band;
         }
         
         private void OnSliderBandSelected(object sender, RoutedEventArgs e) {
             int band;
             int.TryParse(((Slider)sender).Uid, out band);
-            Controller.cak.cnl(band, true);
-            K2.Properties.Settings.evn().LastThirdOctaveBand = band;
+            Controller.EquEditor.SelectBand(band, true);
+            K2.Properties.Settings.Default.LastThirdOctaveBand = band;
         }
         
         private void OnLevelsTabLostFocus(object sender, RoutedEventArgs e) {
-            savedStatusLabel = Controller.bzi.Status_Label;
-            savedStatusBrush = Controller.bzi.Status_Label_Brush;
-            Controller.bzi.Status_Label = string.Empty;
+            savedStatusLabel = Controller.StatusBar.Status_Label;
+            savedStatusBrush = Controller.StatusBar.Status_Label_Brush;
+            Controller.StatusBar.Status_Label = string.Empty;
         }
         
         private void OnLevelsTabGotFocus(object sender, RoutedEventArgs e) {
-            Controller.cak.fby();
+            Controller.EquEditor.RefreshAll();
         }
         
         private void OnLevelsTabPreviewGotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e) {
             bandFocus = e.NewFocus;
-            if (bandFocus.GetType().ToString() != ResourceStrings.ave(913165223)) {
+            if (bandFocus.GetType().ToString() != StringTable.Get(913165223)) {
                 return;
             }
             int band = int.Parse(((Slider)bandFocus).Uid);
             if (band < 0) {
                 return;
             }
-            Controller.cak.bwm(ResourceStrings.ave(913149635) + band.ToString());
-            Controller.cak.bwm(ResourceStrings.ave(913149686) + band.ToString());
-            Controller.cak.bwm(ResourceStrings.ave(913149688) + band.ToString());
+            Controller.EquEditor.RaisePropertyChanged(StringTable.Get(913149635) + band.ToString());
+            Controller.EquEditor.RaisePropertyChanged(StringTable.Get(913149686) + band.ToString());
+            Controller.EquEditor.RaisePropertyChanged(StringTable.Get(913149688) + band.ToString());
         }
         
         private void OnLevelsTabPreviewKeyDown(object sender, KeyEventArgs e) {
@@ -766,10 +766,10 @@ namespace App.Views {
             }
             if (e.Key == Key.Y) {
                 e.Handled = true;
-                Controller.bzn.dft();
+                Controller.FirmwarePanel.Redo();
             } else if (e.Key == Key.Z) {
                 e.Handled = true;
-                Controller.bzn.dfs();
+                Controller.FirmwarePanel.Undo();
             }
         }
         
@@ -780,26 +780,26 @@ namespace App.Views {
             }
             WindowState state = window.WindowState;
             state = state == WindowState.Maximized ? WindowState.Normal : state;
-            if (Controller.car != null) {
-                Controller.car.WindowState = state;
+            if (Controller.plotWindow != null) {
+                Controller.plotWindow.WindowState = state;
             }
-            if (Controller.caq != null) {
-                Controller.caq.WindowState = state;
+            if (Controller.signalGeneratorWindow != null) {
+                Controller.signalGeneratorWindow.WindowState = state;
             }
-            if (Controller.cep != null) {
-                Controller.cep.WindowState = state;
+            if (Controller.fastMetersWindow != null) {
+                Controller.fastMetersWindow.WindowState = state;
             }
-            if (Controller.ceb != null) {
-                Controller.ceb.WindowState = state;
+            if (Controller.verticalMetersWindow != null) {
+                Controller.verticalMetersWindow.WindowState = state;
             }
-            if (Controller.cea != null) {
-                Controller.cea.WindowState = state;
+            if (Controller.summedPlotWindow != null) {
+                Controller.summedPlotWindow.WindowState = state;
             }
-            if (Controller.cdy != null) {
-                Controller.cdy.WindowState = state;
+            if (Controller.multipleMetersWindow != null) {
+                Controller.multipleMetersWindow.WindowState = state;
             }
-            if (Controller.cas != null) {
-                Controller.cas.WindowState = state;
+            if (Controller.mixerAssistWindow != null) {
+                Controller.mixerAssistWindow.WindowState = state;
             }
             if (Controller.ccp != null) {
                 Controller.ccp.WindowState = state;
@@ -810,26 +810,26 @@ namespace App.Views {
         }
         
         private void OnVersionLabelMouseDoubleClick(object sender, MouseButtonEventArgs e) {
-            Controller.cet++;
-            if (Controller.cet < 2) {
+            Controller.versionClicks++;
+            if (Controller.versionClicks < 2) {
                 return;
             }
-            K2.Properties.Settings.evn().FactoryVisibility = !K2.Properties.Settings.evn().FactoryVisibility;
-            K2.Properties.Settings.evn().Save();
-            Controller.chf();
-            Controller.cet = 0;
-            Controller.Last_Top_Tabitem = K2.Properties.Settings.evn().FactoryVisibility ? 6 : 0;
+            K2.Properties.Settings.Default.FactoryVisibility = !K2.Properties.Settings.Default.FactoryVisibility;
+            K2.Properties.Settings.Default.Save();
+            Controller.RefreshFactoryVisibility();
+            Controller.versionClicks = 0;
+            Controller.Last_Top_Tabitem = K2.Properties.Settings.Default.FactoryVisibility ? 6 : 0;
         }
         
         private void OnWindowPreviewKeyDown(object sender, KeyEventArgs e) {
             if (e.Key == Key.O) {
                 if (Keyboard.Modifiers == ModifierKeys.Control) {
                     e.Handled = true;
-                    Controller.bzx.few((string)null);
+                    Controller.FileMenu.LoadFile((string)null);
                 }
             } else if (e.Key == Key.S && Keyboard.Modifiers == ModifierKeys.Control) {
                 e.Handled = true;
-                Controller.bzx.cym();
+                Controller.FileMenu.SaveWithWaitCursor();
             }
         }
         
@@ -840,29 +840,29 @@ namespace App.Views {
             Point position = e.GetPosition(ChartSurface);
             double x = (double)((SciChart.Charting.Visuals.Axes.AxisCore)ChartLogAxis).GetDataValue(position.X);
             double y = (double)((SciChart.Charting.Visuals.Axes.AxisCore)ChartNumericAxis).GetDataValue(position.Y);
-            Controller.bzf.bkf(x, y, 4.310344);
+            Controller.GraphEditor.AddBand(x, y, 4.310344);
         }
         
         private void OnChartKeyDown(object sender, KeyEventArgs e) {
             if (e.Key == Key.Delete) {
-                Controller.bzf.bkw();
+                Controller.GraphEditor.DeleteBand();
             }
         }
         
         private void OnChartPreviewMouseUp(object sender, MouseButtonEventArgs e) {
-            Controller.bzf.bkx();
+            Controller.GraphEditor.SendSelectedBand();
         }
         
         private void OnDisplayTabGotFocus(object sender, RoutedEventArgs e) {
-            Controller.bzf.bkf(true);
+            Controller.GraphEditor.SetActive(true);
         }
         
         private void OnDisplayTabLostFocus(object sender, RoutedEventArgs e) {
-            Controller.bzf.bkf(false);
+            Controller.GraphEditor.SetActive(false);
         }
         
         private void OnNoiseGateLedClick(object sender, MouseButtonEventArgs e) {
-            Controller.bzy.Enable_NoiseGate = !Controller.bzy.Enable_NoiseGate;
+            Controller.NoiseGate.Enable_NoiseGate = !Controller.NoiseGate.Enable_NoiseGate;
         }
         
         private void OnWindowMouseDoubleClick(object sender, MouseButtonEventArgs e) {
@@ -878,36 +878,36 @@ namespace App.Views {
             quickNavReturned = false;
             savedFilterTabIndex = FilterTabControl.SelectedIndex;
             savedMainTabIndex = MainTabControl.SelectedIndex;
-            string quickNav = K2.Properties.Settings.evn().Quick_Nav;
-            if (quickNav == ResourceStrings.ave(913149678)) {
+            string quickNav = K2.Properties.Settings.Default.Quick_Nav;
+            if (quickNav == StringTable.Get(913149678)) {
                 MeasureTab.IsSelected = true;
                 ToolsTab.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149190)) {
+            } else if (quickNav == StringTable.Get(913149190)) {
                 FilterTab.IsSelected = true;
                 FilterSubTab01.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149235)) {
+            } else if (quickNav == StringTable.Get(913149235)) {
                 LogTab.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149218)) {
+            } else if (quickNav == StringTable.Get(913149218)) {
                 LogSubTab.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149269)) {
+            } else if (quickNav == StringTable.Get(913149269)) {
                 FilterTab.IsSelected = true;
                 FilterSubTab02.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149250)) {
+            } else if (quickNav == StringTable.Get(913149250)) {
                 FilterTab.IsSelected = true;
                 FilterSubTab03.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149296)) {
+            } else if (quickNav == StringTable.Get(913149296)) {
                 FilterTab.IsSelected = true;
                 LevelsTab.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149291)) {
+            } else if (quickNav == StringTable.Get(913149291)) {
                 FilterTab.IsSelected = true;
                 ChartSubTab.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149342)) {
+            } else if (quickNav == StringTable.Get(913149342)) {
                 FilterTab.IsSelected = true;
                 ChartTab.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149312)) {
+            } else if (quickNav == StringTable.Get(913149312)) {
                 FilterTab.IsSelected = true;
                 AboutTab.IsSelected = true;
-            } else if (quickNav == ResourceStrings.ave(913149365)) {
+            } else if (quickNav == StringTable.Get(913149365)) {
                 FilterTab.IsSelected = true;
                 DisplayTab.IsSelected = true;
             }
@@ -945,9 +945,9 @@ namespace App.Views {
                 return;
             }
             string[] bandUids = {
-                ResourceStrings.ave(913149603), ResourceStrings.ave(913149611), ResourceStrings.ave(913149651), ResourceStrings.ave(913149659),
-                ResourceStrings.ave(913149369), ResourceStrings.ave(913149345), ResourceStrings.ave(913149353), ResourceStrings.ave(913149393),
-                ResourceStrings.ave(913149401), ResourceStrings.ave(913149377), ResourceStrings.ave(913149385), ResourceStrings.ave(913149438)
+                StringTable.Get(913149603), StringTable.Get(913149611), StringTable.Get(913149651), StringTable.Get(913149659),
+                StringTable.Get(913149369), StringTable.Get(913149345), StringTable.Get(913149353), StringTable.Get(913149393),
+                StringTable.Get(913149401), StringTable.Get(913149377), StringTable.Get(913149385), StringTable.Get(913149438)
             };
             int target;
             if (e.Key == Key.Left) {
@@ -978,16 +978,16 @@ namespace App.Views {
         
         private void OnSetupTabPreviewGotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e) {
             bandFocus = e.NewFocus;
-            if (bandFocus.GetType().ToString() != ResourceStrings.ave(913165223)) {
+            if (bandFocus.GetType().ToString() != StringTable.Get(913165223)) {
                 return;
             }
             int band = int.Parse(((Slider)bandFocus).Uid);
             if (band < 0) {
                 return;
             }
-            Controller.cal.bwm(ResourceStrings.ave(913149635) + band.ToString());
-            Controller.cal.bwm(ResourceStrings.ave(913149686) + band.ToString());
-            Controller.cal.bwm(ResourceStrings.ave(913149688) + band.ToString());
+            Controller.ParametricEq.RaisePropertyChanged(StringTable.Get(913149635) + band.ToString());
+            Controller.ParametricEq.RaisePropertyChanged(StringTable.Get(913149686) + band.ToString());
+            Controller.ParametricEq.RaisePropertyChanged(StringTable.Get(913149688) + band.ToString());
         }
         
         /// <summary>
@@ -1000,7 +1000,7 @@ namespace App.Views {
                 return;
             }
             _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/K2;component/source/llilii1lill1.xaml", System.UriKind.Relative);
+            System.Uri resourceLocater = new System.Uri("/K2;component/app/views/mainwindow4.xaml", System.UriKind.Relative);
             System.Windows.Application.LoadComponent(this, resourceLocater);
         }
         

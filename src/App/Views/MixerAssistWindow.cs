@@ -6,7 +6,7 @@ namespace App.Views
 {
 	public sealed partial class MixerAssistWindow : Window
 	{
-		public MixerAssistWindow(ChartData data)
+		public MixerAssistWindow(Device data)
 		{
 			this.InitializeComponent();
 			this.data = data;
@@ -34,6 +34,6 @@ namespace App.Views
 		{
 		}
 
-		private ChartData data;
+		private Device data;
 	}
 }
