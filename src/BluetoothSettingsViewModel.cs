@@ -38,13 +38,13 @@ public sealed class BluetoothSettingsViewModel : ObservableBase
         set => SetField(ref _fg, value, nameof(Status_Foreground));
     }
 
-    public string Name_ToolTip => ResourceStrings2.GetString12();
+    public string Name_ToolTip => ResourceStrings2.NameToolTip();
 
-    public string Upload_ToolTip => ResourceStrings2.GetString14();
+    public string Upload_ToolTip => ResourceStrings2.UploadToolTip();
 
-    public string Discovery_ToolTip => ResourceStrings2.GetString11();
+    public string Discovery_ToolTip => ResourceStrings2.DiscoveryToolTip();
 
-    public string Transfer_ToolTip => ResourceStrings2.GetString13();
+    public string Transfer_ToolTip => ResourceStrings2.TransferToolTip();
 
 
     private string _status;
@@ -73,7 +73,7 @@ public sealed class BluetoothSettingsViewModel : ObservableBase
     {
         if (!DeviceLink.IsConnected())
         {
-            MessageBox.Show(ResourceStrings2.GetString93());
+            MessageBox.Show(ResourceStrings2.NoAmplifierConnected());
             return;
         }
 
@@ -81,7 +81,7 @@ public sealed class BluetoothSettingsViewModel : ObservableBase
         {
             Filter =
                 "tab seperated Text file (*.txt)|*.TXT|ANY (*.*)|*.*",
-            Title = ResourceStrings2.GetString68(),
+            Title = ResourceStrings2.OpenBluetoothSettingsTitle(),
             FileName = Settings.Default.Last_BT_Settings_File
         };
         if (fileDialog.ShowDialog() == false) return;
@@ -178,7 +178,7 @@ public sealed class BluetoothSettingsViewModel : ObservableBase
             var bit = System.Text.Encoding.ASCII.GetBytes(value);
             if (bit.Length > 60)
             {
-                MessageBox.Show("String contains more than 60 bytes", ResourceStrings2.GetString66());
+                MessageBox.Show("String contains more than 60 bytes", ResourceStrings2.Error());
                 return;
             }
 

@@ -594,7 +594,7 @@ public sealed partial class Device : ObservableBase
         catch (Exception ex)
         {
             SystemLogger.Error("Configuration not loaded: " + ex.Message);
-            MessageBox.Show(ex.Message, ResourceStrings2.GetString66());
+            MessageBox.Show(ex.Message, ResourceStrings2.Error());
         }
         finally
         {

@@ -144,10 +144,10 @@ public static class DeviceLink
   public static void SetIndicator(bool state)
   {
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 165;
-    numArray[3] = (byte) 46;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 165;
+    numArray[3] = 46;
     DeviceLink.SendFrame(ref numArray, false);
     if (!DeviceLink.ReadDeviceBytes(out numArray, false))
       return;
@@ -164,8 +164,8 @@ public static class DeviceLink
   {
     byte[] buffer = new byte[3];
     reply = (byte[]) null;
-    buffer[0] = (byte) 0;
-    buffer[1] = (byte) 165;
+    buffer[0] = 0;
+    buffer[1] = 165;
     buffer[2] = code;
     if (!DeviceLink.SendFrame(ref buffer, false))
       return false;
@@ -183,10 +183,10 @@ public static class DeviceLink
   public static void SetPowerSave(bool state)
   {
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 165;
-    numArray[3] = (byte) 43;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 165;
+    numArray[3] = 43;
     numArray[4] = state ? (byte) 1 : (byte) 0;
     DeviceLink.SendFrame(ref numArray, false);
   }
@@ -314,13 +314,13 @@ public static class DeviceLink
     if (!UsbDevice.Open())
       return false;
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 162;
-    numArray[3] = (byte) 46;
-    numArray[4] = (byte) 100;
-    numArray[5] = (byte) 46;
-    numArray[6] = (byte) 105;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 162;
+    numArray[3] = 46;
+    numArray[4] = 100;
+    numArray[5] = 46;
+    numArray[6] = 105;
     numArray[7] = (byte) ((uint) preset >> 24);
     numArray[8] = (byte) ((uint) preset >> 16);
     numArray[9] = (byte) ((uint) preset >> 8);
@@ -360,9 +360,9 @@ public static class DeviceLink
   public static byte[] ReadRegisterBlock(int address, int length)
   {
     byte[] numArray1 = new byte[65];
-    numArray1[0] = (byte) 0;
-    numArray1[1] = (byte) 165;
-    numArray1[2] = (byte) 176;
+    numArray1[0] = 0;
+    numArray1[1] = 165;
+    numArray1[2] = 176;
     numArray1[3] = (byte) ((uint) address >> 8);
     numArray1[4] = (byte) address;
     numArray1[5] = (byte) (length >> 8);
@@ -381,9 +381,9 @@ public static class DeviceLink
   public static bool WriteRegister(int address, int value)
   {
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 177;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 177;
     numArray[3] = (byte) ((uint) address >> 8);
     numArray[4] = (byte) address;
     numArray[5] = (byte) (value >> 8);
@@ -397,12 +397,12 @@ public static class DeviceLink
   /// <returns><c>true</c> if successful, <c>false</c> otherwise.</returns>
   public static bool ConfirmPresetChange(int preset, bool showMessages)
   {
-    if (!Settings.Default.Disable_Preset_Popup & showMessages && MessageBox.Show(ResourceStrings2.GetString01(), ResourceStrings2.GetString27() + string.Format(StringTable.Get(913174857), (object) (PresetState.Current + 1)) + string.Format(StringTable.Get(913159946), (object) (preset + 1)), MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
+    if (!Settings.Default.Disable_Preset_Popup & showMessages && MessageBox.Show(ResourceStrings2.PresetLoadQuestion(), ResourceStrings2.PresetChange() + string.Format(StringTable.Get(913174857), PresetState.Current + 1) + string.Format(StringTable.Get(913159946), preset + 1), MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
       return true;
     byte[] buffer1 = new byte[65];
-    buffer1[0] = (byte) 0;
-    buffer1[1] = (byte) 165;
-    buffer1[2] = (byte) 5;
+    buffer1[0] = 0;
+    buffer1[1] = 165;
+    buffer1[2] = 5;
     buffer1[3] = (byte) preset;
     if (!DeviceLink.SendFrame(ref buffer1, true))
     {
@@ -423,10 +423,10 @@ public static class DeviceLink
   public static bool SetStorageFlag(bool state)
   {
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 165;
-    numArray[3] = (byte) 52;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 165;
+    numArray[3] = 52;
     numArray[4] = state ? (byte) 1 : (byte) 0;
     return DeviceLink.SendFrame(ref numArray, true);
   }
@@ -437,19 +437,19 @@ public static class DeviceLink
   {
     Logger log = Device.Logger;
     string format = StringTable.Get(913160026);
-    string message = string.Format(format, (object) index);
+    string message = string.Format(format, index);
     log.Info(message);
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 6;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 6;
     numArray[3] = (byte) index;
     bool flag = DeviceLink.SendFrame(ref numArray, false);
     if (!flag)
     {
       Logger logger = Device.Logger;
       string str = StringTable.Get(913160060);
-      logger.Error(string.Format(str, (object) index));
+      logger.Error(string.Format(str, index));
     }
     return flag;
   }
@@ -479,7 +479,7 @@ public static class DeviceLink
     if (appendData)
     {
       buffer = new byte[numArray.Length + 1];
-      buffer[0] = (byte) 0;
+      buffer[0] = 0;
       Array.Copy((Array) numArray, 0, (Array) buffer, 1, numArray.Length);
     }
     else
@@ -577,7 +577,7 @@ public static class DeviceLink
       int num1 = 33;
       str1 = StringTable.Get(913161572);
       for (int index = 0; index != 16; ++index)
-        str1 += string.Format(StringTable.Get(913160114), (object) numArray1[num1++]);
+        str1 += string.Format(StringTable.Get(913160114), numArray1[num1++]);
       long serial = (long) BitConverter.ToInt32(numArray1, 49);
       DeviceLink.serialValue = serial;
       DeviceLink.serialProductCode = serial & (long) byte.MaxValue;
@@ -728,9 +728,9 @@ public static class DeviceLink
     if (DeviceLink.initialized)
       return true;
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 161;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 161;
     return DeviceLink.SendFrame(ref numArray, false);
   }
 
@@ -782,7 +782,7 @@ public static class DeviceLink
     {
       if (DeviceLink.Context.UsbPort == null)
         return false;
-      return (object) DeviceLink.Context.UsbPort.Hid_Stream != null;
+      return DeviceLink.Context.UsbPort.Hid_Stream != null;
     }
     return DeviceConnection.IsConnected();
   }
@@ -822,10 +822,10 @@ public static class DeviceLink
   public static void SetDebugMode(bool state)
   {
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 165;
-    numArray[3] = (byte) 23;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 165;
+    numArray[3] = 23;
     numArray[4] = state ? (byte) 1 : (byte) 0;
     DeviceLink.SendFrame(ref numArray, true);
   }
@@ -845,10 +845,10 @@ public static class DeviceLink
   public static void ResetDevice(bool state)
   {
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 165;
-    numArray[3] = (byte) 5;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 165;
+    numArray[3] = 5;
     DeviceLink.SendFrame(ref numArray, false);
     DeviceLink.CloseConnection();
     DeviceLink.IsRunning = false;
@@ -860,9 +860,9 @@ public static class DeviceLink
     DeviceLink.Context.FirmwarePanel.Firmware_TextViewer += StringTable.Get(913159829);
     Device.Processing_Sequence(false);
     byte[] numArray = new byte[65];
-    numArray[0] = (byte) 0;
-    numArray[1] = (byte) 165;
-    numArray[2] = (byte) 132;
+    numArray[0] = 0;
+    numArray[1] = 165;
+    numArray[2] = 132;
     UsbDevice.Write(ref numArray);
     Device.Processing_Sequence(true);
   }

@@ -120,7 +120,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     private void ResetSelectedBand()
     {
         if (!CALRELIO.Properties.Settings.Default.Disable_Preset_Popup &&
-            MessageBox.Show(StringTable.Get(913144300), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
+            MessageBox.Show(StringTable.Get(913144300), ResourceStrings2.Warning(), MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
             return;
         }
@@ -135,7 +135,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     private void ResetFrequencies(bool confirm)
     {
         if (!CALRELIO.Properties.Settings.Default.Disable_Preset_Popup && confirm &&
-            MessageBox.Show(ResourceStrings2.GetString32(), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
+            MessageBox.Show(ResourceStrings2.ResetFrequenciesQuestion(), ResourceStrings2.Warning(), MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
             return;
         }
@@ -162,7 +162,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     private void ResetQ(bool confirm)
     {
         if (!CALRELIO.Properties.Settings.Default.Disable_Preset_Popup && confirm &&
-            MessageBox.Show(ResourceStrings2.GetString33(), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
+            MessageBox.Show(ResourceStrings2.ResetQQuestion(), ResourceStrings2.Warning(), MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
             return;
         }
@@ -190,7 +190,7 @@ public sealed class EqualizerViewModel3 : ObservableBase
     private void ResetGains(bool confirm)
     {
         if (!CALRELIO.Properties.Settings.Default.Disable_Preset_Popup && confirm &&
-            MessageBox.Show(StringTable.Get(913143928), ResourceStrings2.GetString84(), MessageBoxButton.YesNo) == MessageBoxResult.No)
+            MessageBox.Show(StringTable.Get(913143928), ResourceStrings2.Warning(), MessageBoxButton.YesNo) == MessageBoxResult.No)
         {
             return;
         }

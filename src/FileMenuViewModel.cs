@@ -42,7 +42,7 @@ public sealed class FileMenuViewModel : ObservableBase
 
   private void OpenAutoTune()
   {
-    if (MessageBox.Show(ResourceStrings2.GetString40(), ResourceStrings2.GetString84(), MessageBoxButton.OKCancel, MessageBoxImage.Warning, MessageBoxResult.Cancel) 
+    if (MessageBox.Show(ResourceStrings2.AutoTuneQuestion(), ResourceStrings2.Warning(), MessageBoxButton.OKCancel, MessageBoxImage.Warning, MessageBoxResult.Cancel) 
       == MessageBoxResult.Cancel)
       return;
 
@@ -70,19 +70,19 @@ public sealed class FileMenuViewModel : ObservableBase
   public void WriteLogFile(string FileName)
   {
     var LogContents = new StringBuilder();
-    LogContents.Append(ResourceStrings2.GetString73());
+    LogContents.Append(ResourceStrings2.DeviceSection());
     LogContents.Append(DateTime.Now.ToString() + Utils.CR);
     LogContents.Append(Model.Attached_MAG_Config.K2_Serial_Number + Utils.CR);
     LogContents.Append(Model.Attached_MAG_Config.Firmware_Version.ToString() + Utils.CR);
     LogContents.Append(Model.Attached_Measurements.Software_Version + Utils.CR); ;
     LogContents.Append(Model.Attached_Tallies.Wear_Count.ToString() + Utils.LF);
-    LogContents.Append(ResourceStrings2.GetString74());
+    LogContents.Append(ResourceStrings2.MeasurementsSection());
 
     LogContents.Append(Model.Attached_Measurements.Battery_Voltage.ToString("F1") + Utils.CR);
     LogContents.Append(Model.Attached_Measurements.Transformer_Temperature.ToString("F1") + Utils.CR);
     LogContents.Append(Model.Attached_Measurements.Heatsink_Temperature.ToString("F1") + Utils.CR);
     LogContents.Append(Model.Attached_Measurements.Remote_Percentage.ToString("F1") + Utils.LF);
-    LogContents.Append(ResourceStrings2.GetString75());
+    LogContents.Append(ResourceStrings2.ProtectionCountersSection());
 
     LogContents.Append(Model.Attached_Tallies.Short_Protect_Count.ToString() + Utils.CR);
     LogContents.Append(Model.Attached_Tallies.DC_Protect_Count.ToString() + Utils.CR);
@@ -264,7 +264,7 @@ public sealed class FileMenuViewModel : ObservableBase
 
       catch (Exception ex)
       {
-        MessageBox.Show(ex.Message, ResourceStrings2.GetString66());
+        MessageBox.Show(ex.Message, ResourceStrings2.Error());
         if (sr != null)
           sr.Close();
         return;
@@ -385,7 +385,7 @@ public sealed class FileMenuViewModel : ObservableBase
     }
     catch (Exception ex)
     {
-      MessageBox.Show(ex.Message, ResourceStrings2.GetString66());
+      MessageBox.Show(ex.Message, ResourceStrings2.Error());
       if (sr != null)
         sr.Close();
       DeviceLink.SetPowerSave(true);

@@ -27,83 +27,83 @@ internal sealed class ResourceStrings2
         return resourceMan;
     }
 
-    internal static string GetString01()
+    internal static string PresetLoadQuestion()
     {
-        return ResourceManagerInstance().GetString("String01", resourceCulture);
+        return ResourceManagerInstance().GetString("PresetLoadQuestion", resourceCulture);
     }
 
-    internal static string GetString11()
+    internal static string DiscoveryToolTip()
     {
-        return ResourceManagerInstance().GetString("String11", resourceCulture);
+        return ResourceManagerInstance().GetString("DiscoveryToolTip", resourceCulture);
     }
 
-    internal static string GetString12()
+    internal static string NameToolTip()
     {
-        return ResourceManagerInstance().GetString("String12", resourceCulture);
+        return ResourceManagerInstance().GetString("NameToolTip", resourceCulture);
     }
 
-    internal static string GetString13()
+    internal static string TransferToolTip()
     {
-        return ResourceManagerInstance().GetString("String13", resourceCulture);
+        return ResourceManagerInstance().GetString("TransferToolTip", resourceCulture);
     }
 
-    internal static string GetString14()
+    internal static string UploadToolTip()
     {
-        return ResourceManagerInstance().GetString("String14", resourceCulture);
+        return ResourceManagerInstance().GetString("UploadToolTip", resourceCulture);
     }
 
-    internal static string GetString27()
+    internal static string PresetChange()
     {
-        return ResourceManagerInstance().GetString("String27", resourceCulture);
+        return ResourceManagerInstance().GetString("PresetChange", resourceCulture);
     }
 
-    internal static string GetString32()
+    internal static string ResetFrequenciesQuestion()
     {
-        return ResourceManagerInstance().GetString("String32", resourceCulture);
+        return ResourceManagerInstance().GetString("ResetFrequenciesQuestion", resourceCulture);
     }
 
-    internal static string GetString33()
+    internal static string ResetQQuestion()
     {
-        return ResourceManagerInstance().GetString("String33", resourceCulture);
+        return ResourceManagerInstance().GetString("ResetQQuestion", resourceCulture);
     }
 
-    internal static string GetString40()
+    internal static string AutoTuneQuestion()
     {
-        return ResourceManagerInstance().GetString("String40", resourceCulture);
+        return ResourceManagerInstance().GetString("AutoTuneQuestion", resourceCulture);
     }
 
-    internal static string GetString66()
+    internal static string Error()
     {
-        return ResourceManagerInstance().GetString("String66", resourceCulture);
+        return ResourceManagerInstance().GetString("Error", resourceCulture);
     }
 
-    internal static string GetString68()
+    internal static string OpenBluetoothSettingsTitle()
     {
-        return ResourceManagerInstance().GetString("String68", resourceCulture);
+        return ResourceManagerInstance().GetString("OpenBluetoothSettingsTitle", resourceCulture);
     }
 
-    internal static string GetString73()
+    internal static string DeviceSection()
     {
-        return ResourceManagerInstance().GetString("String73", resourceCulture);
+        return ResourceManagerInstance().GetString("DeviceSection", resourceCulture);
     }
 
-    internal static string GetString74()
+    internal static string MeasurementsSection()
     {
-        return ResourceManagerInstance().GetString("String74", resourceCulture);
+        return ResourceManagerInstance().GetString("MeasurementsSection", resourceCulture);
     }
 
-    internal static string GetString75()
+    internal static string ProtectionCountersSection()
     {
-        return ResourceManagerInstance().GetString("String75", resourceCulture);
+        return ResourceManagerInstance().GetString("ProtectionCountersSection", resourceCulture);
     }
 
-    internal static string GetString84()
+    internal static string Warning()
     {
-        return ResourceManagerInstance().GetString("String84", resourceCulture);
+        return ResourceManagerInstance().GetString("Warning", resourceCulture);
     }
 
-    internal static string GetString93()
+    internal static string NoAmplifierConnected()
     {
-        return ResourceManagerInstance().GetString("String93", resourceCulture);
+        return ResourceManagerInstance().GetString("NoAmplifierConnected", resourceCulture);
     }
 }

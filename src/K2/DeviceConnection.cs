@@ -129,7 +129,7 @@ public static class DeviceConnection
 		}
 		catch (Exception ex)
 		{
-			MessageBox.Show(ex.Message ?? string.Empty, ResourceStrings2.GetString66());
+			MessageBox.Show(ex.Message ?? string.Empty, ResourceStrings2.Error());
 			Disconnect();
 			return false;
 		}
@@ -152,7 +152,7 @@ public static class DeviceConnection
 		}
 		catch (Exception ex)
 		{
-			MessageBox.Show(ex.Message ?? string.Empty, ResourceStrings2.GetString66());
+			MessageBox.Show(ex.Message ?? string.Empty, ResourceStrings2.Error());
 			Disconnect();
 			return false;
 		}
