@@ -34,33 +34,33 @@ internal static class FilterResponseCalculator
 		}
 	}
 
-	public static void BuildLowPassFilter(int api, double Tf, FilterOrder type, FilterFamily Curve, double knee)
+	public static void BuildLowPassFilter(int channel, double Tf, FilterOrder type, FilterFamily Curve, double knee)
 	{
-		FilterResponse.ResetHighPass(api);
-		FilterResponse.MultiplyHighPass(api, Tf, type, Curve, knee);
+		FilterResponse.ResetHighPass(channel);
+		FilterResponse.MultiplyHighPass(channel, Tf, type, Curve, knee);
 		UpdateNotifier.OnCrossoverRebuilt(SpectrumConstants.DefaultFftLength);
 	}
 
-	public static void BuildHighPassFilter(int api, double Tf, FilterOrder type, FilterFamily Curve, double knee)
+	public static void BuildHighPassFilter(int channel, double Tf, FilterOrder type, FilterFamily Curve, double knee)
 	{
-		FilterResponse.ResetLowPass(api);
-		FilterResponse.MultiplyLowPass(api, Tf, type, Curve, knee);
+		FilterResponse.ResetLowPass(channel);
+		FilterResponse.MultiplyLowPass(channel, Tf, type, Curve, knee);
 		UpdateNotifier.OnCrossoverRebuilt(SpectrumConstants.DefaultFftLength);
 	}
 
-	public static void ResetForwardGains(int api)
+	public static void ResetForwardGains(int channel)
 	{
 		for (int i = 0; i < pointCount; i++)
 		{
-			ForwardGains[api, i] = Complex.One;
+			ForwardGains[channel, i] = Complex.One;
 		}
 	}
 
-	public static void ResetBackwardGains(int api)
+	public static void ResetBackwardGains(int channel)
 	{
 		for (int i = 0; i < pointCount; i++)
 		{
-			BackwardGains[api, i] = Complex.One;
+			BackwardGains[channel, i] = Complex.One;
 		}
 	}
 

@@ -82,21 +82,20 @@ public sealed class MeterViewModel2 : ObservableBase
 
 	public Brush Meter_Label_Brush_9 => LabelBrushes[9];
 
-	public void SetLevel(int api, double dlvl)
+	public void SetLevel(int channel, double level)
 	{
-		dlvl += 60.0;
+		level += 60.0;
 		XyDataSeries<double, double> xyDataSeries = new XyDataSeries<double, double>();
 		xyDataSeries.SeriesName = StringTable.Get(913149038);
-		XyDataSeries<double, double> ds = xyDataSeries;
-		levels[api] = dlvl;
+		levels[channel] = level;
 		for (int i = 0; i < channelCount; i++)
 		{
-			ds.Append(i, levels[i]);
+			xyDataSeries.Append(i, levels[i]);
 		}
 		IUpdateSuspender val = ((SciChartSurfaceBase)chart.Row1Surface).SuspendUpdates();
 		try
 		{
-			((BaseRenderableSeries)chart.Row1Series).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row1Series).DataSeries = xyDataSeries;
 		}
 		finally
 		{
@@ -105,7 +104,7 @@ public sealed class MeterViewModel2 : ObservableBase
 		val = ((SciChartSurfaceBase)chart.Row2Surface).SuspendUpdates();
 		try
 		{
-			((BaseRenderableSeries)chart.Row2Series).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row2Series).DataSeries = xyDataSeries;
 		}
 		finally
 		{
@@ -114,7 +113,7 @@ public sealed class MeterViewModel2 : ObservableBase
 		val = ((SciChartSurfaceBase)chart.Row3Surface).SuspendUpdates();
 		try
 		{
-			((BaseRenderableSeries)chart.Row3Series).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row3Series).DataSeries = xyDataSeries;
 		}
 		finally
 		{
@@ -123,7 +122,7 @@ public sealed class MeterViewModel2 : ObservableBase
 		val = ((SciChartSurfaceBase)chart.Row4Surface).SuspendUpdates();
 		try
 		{
-			((BaseRenderableSeries)chart.Row4Series).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row4Series).DataSeries = xyDataSeries;
 		}
 		finally
 		{
@@ -192,15 +191,14 @@ public sealed class MeterViewModel2 : ObservableBase
 	{
 		XyDataSeries<double, double> xyDataSeries = new XyDataSeries<double, double>();
 		xyDataSeries.SeriesName = StringTable.Get(913149038);
-		XyDataSeries<double, double> ds = xyDataSeries;
 		double[] array = new double[10] { 1.5, 0.0, 1.4, 10.8, 20.1, 30.5, 44.4, 64.6, 3.0, 4.0 };
 		using (((SciChartSurfaceBase)chart.Row1Surface).SuspendUpdates())
 		{
 			for (int i = 0; i < channelCount; i++)
 			{
-				ds.Append(i, array[i]);
+				xyDataSeries.Append(i, array[i]);
 			}
-			((BaseRenderableSeries)chart.Row1Series).DataSeries = ds;
+			((BaseRenderableSeries)chart.Row1Series).DataSeries = xyDataSeries;
 		}
 	}
 }
